@@ -1,0 +1,9 @@
+namespace Telbevex.MobileMAUI.Views;
+
+public partial class PageTabButton : ContentView
+{
+	public PageTabButton()
+	{
+		InitializeComponent();
+	}
+}

@@ -1,0 +1,26 @@
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Graphics;
+using Telbevex.MobileMAUI.Views;
+using Telbevex.MobileMAUI.Views.InputFields;
+using Telbevex.TrafficRouter.BaseSQLite;
+using CommunityToolkit.Maui.Extensions;
+using Telbevex.MobileMAUI.Appl;
+using Telbevex.StsInterface;
+using Telbevex.MobileMAUI.Appl.BusinessTypes;
+using Telbevex.TrafficRouter.OMDS;
+using Telbevex.MobileMAUI.Views.DetailsFlyout;
+
+namespace Telbevex.MobileMAUI.Pages.DetailsActivity;
+	public partial class ActivityDetailsPage
+	{
+        private object LoadDataTemplate()
+        {
+            TapGestureRecognizer tapGesture = new();
+            DetailsFlyoutButton DetailsTab = new();
+
+            DetailsTab.SetBinding(VisualElement.IsEnabledProperty, new Binding("vm_View.IsValid"));
+            tapGesture.Tapped += TapGestureRecognizer_Tapped;
+            DetailsTab.GestureRecognizers.Add(tapGesture);
+            return DetailsTab;
+        }
+    }

@@ -1,0 +1,14 @@
+using Mopups.Animations;
+using Mopups.Animations.Base;
+using Mopups.Enums;
+using Mopups.Pages;
+
+namespace Telbevex.MobileMAUI.Popups;
+
+public partial class LoadingGpsCoords : PopupPage
+{
+    public LoadingGpsCoords()
+    {
+	    InitializeComponent();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Telbevex.MobileMAUI.Views;
+
+public partial class PageLoadingView : ContentView
+{
+	public PageLoadingView()
+	{
+		InitializeComponent();
+	}
+}

@@ -1,0 +1,8 @@
+namespace Telbevex.MobileMAUI.Views.ActivityStatus;
+
+public partial class TeamAssignmentRowView : ContentView
+{
+    public TeamAssignmentRowView ()
+    {
+		InitializeComponent ();}
+}

@@ -1,0 +1,18 @@
+using Telbevex.MobileMAUI.Popups.GenericForm;
+using Telbevex.MobileMAUI.Views.Fields;
+using CommunityToolkit.Maui.Views;
+using InputKit.Shared.Validations;
+
+namespace Telbevex.MobileMAUI.Views.DataFlat;
+
+public partial class DataFlatView : ContentView
+{
+    public DataFlatView()
+    {
+        InitializeComponent();
+    }
+
+    private void OnCarouselViewScrolled(object sender, ItemsViewScrolledEventArgs e)
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Telbevex.TrafficRouter.BaseSQLite
+{
+    public interface IFileHelper
+    {
+        string GetLocalFilePath(string filename);
+    }
+}

@@ -1,0 +1,13 @@
+using SQLite;
+
+namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteModels
+{
+    public class ChangeSet_DataChange
+    {
+        [AutoIncrement, PrimaryKey]
+        public int id { get; set; }
+        public int ChangeSet_id { get; set; }
+        public int DataAtt_id { get; set; }
+        public string v { get; set; }
+    }
+}

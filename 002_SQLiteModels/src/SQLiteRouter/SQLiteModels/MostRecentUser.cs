@@ -1,0 +1,8 @@
+namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteModels
+{
+    using SQLite;
+
+    public class MostRecentUser : Obj
+    {
+    }
+}

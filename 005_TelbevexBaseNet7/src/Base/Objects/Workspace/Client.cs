@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using Telbevex.Base.Net7;
+using Telbevex.Base.Objects;
+
+namespace Telbevex.Base.Objects
+{
+    public class Client : Obj
+    {
+        public override ObjTypes A => ObjTypes.Client;   
+
+        public override List<DataAtt> SystemAtts
+        {
+            get
+            {
+                if (_SystemAtts == null)
+                {
+                    _SystemAtts = new List<DataAtt>();
+                    _SystemAtts.Add(new DataAtt { id = 1161, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "Abbreviation", E = Obj.DataAtt.Category.System });
+                }
+                return _SystemAtts;
+            }
+        }
+
+        public static string GetIconName() 
+        { 
+            return "ic_assetowner_blue.png"; 
+        }
+
+        #region iOS Specific serialised items
+
+        public override string GetIconFont1()
+        {
+            return "Domain";
+        }
+
+        #endregion
+    }
+}

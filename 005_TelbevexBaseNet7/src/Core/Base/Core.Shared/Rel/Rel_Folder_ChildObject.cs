@@ -1,0 +1,5 @@
+namespace Telbevex.Base.Rel {
+    public class Rel_Folder_ChildObject : Rel {
+        public override RelTypes rtA => RelTypes.Folder_ChildObject;
+    }
+}

@@ -1,0 +1,13 @@
+namespace Telbevex.Base.Rel
+{
+	public class Rel_Attribute_ExternalObject:Rel
+	{
+        //----------------------------
+        // Relationship functions (some overriding to provide type checking)
+        //----------------------------
+
+        public int idE { get { return rtB; } set { rtB = value; } }
+            
+        public override RelTypes rtA { get { return Rel.RelTypes.Attribute_ExternalObject; } }
+    }
+}

@@ -1,0 +1,79 @@
+using System = global::System;
+
+namespace Telbevex.TrafficRouter.BaseCore
+{
+    [global::System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.7.1.0 (NJsonSchema v11.6.1.0 (Newtonsoft.Json v13.0.0.0))")]
+    public partial class Telbevex_Base_External_XLowLevelConn 
+    {
+        [Newtonsoft.Json.JsonProperty("project", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public int? Project { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("component_Description", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public string Component_Description { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("component_id", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public int? Component_id { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("component_idSubType", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public int? Component_idSubType { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("connector_Description", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public string Connector_Description { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("connector_id", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public int? Connector_id { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("connector_idSubType", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public int? Connector_idSubType { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("highLevelConnection_id", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public int? HighLevelConnection_id { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("oppositeComponent_Description", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public string OppositeComponent_Description { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("oppositeComponent_id", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public int? OppositeComponent_id { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("position", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public int? Position { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("side", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public int? Side { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("component_LowLevel_id", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public int? Component_LowLevel_id { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("component_ConnPnt_Description", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public string Component_ConnPnt_Description { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("component_ConnPnt_HasGroupings", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public int? Component_ConnPnt_HasGroupings { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("component_ConnPnt_id", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public int? Component_ConnPnt_id { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("connectorWire_id", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public int? ConnectorWire_id { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("connectorWire_Description", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public string ConnectorWire_Description { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("connectorWire_Marker", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public string ConnectorWire_Marker { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("connectorWire_isSingleWire", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public int? ConnectorWire_isSingleWire { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("lowLevelConnection_id", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public int? LowLevelConnection_id { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("oppositeComponent_ConnPnt_Description", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public string OppositeComponent_ConnPnt_Description { get; set; }
+    
+        [Newtonsoft.Json.JsonProperty("oppositeComponent_ConnPnt_id", Required = global::Newtonsoft.Json.Required.Default, NullValueHandling = global::Newtonsoft.Json.NullValueHandling.Ignore)]
+        public int? OppositeComponent_ConnPnt_id { get; set; }
+    
+
+    }
+}
