@@ -1,7 +1,5 @@
 using Telbevex.TrafficRouter.Base.A2B_Core;
 using Telbevex.TrafficRouter.BaseCore;
-using Telbevex.TrafficRouter.BaseCore.Communication;
-using Telbevex.TrafficRouter.BaseCore.Payloads;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary;
 using System;
 using System.Net.Http;
@@ -12,7 +10,6 @@ using Telbevex.Base.CompositeObjects.Tuples;
 using Telbevex.Base;
 using Telbevex.Base.Objects;
 using Telbevex.Base.Business;
-using Telbevex.TrafficRouter.Base.SB_Payloads;
 using System.Linq.Expressions;
 
 namespace Telbevex.TrafficRouter.MobileAE

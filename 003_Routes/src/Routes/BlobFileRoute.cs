@@ -1,13 +1,9 @@
 using Telbevex.Base.Business;
-using Telbevex.Base.CompositeObjects.LogServerPayloadTags;
 using Telbevex.Base.CompositeObjects.Tuples;
 using Telbevex.Base.CompositeObjects;
 using Telbevex.Base.Objects;
 using Telbevex.Base;
 using Telbevex.TrafficRouter.Base.A2B_Core;
-using Telbevex.TrafficRouter.Base.SB_Payloads;
-using Telbevex.TrafficRouter.BaseCore.enums;
-using Telbevex.TrafficRouter.BaseCore.Payloads;
 using Telbevex.TrafficRouter.BaseCore;
 using Telbevex.TrafficRouter.BaseSQLite.S2B;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary;
@@ -17,7 +13,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
-using Telbevex.TrafficRouter.BaseCore.Communication;
 using Telbevex.TrafficRouter.Base;
 
 namespace Telbevex.TrafficRouter.MobileAE

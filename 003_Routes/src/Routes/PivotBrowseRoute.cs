@@ -4,8 +4,6 @@ using Telbevex.Base.CompositeObjects;
 using Telbevex.Base.MobileUser;
 using Telbevex.TrafficRouter.Base.A2B_Core;
 using Telbevex.TrafficRouter.BaseCore;
-using Telbevex.TrafficRouter.BaseCore.Communication;
-using Telbevex.TrafficRouter.BaseCore.Payloads;
 using Telbevex.TrafficRouter.BaseSQLite.S2B;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;

@@ -2,8 +2,6 @@ using Telbevex.Base.External;
 using Telbevex.Base.Objects;
 using Telbevex.TrafficRouter.Base.A2B_Core;
 using Telbevex.TrafficRouter.BaseCore;
-using Telbevex.TrafficRouter.BaseCore.Communication;
-using Telbevex.TrafficRouter.BaseCore.Payloads;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary;
 using System;
 using System.Collections.Generic;

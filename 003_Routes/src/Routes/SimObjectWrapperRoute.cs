@@ -1,7 +1,5 @@
 using Telbevex.TrafficRouter.Base.A2B_Core;
 using Telbevex.TrafficRouter.BaseCore;
-using Telbevex.TrafficRouter.BaseCore.Communication;
-using Telbevex.TrafficRouter.BaseCore.Payloads;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary;
 using System;
 using System.Net.Http;

@@ -1,4 +1,4 @@
-using Telbevex.Base.TelbevexConstants;
+using static Telbevex.Base.TelbevexConstants;
 using Telbevex.Base.CompositeObjects.Tuples;
 using Telbevex.Base.MobileUser;
 using Telbevex.TrafficRouter.Base.A2B_Core;

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using SQLite;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
 using Telbevex.TrafficRouter.BaseSQLite.BaseMobileUser;
-using Telbevex.Base.TelbevexConstants;
+using static Telbevex.Base.TelbevexConstants;
 using Telbevex.Base;
 using Telbevex.Base.ViewModels.Pivot;
 using Telbevex.Base.MobileUser;

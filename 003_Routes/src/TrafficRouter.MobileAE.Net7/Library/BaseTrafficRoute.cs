@@ -1,9 +1,7 @@
 using Telbevex.Base;
 using Telbevex.Base.Objects;
-using Telbevex.Base.Structures;
 using Telbevex.TrafficRouter.Base;
 using Telbevex.TrafficRouter.BaseSQLite;
-using Telbevex.TrafficRouter.Controllers.Network;
 using Microsoft.Rest;
 using System;
 using System.Threading.Tasks;

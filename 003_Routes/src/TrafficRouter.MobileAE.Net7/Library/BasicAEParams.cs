@@ -1,6 +1,5 @@
 using Telbevex.Base;
 using Newtonsoft.Json;
-using Telbevex.TrafficRouter.Controllers.Network;
 using Telbevex.TrafficRouter.BaseSQLite;
 using Telbevex.TrafficRouter.Base;
 using Telbevex.Base.Rel;

@@ -1,4 +1,3 @@
-using Telbevex.Base.CollectedEmail.v1;
 using Telbevex.Base.Rel;
 using Telbevex.Base.Objects;
 using Telbevex.Base;

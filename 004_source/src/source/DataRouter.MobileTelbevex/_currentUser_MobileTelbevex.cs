@@ -2,7 +2,6 @@ using System;
 using System.Data.Common;
 using System.Linq;
 using System.Threading.Tasks;
-using Telbevex.Base.Configuration;
 using Telbevex.Base.Objects;
 using Telbevex.Base.Rel;
 

@@ -1,10 +1,8 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using Telbevex.Base.Configuration;
-using Telbevex.Base.Log;
+using static Telbevex.Base.Log;
 using Telbevex.Base.Objects;
-using Telbevex.Base.Persistence;
 
 namespace Telbevex.TrafficRouter.MobileTelbevex
 {

@@ -1,7 +1,7 @@
 using System;
 using Telbevex.Base.Objects;
 using Telbevex.Base.External;
-using Telbevex.Base.Objects.DataAtt;
+using static Telbevex.Base.Objects.DataAtt;
 using Telbevex.TrafficRouter.BaseCore;
 using Attribute = Telbevex.Base.Objects.DataAtt.Attribute;
 

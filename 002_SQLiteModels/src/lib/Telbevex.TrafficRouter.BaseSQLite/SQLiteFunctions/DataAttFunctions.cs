@@ -7,7 +7,6 @@ using System.Data;
 using SQLite;
 using SQLiteModels = Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
 using Module1 = Telbevex.TrafficRouter.BaseSQLite.Module1;
-using _a = Telbevex.Base.TelbevexConstants.AttrCodeStrings;
 using static Telbevex.TrafficRouter.BaseSQLite.Module1;
 using System.Threading.Tasks;
 using Telbevex.TrafficRouter.BaseSQLite;

@@ -9,7 +9,6 @@ using SQLite;
 using System.Threading.Tasks;
 using System.Data;
 using Module1 = Telbevex.TrafficRouter.BaseSQLite.Module1;
-using _a = Telbevex.Base.TelbevexConstants.AttrCodeStrings;
 using static Telbevex.TrafficRouter.BaseSQLite.Module1;
 
 namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary

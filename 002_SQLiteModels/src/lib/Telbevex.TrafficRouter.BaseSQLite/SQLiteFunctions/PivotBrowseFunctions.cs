@@ -14,7 +14,6 @@ using System.Threading.Tasks;
 using System.Data;
 using System.ComponentModel;
 using Module1 = Telbevex.TrafficRouter.BaseSQLite.Module1;
-using _a = Telbevex.Base.TelbevexConstants.AttrCodeStrings;
 using System.Linq;
 using static Telbevex.TrafficRouter.BaseSQLite.Module1;
 

@@ -1,4 +1,3 @@
-using Telbevex.Base.Net7;
 using System;
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Telbevex.Base.Net7;
 
 namespace Telbevex.Base.Objects
 {

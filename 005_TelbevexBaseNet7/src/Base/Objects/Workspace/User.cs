@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Telbevex.Base.Net7;
 using System;
 using Telbevex.Base.Notifications;
 

@@ -1,5 +1,3 @@
-using Telbevex.Base.Objects.AE;
-using Telbevex.Base.Objects.DataTrans;
 using Telbevex.Base.Utils;
 using System;
 using System.Collections.Generic;

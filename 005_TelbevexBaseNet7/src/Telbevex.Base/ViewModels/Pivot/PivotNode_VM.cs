@@ -1,23 +1,14 @@
-using Telbevex.Base.Collections;
 using Telbevex.Base.DataResults;
-using Telbevex.Base.Extensions;
+using static Telbevex.Base.Extensions;
 using Telbevex.Base.External;
-using Telbevex.Base.Globals;
-using Telbevex.Base.Helpers;
-using Telbevex.Base.Indices;
-using Telbevex.Base.Interfaces;
-using Telbevex.Base.ItemActions;
-using Telbevex.Base.ModelBase;
+using static Telbevex.Base.Helpers;
 using Telbevex.Base.Objects;
-using Telbevex.Base.Objects.Xdd.UserActions;
-using Telbevex.Base.Queries;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
-using Telbevex.Base.Util;
 
 namespace Telbevex.Base.ViewModels.Pivot {
     public abstract class PivotNode_VM : GenericNode_VM, IPivotLoading {

@@ -1,14 +1,6 @@
-using Telbevex.Base.Collections;
-using Telbevex.Base.Extensions;
+using static Telbevex.Base.Extensions;
 using Telbevex.Base.External;
-using Telbevex.Base.Globals;
-using Telbevex.Base.Indices;
-using Telbevex.Base.Interfaces;
-using Telbevex.Base.ItemActions;
-using Telbevex.Base.ModelBase;
 using Telbevex.Base.Objects;
-using Telbevex.Base.Objects.Xdd.UserActions;
-using Telbevex.Base.Queries;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,9 +1,5 @@
 using Telbevex.Base.External;
-using Telbevex.Base.Indices;
-using Telbevex.Base.Interfaces;
-using Telbevex.Base.ModelBase;
 using Telbevex.Base.Objects;
-using Telbevex.Base.Structs;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,5 @@
 using Telbevex.Base.External;
-using Telbevex.Base.ModelBase;
 using Telbevex.Base.Objects;
-using Telbevex.Base.Providers;
-using Telbevex.Base.Structs;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Linq.Expressions;

@@ -1,26 +1,13 @@
-using Telbevex.Base.Collections;
 using Telbevex.Base.DataResults;
-using Telbevex.Base.Extensions;
+using static Telbevex.Base.Extensions;
 using Telbevex.Base.External;
 using Telbevex.Base.CompositeObjects;
-using Telbevex.Base.Globals;
-using Telbevex.Base.Helpers;
-using Telbevex.Base.Indices;
-using Telbevex.Base.Interfaces;
-using Telbevex.Base.ItemActions;
-using Telbevex.Base.ModelBase;
+using static Telbevex.Base.Helpers;
 using Telbevex.Base.Objects;
-using Telbevex.Base.Objects.Set;
 using Telbevex.Base.Objects.Sim;
-using Telbevex.Base.Objects.Values;
-using Telbevex.Base.Objects.Xdd.UserActions;
-using Telbevex.Base.Providers;
-using Telbevex.Base.Queries;
-using Telbevex.Base.Structs;
 using Telbevex.Base.ViewModels.Data;
 using Newtonsoft.Json;
 using System.Collections.Generic;
-using Telbevex.Base.Util;
 
 namespace Telbevex.Base.ViewModels.SimConnections {
     public class SimObjectData_VM {

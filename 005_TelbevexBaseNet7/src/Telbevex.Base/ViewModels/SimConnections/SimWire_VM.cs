@@ -1,7 +1,5 @@
 using Telbevex.Base.External;
-using Telbevex.Base.ModelBase;
 using Telbevex.Base.Objects;
-using Telbevex.Base.Structs;
 using Newtonsoft.Json;
 using System.Linq.Expressions;
 

@@ -15,7 +15,6 @@
 
 namespace Telbevex.TrafficRouter.BaseCore
 {
-    using System = global::System;
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.2.0.0 (NJsonSchema v11.1.0.0 (Newtonsoft.Json v13.0.0.0))")]
     public class Telbevex_Base_Rel_Rel_Project_Team 

@@ -19,7 +19,6 @@
 
 namespace Telbevex.TrafficRouter.BaseCore
 {
-    using System = global::System;
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "14.7.1.0 (NJsonSchema v11.6.1.0 (Newtonsoft.Json v13.0.0.0))")]
     public class Telbevex_Base_Rel_Rel_Team_ActivityInstance 

@@ -15,7 +15,6 @@
 
 namespace Telbevex.TrafficRouter.BaseCore
 {
-    using System = global::System;
 
     [System.CodeDom.Compiler.GeneratedCode("NJsonSchema", "13.20.0.0 (NJsonSchema v10.9.0.0 (Newtonsoft.Json v13.0.0.0))")]
     public class Telbevex_Base_ViewModels_Pivot_PivotCore_VM 

@@ -1,5 +1,4 @@
 using Telbevex.Base;
-using Telbevex.Base.A2B_PortalEnums;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
