@@ -5,6 +5,7 @@ using Telbevex.TrafficRouter.BaseSQLite.S2B;
 using System.Linq;
 
 namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary;
+using Base = Telbevex.Base;
 
 public static class TeamOptionsFunctions
 {

@@ -2,6 +2,7 @@ using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
 using System;
 
 namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary;
+using Base = Telbevex.Base;
 
 public static class TravelModeFunctions
 {

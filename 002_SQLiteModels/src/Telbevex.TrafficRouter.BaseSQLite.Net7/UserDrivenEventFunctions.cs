@@ -4,6 +4,7 @@ using Telbevex.TrafficRouter.BaseSQLite.S2B;
 using System.Collections.Generic;
 
 namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary;
+using Base = Telbevex.Base;
 
 public static class UserDrivenEventFunctions
 {

@@ -1,3 +1,4 @@
+using XRel = Telbevex.TrafficRouter.BaseSQLite.SQLiteModels.XRel;
 using Telbevex.Base.External;
 using Telbevex.Base.Objects.Sim;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
@@ -5,6 +6,7 @@ using Telbevex.TrafficRouter.BaseSQLite.S2B;
 using System.Collections.Generic;
 
 namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary;
+using Base = Telbevex.Base;
 
 public static class XObjFunctions
 {

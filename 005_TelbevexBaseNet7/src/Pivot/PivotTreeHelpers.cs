@@ -2,7 +2,7 @@ using Telbevex.Base.Objects;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using static Extensions;
+using static Telbevex.Base.Extensions;
 using PivotTreeLevel = Telbevex.Base.Objects.PivotTree.PivotTreeLevel;
 using PivotTreeLevelScope = Telbevex.Base.Objects.PivotTree.PivotTreeLevelScope;
 

@@ -2,6 +2,7 @@ using Telbevex.Base.Objects;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
 
 namespace Telbevex.TrafficRouter.BaseSQLite.S2B;
+using Base = Telbevex.Base;
 
 public static class S2B_BlobFile
 {

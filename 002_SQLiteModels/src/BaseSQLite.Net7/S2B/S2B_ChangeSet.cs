@@ -6,6 +6,7 @@ using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
 using System;
 
 namespace Telbevex.TrafficRouter.BaseSQLite.S2B;
+using Base = Telbevex.Base;
 
 public static class S2B_ChangeSet
 {

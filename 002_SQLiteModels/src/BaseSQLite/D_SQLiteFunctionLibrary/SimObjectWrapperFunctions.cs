@@ -1,3 +1,4 @@
+using XRel = Telbevex.TrafficRouter.BaseSQLite.SQLiteModels.XRel;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,6 +3,7 @@ using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
 using System.Collections.Generic;
 
 namespace Telbevex.TrafficRouter.BaseSQLite.S2B;
+using Base = Telbevex.Base;
 
 public static class S2B_Dat
 {

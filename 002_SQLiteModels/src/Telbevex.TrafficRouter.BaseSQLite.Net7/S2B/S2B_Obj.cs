@@ -1,6 +1,7 @@
 using Telbevex.Base.Objects;
 
 namespace Telbevex.TrafficRouter.BaseSQLite.S2B;
+using Base = Telbevex.Base;
 
 public static class S2B_Obj
 {

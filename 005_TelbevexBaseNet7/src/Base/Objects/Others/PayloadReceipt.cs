@@ -5,7 +5,7 @@ namespace Telbevex.Base.Objects
 {
     public class PayloadReceipt : Obj
     {
-        public override Obj.ObjTypes A { get { return Obj.ObjTypes.PayloadReceipt; } }
+        public override ObjTypes A { get { return ObjTypes.PayloadReceipt; } }
 
         public override List<DataAtt> SystemAtts 
         { 

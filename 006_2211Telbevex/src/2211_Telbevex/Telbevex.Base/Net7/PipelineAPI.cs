@@ -16,6 +16,8 @@ namespace Telbevex.TrafficRouter.Base
         protected abstract Task API_Refresh();
 
         protected abstract Task API_FetchUserDetailsFromTelbevexMaster();
+
+        protected abstract Task API_LoadRoot();
         
         public PipelineAPI(AuthMethods authMethod, ConnMethods connMethod, Telbevex.Base.Objects.DbConnInfo.Category dataSourceCategory, Telbevex.MSALInterop.Auth.AppContext appContext) : base(authMethod, connMethod, dataSourceCategory)
         {
@@ -32,6 +34,12 @@ namespace Telbevex.TrafficRouter.Base
             }
             else
                 throw new InvalidOperationException("Connection method unsupported for this operation.");
+        }
+
+        protected virtual async Task Step3_LoadRoot()
+        {
+            if (ConnMethod == ConnMethods.API)
+                await API_LoadRoot();
         }
 
         protected override async Task Step2_OpenPipeAndVersionCheck()

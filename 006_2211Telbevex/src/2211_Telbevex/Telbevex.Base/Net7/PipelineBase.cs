@@ -13,13 +13,17 @@ namespace Telbevex.TrafficRouter.Base
             AzureB2CWithMSAL,
             ActiveDirectory,
             SQL,
-            SQLite
+            SQLite,
+            Cloud = AzureB2CWithMSAL,
+            Offline
         }
         public enum ConnMethods
         {
             API,
             ADO,
-            SQLite
+            SQLite,
+            Offline,
+            OFFLINE = Offline
         }
         #endregion
 

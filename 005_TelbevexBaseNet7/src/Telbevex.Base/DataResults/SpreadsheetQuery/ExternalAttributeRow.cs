@@ -1,0 +1,6 @@
+namespace Telbevex.Base.DataResults.SpreadsheetQuery
+{
+    public class ExternalAttributeRow
+    {
+    }
+}
