@@ -21,7 +21,7 @@ public static class TeamOptionsFunctions
 
         // load any recipients for this team
         {
-            var M_recips = await db.Table<SQLiteModels.Rel>().Where(v => v.rtA == (int)Base.Objects.Rel.RelTypes.Team_Email_Parents_RecipientUsers).OrderBy(z => z.Seq).ToListAsync();
+            var M_recips = await db.Table<SQLiteModels.Rel>().Where(v => v.rtA == (int)Base.Rel.RelTypes.Team_Email_Parents_RecipientUsers).OrderBy(z => z.Seq).ToListAsync();
             if (M_recips != null && M_recips.Count > 0)
             {
                 foreach (var m_recip in M_recips)
@@ -64,7 +64,7 @@ public static class TeamOptionsFunctions
         // load any recipients for this team
         {
             // delete the old ones
-            await db.Table<SQLiteModels.Rel>().Where(v => v.rtA == (int)Base.Objects.Rel.RelTypes.Team_Email_Parents_RecipientUsers).DeleteAsync();
+            await db.Table<SQLiteModels.Rel>().Where(v => v.rtA == (int)Base.Rel.RelTypes.Team_Email_Parents_RecipientUsers).DeleteAsync();
 
             // add the new ones
             if (fresh != null && fresh.EmailSubs != null)

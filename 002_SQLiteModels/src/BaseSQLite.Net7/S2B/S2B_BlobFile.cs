@@ -21,19 +21,19 @@ public static class S2B_BlobFile
         res.E = a.E;
         res.id = a.id;
 
-        Base.Objects.DataAtt som = res.SystemAtts[(int)Base.Objects.BlobFile.SystemAttNums.BlobSize];
+        Base.Objects.DataAtt som = res.SystemAtts[(int)Base.Objects.BlobFile.SysAttIdx.BlobSize];
         som.DataRec = new() { dt = som.C, v = a.BlobSize };
 
-        som = res.SystemAtts[(int)Base.Objects.BlobFile.SystemAttNums.BlobTableId];
+        som = res.SystemAtts[(int)Base.Objects.BlobFile.SysAttIdx.BlobTable_id];
         som.DataRec = new() { dt = som.C, v = a.BlobTable_id };
 
-        som = res.SystemAtts[(int)Base.Objects.BlobFile.SystemAttNums.FileExtension];
+        som = res.SystemAtts[(int)Base.Objects.BlobFile.SysAttIdx.FileExtension];
         som.DataRec = new() { dt = som.C, v = a.FileExtension };
 
-        som = res.SystemAtts[(int)Base.Objects.BlobFile.SystemAttNums.IsCompressed];
+        som = res.SystemAtts[(int)Base.Objects.BlobFile.SysAttIdx.IsCompressed];
         som.DataRec = new() { dt = som.C, v = a.IsCompressed };
 
-        som = res.SystemAtts[(int)Base.Objects.BlobFile.SystemAttNums.OriginalName];
+        som = res.SystemAtts[(int)Base.Objects.BlobFile.SysAttIdx.OriginalName];
         som.DataRec = new() { dt = som.C, v = a.OriginalName };
 
         return res;
@@ -52,31 +52,31 @@ public static class S2B_BlobFile
         a.E = b.E;
         a.id = b.id;
 
-        Base.Objects.DataAtt som = b.SystemAtts[(int)Base.Objects.BlobFile.SystemAttNums.BlobSize];
+        Base.Objects.DataAtt som = b.SystemAtts[(int)Base.Objects.BlobFile.SysAttIdx.BlobSize];
         if (som.DataRec != null)
         {
             a.BlobSize = int.Parse(som.DataRec.vString());
         }
 
-        som = b.SystemAtts[(int)Base.Objects.BlobFile.SystemAttNums.BlobTableId];
+        som = b.SystemAtts[(int)Base.Objects.BlobFile.SysAttIdx.BlobTable_id];
         if (som.DataRec != null)
         {
             a.BlobTable_id = int.Parse(som.DataRec.vString());
         }
 
-        som = b.SystemAtts[(int)Base.Objects.BlobFile.SystemAttNums.FileExtension];
+        som = b.SystemAtts[(int)Base.Objects.BlobFile.SysAttIdx.FileExtension];
         if (som.DataRec != null)
         {
             a.FileExtension = som.DataRec.vString();
         }
 
-        som = b.SystemAtts[(int)Base.Objects.BlobFile.SystemAttNums.IsCompressed];
+        som = b.SystemAtts[(int)Base.Objects.BlobFile.SysAttIdx.IsCompressed];
         if (som.DataRec != null)
         {
             a.IsCompressed = som.DataRec.vBoolean();
         }
 
-        som = b.SystemAtts[(int)Base.Objects.BlobFile.SystemAttNums.OriginalName];
+        som = b.SystemAtts[(int)Base.Objects.BlobFile.SysAttIdx.OriginalName];
         if (som.DataRec != null)
         {
             a.OriginalName = som.DataRec.vString();

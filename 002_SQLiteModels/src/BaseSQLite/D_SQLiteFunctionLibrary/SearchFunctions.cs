@@ -34,7 +34,7 @@ namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary
         //-------------------------------------------------
         public static async Task<List<int>> GetActivityIds_FromSimObj(SQLiteAsyncConnection db, int simObj_id)
         {
-            List<Telbevex.TrafficRouter.BaseSQLite.SQLiteModels.Rel> rels = await db.Table<Rel_SqlLite>().Where(v => v.rtA == (int)RelTypes.Activity_SimObj && v.rtB == simObj_id).ToListAsync();
+            List<Telbevex.TrafficRouter.BaseSQLite.SQLiteModels.Rel> rels = await db.Table<Rel_SqlLite>().Where(v => v.rtA == (int)RelTypes.ActivityInstance_ExternalObj && v.rtB == simObj_id).ToListAsync();
             if (rels == null) { return null; }
             List<int> act_ids = new List<int>();
             foreach (Rel_SqlLite rel in rels)

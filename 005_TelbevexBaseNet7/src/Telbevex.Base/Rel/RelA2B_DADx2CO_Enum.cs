@@ -79,6 +79,7 @@ namespace Telbevex.Base.Rel
         SavedScope_Dashboard = 69,
         Email_Parent_Attrib = 65,
         Email_Parent_User = 43,
+        Team_Email_Parents_RecipientUsers = Email_Parent_User,
 
         Project_LogoBlobFile = 54,
         Team_ActivityInstance=34,

@@ -65,7 +65,7 @@ namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary
 			}
 
 			// Now for the external object (if any)
-			await RelFunctions.DeleteAsync(db, RelTypes.Rel_A_ActivityInstance_B_ExternalObj, base_aw.Activity.id);
+			await RelFunctions.DeleteAsync(db, RelTypes.ActivityInstance_ExternalObj, base_aw.Activity.id);
 			if (base_aw.SimWrapper != null && base_aw.SimWrapper.Obj != null)
 			{
 				await RelFunctions.CreateOrUpdateAsync(db, base_aw.ExternalMatch, false);
@@ -95,14 +95,14 @@ namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary
 			base_aw.Activity.InstanceAtts = await DataAttFunctions.GetAsync(db, base_aw.Activity.id, DataAtt.Category.Project);
 			base_aw.Activity.UserDrivenEvents = await UserDrivenEventFunctions.GetListForActivityAsync(db, callinfo, base_aw.Activity.id, false);
 
-			base_aw.rs_ai = await RelFunctions.GetVia_idC(db, RelTypes.Rel_A_ActivityRuleset_B_ActivityInstance, id);
+			base_aw.rs_ai = await RelFunctions.GetVia_idC(db, RelTypes.ActivityRuleset_ActivityInstance, id);
 			if (base_aw.rs_ai != null)
 			{
 				base_aw.ActivityRuleset = (ActivityRuleset)await ObjFunctions.GetAsync(db, base_aw.rs_ai.idP);
 			}
 
 			// Now for the external object (if any)
-			base_aw.ExternalMatch = await RelFunctions.GetAsync(db, RelTypes.Rel_A_ActivityInstance_B_ExternalObj, id);
+			base_aw.ExternalMatch = await RelFunctions.GetAsync(db, RelTypes.ActivityInstance_ExternalObj, id);
 			if (base_aw.ExternalMatch != null)
 			{
 				base_aw.SimWrapper = await SimObjectWrapperFunctions.GetAsync(db, callinfo, ((Rel_ActivityInstance_ExternalObj)base_aw.ExternalMatch).idE);
@@ -113,7 +113,7 @@ namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary
 
 		public static async Task DeleteAllActivitiesAsync(SQLiteAsyncConnection db)
 		{
-			List<SQLiteModels.Obj> dbs = await db.Table<SQLiteModels.Obj>().Where(v => v.A == (int)Telbevex.Base.Objects.Obj.Type.A_ate_ActivityInstance).ToListAsync();
+			List<SQLiteModels.Obj> dbs = await db.Table<SQLiteModels.Obj>().Where(v => v.A == (int)Telbevex.Base.Objects.ObjTypes.ActivityInstance).ToListAsync();
 			foreach (SQLiteModels.Obj row in dbs)
 			{
 				if (row.id > 0)

@@ -20,11 +20,11 @@ namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary
 			List<SQLiteModels.Obj> dbs;
 			if (id > 0)
 			{
-				dbs = await db.Table<SQLiteModels.Obj>().Where(v => v.id == id && v.A == (int)Obj.Type.A_ate_ActivityTemplateEditable).ToListAsync();
+				dbs = await db.Table<SQLiteModels.Obj>().Where(v => v.id == id && v.A == (int)ObjTypes.ActivityTemplate).ToListAsync();
 			}
 			else
 			{
-				dbs = await db.Table<SQLiteModels.Obj>().Where(v => v.A == (int)Obj.Type.A_ate_ActivityTemplateEditable).ToListAsync();
+				dbs = await db.Table<SQLiteModels.Obj>().Where(v => v.A == (int)ObjTypes.ActivityTemplate).ToListAsync();
 			}
 
 			ActivityTemplate b;

@@ -29,7 +29,7 @@ namespace Telbevex.Base.Objects
                 if (_SystemAtts == null)
                 {
                     _SystemAtts = new List<DataAtt>();
-                    _SystemAtts.Add(new DataAtt { id = 1441, B = (int)this.A, C = Obj.DataAtt.DataTypes.Date, D = "Due Date", E = Obj.DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1441, B = (int)this.A, C = DataAtt.DataTypes.Date, D = "Due Date", E = DataAtt.Category.System });
 
                 }
                 return _SystemAtts;

@@ -37,8 +37,8 @@ namespace Telbevex.Base.Objects
                 if (_SystemAtts == null)
                 {
                     _SystemAtts = new List<DataAtt>();
-                    _SystemAtts.Add(new DataAtt { id = 1361, B = (int)this.A, C = Obj.DataAtt.DataTypes.String, D = "UserMessage", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1362, B = (int)this.A, C = Obj.DataAtt.DataTypes.Date, D = "DateLastModified", E = Obj.DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1361, B = (int)this.A, C = DataAtt.DataTypes.String, D = "UserMessage", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1362, B = (int)this.A, C = DataAtt.DataTypes.Date, D = "DateLastModified", E = DataAtt.Category.System });
 
                 }
                 return _SystemAtts;

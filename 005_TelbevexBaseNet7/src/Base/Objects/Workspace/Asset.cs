@@ -14,7 +14,7 @@ namespace Telbevex.Base.Objects
                 if (_SystemAtts == null)
                 {
                     _SystemAtts = new List<DataAtt>();
-                    _SystemAtts.Add(new DataAtt { id = 1181, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "Abbreviation", E = Obj.DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1181, B = (int)A, C = DataAtt.DataTypes.String, D = "Abbreviation", E = DataAtt.Category.System });
                 }
                 return _SystemAtts;
             }

@@ -42,10 +42,10 @@ namespace Telbevex.Base.Objects
                 if (_SystemAtts == null)
                 {
                     _SystemAtts = new List<DataAtt>();
-                    _SystemAtts.Add(new DataAtt { id = 1262, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "Server (internet)", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1263, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "Database", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1264, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "User", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1265, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "Pass", E = Obj.DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1262, B = (int)A, C = DataAtt.DataTypes.String, D = "Server (internet)", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1263, B = (int)A, C = DataAtt.DataTypes.String, D = "Database", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1264, B = (int)A, C = DataAtt.DataTypes.String, D = "User", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1265, B = (int)A, C = DataAtt.DataTypes.String, D = "Pass", E = DataAtt.Category.System });
 
                 }
                 return _SystemAtts;

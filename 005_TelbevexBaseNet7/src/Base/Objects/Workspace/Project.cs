@@ -104,20 +104,20 @@ namespace Telbevex.Base.Objects
                 if (_SystemAtts == null)
                 {
                     _SystemAtts = new List<DataAtt>();
-                    _SystemAtts.Add(new DataAtt { id = 1201, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "Activation Code", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1202, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "ExpiryDateTicks", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1203, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "ApiAddressMobile", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1204, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "ApiAddressDesktopAE", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1205, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "ApiAddressDesktopEX", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1206, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "DataSourceUrlPrefix", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1207, B = (int)A, C = Obj.DataAtt.DataTypes.Numeric, D = "LastSynchedWithSIMWhenLastModified", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1208, B = (int)A, C = Obj.DataAtt.DataTypes.Boolean, D = "", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1209, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "Email Footer (AE)", E = Obj.DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1201, B = (int)A, C = DataAtt.DataTypes.String, D = "Activation Code", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1202, B = (int)A, C = DataAtt.DataTypes.String, D = "ExpiryDateTicks", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1203, B = (int)A, C = DataAtt.DataTypes.String, D = "ApiAddressMobile", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1204, B = (int)A, C = DataAtt.DataTypes.String, D = "ApiAddressDesktopAE", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1205, B = (int)A, C = DataAtt.DataTypes.String, D = "ApiAddressDesktopEX", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1206, B = (int)A, C = DataAtt.DataTypes.String, D = "DataSourceUrlPrefix", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1207, B = (int)A, C = DataAtt.DataTypes.Numeric, D = "LastSynchedWithSIMWhenLastModified", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1208, B = (int)A, C = DataAtt.DataTypes.Boolean, D = "", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1209, B = (int)A, C = DataAtt.DataTypes.String, D = "Email Footer (AE)", E = DataAtt.Category.System });
 
                     for (int i = 0; i < 8; i++)
                     {
-                        _SystemAtts.Add(new DataAtt { id = Project.AttCustomActivityStatus_Min + (i * 2), B = (int)A, C = Obj.DataAtt.DataTypes.String, D = $"Custom Activity Status {i}a", E = Obj.DataAtt.Category.System });
-                        _SystemAtts.Add(new DataAtt { id = 1302 + (i * 2), B = (int)A, C = Obj.DataAtt.DataTypes.String, D = $"Custom Activity Status {i}b", E = Obj.DataAtt.Category.System });
+                        _SystemAtts.Add(new DataAtt { id = Project.AttCustomActivityStatus_Min + (i * 2), B = (int)A, C = DataAtt.DataTypes.String, D = $"Custom Activity Status {i}a", E = DataAtt.Category.System });
+                        _SystemAtts.Add(new DataAtt { id = 1302 + (i * 2), B = (int)A, C = DataAtt.DataTypes.String, D = $"Custom Activity Status {i}b", E = DataAtt.Category.System });
                     }
                 }
                 return _SystemAtts;

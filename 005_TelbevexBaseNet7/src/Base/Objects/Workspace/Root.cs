@@ -31,13 +31,13 @@ namespace Telbevex.Base.Objects
                 if (_SystemAtts == null)
                 {
                     _SystemAtts = new List<DataAtt>();
-                    _SystemAtts.Add(new DataAtt { id = 1141, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "RootVersion", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1142, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "MinDesktopVersion (Prod)", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1143, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "MinMobileVersion", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1144, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "Not used", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1145, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "Not used", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1146, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "Not used", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1147, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "MinDesktopVersion (Beta)", E = Obj.DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1141, B = (int)A, C = DataAtt.DataTypes.String, D = "RootVersion", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1142, B = (int)A, C = DataAtt.DataTypes.String, D = "MinDesktopVersion (Prod)", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1143, B = (int)A, C = DataAtt.DataTypes.String, D = "MinMobileVersion", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1144, B = (int)A, C = DataAtt.DataTypes.String, D = "Not used", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1145, B = (int)A, C = DataAtt.DataTypes.String, D = "Not used", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1146, B = (int)A, C = DataAtt.DataTypes.String, D = "Not used", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1147, B = (int)A, C = DataAtt.DataTypes.String, D = "MinDesktopVersion (Beta)", E = DataAtt.Category.System });
                 }
                 return _SystemAtts;
             }

@@ -37,18 +37,18 @@ namespace Telbevex.Base.Objects
                 if (_SystemAtts == null)
                 {
                     _SystemAtts = new List<DataAtt>();
-                    _SystemAtts.Add(new DataAtt { id = 1221, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "Activation Code", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1222, B = (int)A, C = Obj.DataAtt.DataTypes.Numeric, D = "Not Used Anymore", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1223, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "Email Footer (AE)", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1224, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "Abbreviation", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1225, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "TeamEmailSubscriptions", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1226, B = (int)A, C = Obj.DataAtt.DataTypes.Boolean, D = "Scheduling Enabled", E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = 1227, B = (int)A, C = Obj.DataAtt.DataTypes.String, D = "Dashboard Color", E = Obj.DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1221, B = (int)A, C = DataAtt.DataTypes.String, D = "Activation Code", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1222, B = (int)A, C = DataAtt.DataTypes.Numeric, D = "Not Used Anymore", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1223, B = (int)A, C = DataAtt.DataTypes.String, D = "Email Footer (AE)", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1224, B = (int)A, C = DataAtt.DataTypes.String, D = "Abbreviation", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1225, B = (int)A, C = DataAtt.DataTypes.String, D = "TeamEmailSubscriptions", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1226, B = (int)A, C = DataAtt.DataTypes.Boolean, D = "Scheduling Enabled", E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = 1227, B = (int)A, C = DataAtt.DataTypes.String, D = "Dashboard Color", E = DataAtt.Category.System });
 
                     for (int i = 0; i < Team.NumberOfScopeStates; i++)
                     {
-                        _SystemAtts.Add(new DataAtt { id = Team.AttCustomActivityStatus_Min + (i * 2), B = (int)A, C = Obj.DataAtt.DataTypes.String, D = $"Custom Activity Status {i}a", E = Obj.DataAtt.Category.System });
-                        _SystemAtts.Add(new DataAtt { id = 1322 + (i * 2), B = (int)A, C = Obj.DataAtt.DataTypes.String, D = $"Custom Activity Status {i}b", E = Obj.DataAtt.Category.System });
+                        _SystemAtts.Add(new DataAtt { id = Team.AttCustomActivityStatus_Min + (i * 2), B = (int)A, C = DataAtt.DataTypes.String, D = $"Custom Activity Status {i}a", E = DataAtt.Category.System });
+                        _SystemAtts.Add(new DataAtt { id = 1322 + (i * 2), B = (int)A, C = DataAtt.DataTypes.String, D = $"Custom Activity Status {i}b", E = DataAtt.Category.System });
                     }
                 }
                 return _SystemAtts; 

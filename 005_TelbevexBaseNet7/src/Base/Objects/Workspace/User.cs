@@ -104,13 +104,13 @@ namespace Telbevex.Base.Objects
                 if (_SystemAtts == null)
                 {
                     _SystemAtts = new List<DataAtt>();
-                    _SystemAtts.Add(new DataAtt { id = User.ATT_idKey, B = (int)A, C = Obj.DataAtt.DataTypes.String  , D = "idKey"                    , E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = User.ATT_IdentityProvider, B = (int)A, C = Obj.DataAtt.DataTypes.String  , D = "IdentityProvider"    , E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = User.ATT_FamilyName, B = (int)A, C = Obj.DataAtt.DataTypes.String  , D = "FamilyName"       , E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = User.ATT_GivenName, B = (int)A, C = Obj.DataAtt.DataTypes.String  , D = "GivenName"        , E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = User.ATT_Email, B = (int)A, C = Obj.DataAtt.DataTypes.String  , D = "Email"              , E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = User.ATT_NotificationTypePrefs, B = (int)A, C = Obj.DataAtt.DataTypes.Numeric , D = "NotificationTypePrefs" , E = Obj.DataAtt.Category.System });
-                    _SystemAtts.Add(new DataAtt { id = User.ATT_NotificationSubTypePrefs, B = (int)A, C = Obj.DataAtt.DataTypes.Numeric , D = "NotificationSubTypePrefs" , E = Obj.DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = User.ATT_idKey, B = (int)A, C = DataAtt.DataTypes.String  , D = "idKey"                    , E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = User.ATT_IdentityProvider, B = (int)A, C = DataAtt.DataTypes.String  , D = "IdentityProvider"    , E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = User.ATT_FamilyName, B = (int)A, C = DataAtt.DataTypes.String  , D = "FamilyName"       , E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = User.ATT_GivenName, B = (int)A, C = DataAtt.DataTypes.String  , D = "GivenName"        , E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = User.ATT_Email, B = (int)A, C = DataAtt.DataTypes.String  , D = "Email"              , E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = User.ATT_NotificationTypePrefs, B = (int)A, C = DataAtt.DataTypes.Numeric , D = "NotificationTypePrefs" , E = DataAtt.Category.System });
+                    _SystemAtts.Add(new DataAtt { id = User.ATT_NotificationSubTypePrefs, B = (int)A, C = DataAtt.DataTypes.Numeric , D = "NotificationSubTypePrefs" , E = DataAtt.Category.System });
                 }
                 return _SystemAtts;
             }

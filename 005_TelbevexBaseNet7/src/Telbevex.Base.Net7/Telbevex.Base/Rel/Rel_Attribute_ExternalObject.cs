@@ -8,6 +8,6 @@ namespace Telbevex.Base.Rel
 
         public int idE { get { return rtB; } set { rtB = value; } }
             
-        public override RelTypes rtA { get { return Rel.RelTypes.Attribute_ExternalObject; } }
+        public override RelTypes rtA { get { return RelTypes.Attribute_ExternalObject; } }
     }
 }

@@ -36,13 +36,13 @@ namespace Telbevex.Base.Rel
             switch (parent_a)
             {
                 case ObjTypes.Root:
-                    return Rel.RelTypes.Root_User;
+                    return RelTypes.Root_User;
 
                 case ObjTypes.Project:
-                    return Rel.RelTypes.Project_User;
+                    return RelTypes.Project_User;
 
                 case ObjTypes.Team:
-                    return Rel.RelTypes.Team_User;
+                    return RelTypes.Team_User;
 
                 default:
                     break;
@@ -72,7 +72,7 @@ namespace Telbevex.Base.Rel
         //-------------------------
         // Relationship functions
         //-------------------------
-        public override RelTypes rtA { get { return Rel.RelTypes.Root_User; } }
+        public override RelTypes rtA { get { return RelTypes.Root_User; } }
 
         //---------------------------------
         // Member functions (operate on my members only)
@@ -112,7 +112,7 @@ namespace Telbevex.Base.Rel
         //-------------------------
         // Relationship functions
         //-------------------------
-        public override RelTypes rtA { get { return Rel.RelTypes.Project_User; } }
+        public override RelTypes rtA { get { return RelTypes.Project_User; } }
 
         //---------------------------------
         // Member functions (operate on my members only)
@@ -230,7 +230,7 @@ namespace Telbevex.Base.Rel
         //-------------------------
         // Relationship functions
         //-------------------------
-        public override RelTypes rtA { get { return Rel.RelTypes.Team_User; } }
+        public override RelTypes rtA { get { return RelTypes.Team_User; } }
 
         //---------------------------------
         // Member functions (operate on my members only)

@@ -7,6 +7,6 @@ namespace Telbevex.Base.Rel
         // Relationship functions (some overriding to provide type checking)
         //----------------------------
 
-        public override RelTypes rtA { get { return Rel.RelTypes.Project_Team; } }
+        public override RelTypes rtA { get { return RelTypes.Project_Team; } }
     }
 }

@@ -30,6 +30,6 @@ namespace Telbevex.Base.Rel
         // Relationship functions (some overriding to provide type checking)
         //----------------------------
 
-        public override RelTypes rtA { get { return Rel.RelTypes.Team_ActivityInstance; } }
+        public override RelTypes rtA { get { return RelTypes.Team_ActivityInstance; } }
     }
 }

@@ -6,6 +6,6 @@ namespace Telbevex.Base.Rel
         // Relationship functions (some overriding to provide type checking)
         //----------------------------
 
-        public override RelTypes rtA { get { return Rel.RelTypes.User_ActivityInstance; } }
+        public override RelTypes rtA { get { return RelTypes.User_ActivityInstance; } }
     }
 }
