@@ -3,6 +3,7 @@ using static Telbevex.Base.Extensions;
 using Telbevex.Base.External;
 using static Telbevex.Base.Helpers;
 using Telbevex.Base.Objects;
+using Telbevex.Base.Objects.PivotTree;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
