@@ -15,7 +15,7 @@ namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary
 			List<SQLiteModels.ActivityStateForAppScope> dbs = await db.Table<SQLiteModels.ActivityStateForAppScope>().Where(v => v.role == (int)userRole).ToListAsync();
 
 			// even if no dbs were returned we still need to update our local list of states with the actual number of items in each
-			List<ActivityStateForAppScope> resultsB = ActivityStateForAppScope.GetStatesForRole_AE(userRole, null);
+			List<ActivityStateForAppScope> resultsB = ActivityStateForAppScope.GetStatesForRole_AE(userRole, null, null);
 			ActivityStateForAppScope b;
 			List<ActivityStateForAppScope> results = new List<ActivityStateForAppScope>();
 

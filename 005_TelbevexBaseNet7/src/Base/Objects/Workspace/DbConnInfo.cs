@@ -13,6 +13,8 @@ namespace Telbevex.Base.Objects
             DAD_v13 = 3,
             DAD_v14 = 5,
             TelbevexThings = 7,
+            Mobile = LorvoTec,
+            MobileTelbevex = TelbevexMaster,
         };
 
         public enum SysAttIdx

@@ -10,6 +10,7 @@ namespace Telbevex.Base.CompositeObjects
         public enum enSpecialCircumstances
         {
             None = 0
+            , Normal = None
             , AssignToExecutionTeam
             , AssignToTeamMembers
             , RemovingAssignmentToExecutionTeam

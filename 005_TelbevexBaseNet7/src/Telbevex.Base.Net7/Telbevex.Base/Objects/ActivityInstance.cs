@@ -34,9 +34,11 @@ namespace Telbevex.Base.Objects
             TM_DoneAndAwaitingCheckBy_TL = 3,
             TM_FlaggedFor_TL = 4,
             FailedAndFlagged_TL = 8,
+            PC_ReturnedToDraft = 14,
             NeedsToBeReviewedAgain_TL = 15,
             ToBeDeleted = 16,
-            None = 0
+            None = 0,
+            NoInstance = None
         }
         public virtual ActivityRuleset.Category B { get { return (ActivityRuleset.Category)base.B; } set { base.B = (int)value; } }
         public virtual State C { get { return (State)base.C; } set { base.C = (int)value; } }

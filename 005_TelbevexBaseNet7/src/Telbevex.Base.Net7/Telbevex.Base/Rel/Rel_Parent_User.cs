@@ -13,7 +13,8 @@ namespace Telbevex.Base.Rel
             Approved = 1 << 0,
             Denied   = 1 << 1,
             DeniedAndBlocked = 1 << 2,
-            RequestPending = 1 << 3
+            RequestPending = 1 << 3,
+            otB_NotRemoved = Approved
         };
 
         public enum enRole

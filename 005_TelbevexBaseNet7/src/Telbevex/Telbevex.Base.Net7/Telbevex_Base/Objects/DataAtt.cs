@@ -15,7 +15,13 @@ namespace Telbevex.Base.Objects
 			ActivityTemplate = 3,
 			Project = 4,
 			ExternalSummary = 5,
-			ExternalSystem = 6
+			ExternalSystem = 6,
+			SystemAttribute = System,
+			Primary = User,
+			Template = ActivityTemplate,
+			Summary = ExternalSummary,
+			MainSummaryAtts = ExternalSummary,
+			SysAtts = ExternalSystem
 		}
 
 		public enum DataTypes
