@@ -289,9 +289,9 @@ inner join tblObj o2 on o2.id = r1.idC
 inner join tblRel r2 on o2.id = r2.idP 
 inner join tblObj o3 on o3.id = r2.idC 
 where
-r0.rtA = " + (int)ReltypeA.rt_Root_Client + @" and
-r1.rtA = " + (int)ReltypeA.rt_Client_Asset + @" and
-r2.rtA = " + (int)ReltypeA.rt_Asset_Project + @" 
+r0.rtA = " + (int)Rel.RelTypes.Root_Client + @" and
+r1.rtA = " + (int)Rel.RelTypes.Client_Asset + @" and
+r2.rtA = " + (int)Rel.RelTypes.Asset_Project + @" 
 order by o1.d, o2.d, o3.d";
             return query;
         }
@@ -319,9 +319,9 @@ inner join tblObj o2 on o2.id = r2.idC
 inner join tblRel r1 on o2.id = r1.idP 
 inner join tblObj o1 on o1.id = r1.idC 
 where
-r0.rtA = " + (int)ReltypeA.rt_Team_Project + @" and 
-r1.rtA = " + (int)ReltypeA.rt_Asset_Project + @" and 
-r2.rtA = " + (int)ReltypeA.rt_Client_Asset + @" and 
+r0.rtA = " + (int)Rel.RelTypes.Project_Team + @" and 
+r1.rtA = " + (int)Rel.RelTypes.Asset_Project + @" and 
+r2.rtA = " + (int)Rel.RelTypes.Client_Asset + @" and 
 r0.idC = " + team_id + @" 
 order by o1.d, o2.d, o3.d";
             return query;
@@ -351,9 +351,9 @@ inner join tblObj o2 on o2.id = r1.idP
 inner join tblRel r2 on o2.id = r2.idC 
 inner join tblObj o3 on o3.id = r2.idP 
 where
-r0.rtA = " + (int)ReltypeA.rt_Project_User + @" and 
-r1.rtA = " + (int)ReltypeA.rt_Asset_Project + @" and 
-r2.rtA = " + (int)ReltypeA.rt_Client_Asset + @" and 
+r0.rtA = " + (int)Rel.RelTypes.Project_User + @" and 
+r1.rtA = " + (int)Rel.RelTypes.Asset_Project + @" and 
+r2.rtA = " + (int)Rel.RelTypes.Client_Asset + @" and 
 r0.idP in (" + string.Join(",", proj_ids) + @") and 
 r0.idC = " + user_id + @" 
 order by o3.d, o2.d, o1.d";
@@ -403,13 +403,13 @@ r4.id [r4id], r4.idP [r4idP], r4.idC [r4idC], r4.rtA [r4rtA], r4.rtB [r4rtB], r4
 o5.id [o5id], o5.a [o5a], o5.b [o5b], o5.c [o5c], o5.d [o5d], o5.e [o5e]
 from 
 tblObj o1
-inner join tblRel r1 on o1.id = r1.idP and r1.rtA = " + (int)ReltypeA.rt_Client_Asset + @" 
+inner join tblRel r1 on o1.id = r1.idP and r1.rtA = " + (int)Rel.RelTypes.Client_Asset + @" 
 inner join tblObj o2 on o2.id = r1.idC  
-inner join tblRel r2 on o2.id = r2.idP and r2.rtA = " + (int)ReltypeA.rt_Asset_Project + @"   
+inner join tblRel r2 on o2.id = r2.idP and r2.rtA = " + (int)Rel.RelTypes.Asset_Project + @"   
 inner join tblObj o3 on o3.id = r2.idC  
-inner join tblRel r3 on o1.id = r3.idP and r3.rtA = " + (int)ReltypeA.rt_Team_Project + @"   
+inner join tblRel r3 on o1.id = r3.idP and r3.rtA = " + (int)Rel.RelTypes.Project_Team + @"   
 inner join tblObj o4 on o4.id = r3.idC 
-inner join tblRel r4 on o4.id = r4.idP and r4.rtA = " + (int)ReltypeA.rt_Parent_User + @"   
+inner join tblRel r4 on o4.id = r4.idP and r4.rtA = " + (int)Rel.RelTypes.Team_User + @"   
 inner join tblObj o5 on o5.id = r4.idC  
 ";
             return query;
@@ -431,16 +431,16 @@ inner join tblObj o5 on o5.id = r4.idC
         {
             var query = Sql();
             query += @" where "
-                + " o1.a = " + (int)Obj.enAType.kAClient
-                + " and o2.a = " + (int)Obj.enAType.kAAsset
-                + " and o3.a = " + (int)Obj.enAType.kAProject
-                + " and o4.a = " + (int)Obj.enAType.kATeam
-                + " and o5.a = " + (int)Obj.enAType.kAUser
+                + " o1.a = " + (int)ObjTypes.Client
+                + " and o2.a = " + (int)ObjTypes.Asset
+                + " and o3.a = " + (int)ObjTypes.Project
+                + " and o4.a = " + (int)ObjTypes.Team
+                + " and o5.a = " + (int)ObjTypes.User
                 + " and r4.idC = " + user_id;
             if (onlyApproved)
             {
                 query += @" and r4.rtC >= 0";
-                query += @" and r4.rtB = " + (int)Rel.Rel.enBType.kBApproved;
+                query += @" and r4.rtB = " + (int)Rel.Rel_Parent_User.enStatus.Approved;
             }
             return query;
         }
