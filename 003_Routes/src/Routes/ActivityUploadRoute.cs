@@ -1,4 +1,5 @@
 using Telbevex.Base.Business;
+using Helpers = Telbevex.Base.Helpers;
 using Telbevex.Base.CompositeObjects;
 using Telbevex.Base.CompositeObjects.Tuples;
 using Telbevex.Base;
