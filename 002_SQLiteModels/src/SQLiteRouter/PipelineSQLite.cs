@@ -4,7 +4,7 @@ namespace Telbevex.TrafficRouter.BaseSQLite
     using Telbevex.Base.CompositeObjects;
     using Telbevex.Base.External;
     using Telbevex.Base.Objects;
-    using Telbevex.MSALInterop.Auth;
+    using static Telbevex.MSALInterop.Auth;
     using Telbevex.TrafficRouter.Base;
     using System;
     using System.Collections.Generic;
