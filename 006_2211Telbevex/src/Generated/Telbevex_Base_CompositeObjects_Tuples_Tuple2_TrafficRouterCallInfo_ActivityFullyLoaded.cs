@@ -1,0 +1,11 @@
+
+namespace Telbevex.TrafficRouter.BaseCore
+{
+    public partial class Telbevex_Base_CompositeObjects_Tuples_Tuple2_TrafficRouterCallInfo_ActivityFullyLoaded
+    {
+        [Newtonsoft.Json.JsonProperty("item1", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+        public Telbevex_Base_TrafficRouterCallInfo Item1 { get; set; }
+        [Newtonsoft.Json.JsonProperty("item2", Required = Newtonsoft.Json.Required.Default, NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore)]
+        public Telbevex_Base_CompositeObjects_ActivityFullyLoaded Item2 { get; set; }
+    }
+}
