@@ -3,7 +3,6 @@ using Telbevex.Base.Objects;
 using Telbevex.Base.External;
 using static Telbevex.Base.Objects.DataAtt;
 using Telbevex.TrafficRouter.BaseCore;
-using Attribute = Telbevex.Base.Objects.DataAtt.Attribute;
 
 namespace Telbevex.TrafficRouter.Base.A2B_Core
 {
@@ -110,7 +109,7 @@ namespace Telbevex.TrafficRouter.Base.A2B_Core
                 o.LastModified = a.LastModified.Value.DateTime;
             }
 
-            A2B_Obj.CopyAtts(o, a.SummaryAtts, Category.Summary);
+            A2B_Obj.CopyAtts(o, a.SummaryAtts, Category.ExternalSummary);
 
             A2B_Obj.CopyAtts(o, a.SystemAtts, Category.System);
 

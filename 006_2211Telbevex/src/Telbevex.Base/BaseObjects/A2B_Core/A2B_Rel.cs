@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Telbevex.Base.Rel;
 
 namespace Telbevex.TrafficRouter.Base.A2B_Core
 {
@@ -8,14 +9,14 @@ namespace Telbevex.TrafficRouter.Base.A2B_Core
 		{
 			if (a == null) return null;
 
-			Telbevex.Base.Rel.Rel o = Telbevex.Base.Rel.Rel.RelFromType(a.RtA.Value);
+			Telbevex.Base.Rel.Rel o = Telbevex.Base.Rel.Rel.RelFromType((RelTypes)a.RtA.Value);
 
 			if (o == null) return null;
 
 			o.id  = a.Id.Value;
 			o.idC = a.IdC.Value;
 			o.idP = a.IdP.Value;
-			o.rtA = a.RtA.Value;
+			o.rtA = (RelTypes)a.RtA.Value;
 			o.rtB = a.RtB.Value;
 			o.rtC = a.RtC.Value;
 			o.Seq = a.Seq.Value;
@@ -41,16 +42,16 @@ namespace Telbevex.TrafficRouter.Base.A2B_Core
         {
             if (a == null) return null;
 
-            Telbevex.Base.Rel.Rel_Team_User o = (Telbevex.Base.Rel.Rel_Team_User)Telbevex.Base.Rel.Rel.RelFromType(a.RtA.Value);
+            Telbevex.Base.Rel.Rel_Team_User o = (Telbevex.Base.Rel.Rel_Team_User)Telbevex.Base.Rel.Rel.RelFromType((RelTypes)a.RtA.Value);
 
             if (o == null) return null;
 
             o.id  = a.Id.Value;
             o.idC = a.IdC.Value;
             o.idP = a.IdP.Value;
-            o.rtA = a.RtA.Value;
-            o.rtB = a.RtB.Value;
-            o.rtC = a.RtC.Value;
+            o.rtA = (RelTypes)a.RtA.Value;
+            o.rtB = (Rel_Parent_User.enStatus)a.RtB.Value;
+            o.rtC = (Rel_Parent_User.enRole)a.RtC.Value;
             o.Seq = a.Seq.Value;
 
             o.LatestUserAccessEvent = A2B_Obj.Go(a.LatestUserAccessEvent);
@@ -62,14 +63,14 @@ namespace Telbevex.TrafficRouter.Base.A2B_Core
         {
             if (a == null) return null;
 
-            Telbevex.Base.Rel.Rel_Client_Team o = (Telbevex.Base.Rel.Rel_Client_Team)Telbevex.Base.Rel.Rel.RelFromType(a.RtA.Value);
+            Telbevex.Base.Rel.Rel_Client_Team o = (Telbevex.Base.Rel.Rel_Client_Team)Telbevex.Base.Rel.Rel.RelFromType((RelTypes)a.RtA.Value);
 
             if (o == null) return null;
 
             o.id  = a.Id.Value;
             o.idC = a.IdC.Value;
             o.idP = a.IdP.Value;
-            o.rtA = a.RtA.Value;
+            o.rtA = (RelTypes)a.RtA.Value;
             o.rtB = a.RtB.Value;
             o.rtC = a.RtC.Value;
             o.Seq = a.Seq.Value;
@@ -81,16 +82,16 @@ namespace Telbevex.TrafficRouter.Base.A2B_Core
         {
             if (a == null) return null;
 
-            Telbevex.Base.Rel.Rel_Team_ActivityInstance o = (Telbevex.Base.Rel.Rel_Team_ActivityInstance)Telbevex.Base.Rel.Rel.RelFromType(a.RtA.Value);
+            Telbevex.Base.Rel.Rel_Team_ActivityInstance o = (Telbevex.Base.Rel.Rel_Team_ActivityInstance)Telbevex.Base.Rel.Rel.RelFromType((RelTypes)a.RtA.Value);
 
             if (o == null) return null;
 
             o.id  = a.Id.Value;
             o.idC = a.IdC.Value;
             o.idP = a.IdP.Value;
-            o.rtA = a.RtA.Value;
-            o.rtB = a.RtB.Value;
-            o.rtC = a.RtC.Value;
+            o.rtA = (RelTypes)a.RtA.Value;
+            o.rtB = (Rel_ActivityRuleset_Teams.enRequiredActions)a.RtB.Value;
+            o.rtC = (Rel_Team_ActivityInstance.enStatus)a.RtC.Value;
             o.Seq = a.Seq.Value;
 
             return o;
@@ -100,7 +101,7 @@ namespace Telbevex.TrafficRouter.Base.A2B_Core
         {
             if (a == null) return null;
 
-            Telbevex.Base.Rel.Rel_Project_Team o = (Telbevex.Base.Rel.Rel_Project_Team)Telbevex.Base.Rel.Rel.RelFromType(a.RtA.Value);
+            Telbevex.Base.Rel.Rel_Project_Team o = (Telbevex.Base.Rel.Rel_Project_Team)Telbevex.Base.Rel.Rel.RelFromType((RelTypes)a.RtA.Value);
 
             if (o == null) return null;
 
@@ -118,15 +119,15 @@ namespace Telbevex.TrafficRouter.Base.A2B_Core
         {
             if (a == null) return null;
 
-            Telbevex.Base.Rel.Rel_Email_Parent_User o = (Telbevex.Base.Rel.Rel_Email_Parent_User)Telbevex.Base.Rel.Rel.RelFromType(a.RtA.Value);
+            Telbevex.Base.Rel.Rel_Email_Parent_User o = (Telbevex.Base.Rel.Rel_Email_Parent_User)Telbevex.Base.Rel.Rel.RelFromType((RelTypes)a.RtA.Value);
 
             if (o == null) return null;
 
             o.id  = a.Id.Value;
             o.idC = a.IdC.Value;
             o.idP = a.IdP.Value;
-            o.rtB = a.RtB.Value;
-            o.rtC = a.RtC.Value;
+            o.rtB = (Rel_Email_Parent_User.enAlertType)a.RtB.Value;
+            o.rtC = (Rel_Email_Parent_User.enSubscriptionType)a.RtC.Value;
             o.Seq = a.Seq.Value;
 
             return o;
