@@ -16,6 +16,8 @@ namespace Telbevex.TrafficRouter.Base
         protected abstract Task API_Refresh();
 
         protected abstract Task API_FetchUserDetailsFromTelbevexMaster();
+
+        protected abstract Task API_LoadRoot();
         
         public PipelineAPI(AuthMethods authMethod, ConnMethods connMethod, Telbevex.Base.Objects.DbConnInfo.Category dataSourceCategory, Telbevex.MSALInterop.Auth.AppContext appContext) : base(authMethod, connMethod, dataSourceCategory)
         {
@@ -30,6 +32,14 @@ namespace Telbevex.TrafficRouter.Base
                 await API_FetchUserDetailsFromTelbevexMaster();
                 Step1Log += Environment.NewLine + "API user verified successfully.";
             }
+            else
+                throw new InvalidOperationException("Connection method unsupported for this operation.");
+        }
+
+        protected override async Task Step3_LoadRoot()
+        {
+            if (ConnMethod == ConnMethods.API)
+                await API_LoadRoot();
             else
                 throw new InvalidOperationException("Connection method unsupported for this operation.");
         }

@@ -13,13 +13,17 @@ namespace Telbevex.TrafficRouter.Base
             AzureB2CWithMSAL,
             ActiveDirectory,
             SQL,
-            SQLite
+            SQLite,
+            Cloud = AzureB2CWithMSAL,
+            Offline = SQLite
         }
         public enum ConnMethods
         {
             API,
             ADO,
-            SQLite
+            SQLite,
+            Offline = SQLite,
+            OFFLINE = SQLite
         }
         #endregion
 
@@ -45,6 +49,7 @@ namespace Telbevex.TrafficRouter.Base
         public abstract Task Step1to4_SignIn(Telbevex.MSALInterop.Auth auth);
         protected abstract Task Step4_FetchUserDetailsFromTelbevexMaster();
         protected abstract Task Step2_OpenPipeAndVersionCheck();
+        protected abstract Task Step3_LoadRoot();
 
         public PipelineBase(AuthMethods authMethod, ConnMethods connMethod, DbConnInfo.Category dataSourceCategory)
         {
