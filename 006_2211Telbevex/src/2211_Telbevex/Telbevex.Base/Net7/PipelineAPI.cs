@@ -36,10 +36,12 @@ namespace Telbevex.TrafficRouter.Base
                 throw new InvalidOperationException("Connection method unsupported for this operation.");
         }
 
-        protected virtual async Task Step3_LoadRoot()
+        protected override async Task Step3_LoadRoot()
         {
             if (ConnMethod == ConnMethods.API)
                 await API_LoadRoot();
+            else
+                throw new InvalidOperationException("Connection method unsupported for this operation.");
         }
 
         protected override async Task Step2_OpenPipeAndVersionCheck()

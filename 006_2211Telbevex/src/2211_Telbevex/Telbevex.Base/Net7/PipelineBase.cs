@@ -15,15 +15,15 @@ namespace Telbevex.TrafficRouter.Base
             SQL,
             SQLite,
             Cloud = AzureB2CWithMSAL,
-            Offline
+            Offline = SQLite
         }
         public enum ConnMethods
         {
             API,
             ADO,
             SQLite,
-            Offline,
-            OFFLINE = Offline
+            Offline = SQLite,
+            OFFLINE = SQLite
         }
         #endregion
 
@@ -49,6 +49,7 @@ namespace Telbevex.TrafficRouter.Base
         public abstract Task Step1to4_SignIn(Telbevex.MSALInterop.Auth auth);
         protected abstract Task Step4_FetchUserDetailsFromTelbevexMaster();
         protected abstract Task Step2_OpenPipeAndVersionCheck();
+        protected abstract Task Step3_LoadRoot();
 
         public PipelineBase(AuthMethods authMethod, ConnMethods connMethod, DbConnInfo.Category dataSourceCategory)
         {
