@@ -2,6 +2,7 @@ using System.Linq;
 using Telbevex.Base.MobileUser;
 using Telbevex.Base.Objects;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
+using Obj = Telbevex.Base.Objects.Obj;
 
 namespace Telbevex.TrafficRouter.BaseSQLite.BaseMobileUser
 {
