@@ -6,19 +6,13 @@ using Telbevex.Base.CompositeObjects;
 using Telbevex.Base.Business;
 using Telbevex.Base;
 using InputKit.Shared.Validations;
-using Telbevex.MobileMAUI.Popups.Global.BottomSheet;
-using Telbevex.MobileMAUI.Resources.Localization;
 using System.Text.Json.Serialization;
 using System.Text.Json;
 using Telbevex.MSALInterop;
-using Telbevex.MobileMAUI.Popups.Messaging.PopupyPop;
-using Telbevex.MobileMAUI.Popups.Popups;
-using Telbevex.MobileMAUI.Resources.RawObjectDBs;
-using Telbevex.MobileMAUI.Data;
 using UraniumUI.Extensions;
 
 using UraniumUI;
-using Telbevex.Base.TelbevexConstants;
+using static Telbevex.Base.TelbevexConstants;
 using CommunityToolkit.Maui;
 
 namespace Telbevex.MobileMAUI

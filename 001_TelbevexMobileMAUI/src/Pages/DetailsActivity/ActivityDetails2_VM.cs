@@ -1,8 +1,7 @@
 using Telbevex.Base.CompositeObjects;
-using Telbevex.Base.MobileUser.Browsing;
+using static Telbevex.Base.MobileUser.Browsing;
 using Telbevex.Base.Objects;
 using Telbevex.MobileMAUI.AppWorkflows;
-using Telbevex.MobileMAUI.Bounce;
 using Telbevex.MobileMAUI.Popups;
 using Telbevex.MobileMAUI.Views;
 using Telbevex.MobileMAUI.Views.ActivityStatus;
@@ -17,7 +16,6 @@ using Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
 using Telbevex.TrafficRouter.MobileAE;
 using Telbevex.TrafficRouter.MobileTelbevex;
-using Telbevex.TrafficRouter.MobileTelbevex.Requests;
 using System.Collections.ObjectModel;
 using System.Web;
 

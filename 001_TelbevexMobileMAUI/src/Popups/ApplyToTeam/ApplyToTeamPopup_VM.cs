@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Telbevex.Base.Rel;
-using Telbevex.Base.User;
 using Telbevex.MobileMAUI.Pages;
 using Telbevex.MobileMAUI.Views;
 using Telbevex.TrafficRouter.Base;
@@ -18,7 +17,6 @@ using UraniumUI;
 using UraniumUI.Material.Controls;
 using CommunityToolkit.Maui.Alerts;
 using CommunityToolkit.Maui;
-using Telbevex.MobileMAUI.ViewModels;
 
 
 namespace Telbevex.MobileMAUI.Popups.ApplyToTeam;

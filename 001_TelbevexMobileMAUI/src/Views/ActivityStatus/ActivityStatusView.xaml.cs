@@ -5,7 +5,6 @@ using Colors = Microsoft.Maui.Graphics.Colors;
 using Color = Microsoft.Maui.Graphics.Color;
 using Font = Microsoft.Maui.Font;
 using Microsoft.Maui.Graphics;
-using Telbevex.Base.Enums;
 using Telbevex.Base.Objects;
 using Telbevex.Base;
 

@@ -7,7 +7,6 @@ using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
 
 
-using Telbevex.Base.Enums;
 using Telbevex.Base.Objects;
 using Telbevex.Base;
 

@@ -13,7 +13,6 @@ using CommunityToolkit.Maui.Core;
 using CommunityToolkit.Maui.Storage;
 using CommunityToolkit.Maui.Converters;
 
-using Telbevex.MobileMAUI.Services;
 
 namespace Telbevex.MobileMAUI.Views.Attachments
 {

@@ -1,5 +1,3 @@
-using Telbevex.MobileMAUI.Popups.GenericForm;
-using Telbevex.MobileMAUI.Views.Fields;
 using CommunityToolkit.Maui.Views;
 using InputKit.Shared.Validations;
 

@@ -5,28 +5,18 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Telbevex.Base;
 using Telbevex.Base.MobileUser;
-using Telbevex.Base.Streams;
 using Telbevex.Base.CompositeObjects.Tuples;
 using Telbevex.MobileMAUI.Popups;
-using Telbevex.MobileMAUI.Popups.ActivityPopup;
 using Telbevex.MobileMAUI.Popups.Upload;
-using Telbevex.MobileMAUI.Views.PivotMiddle.MyRagList;
 using Telbevex.TrafficRouter.MobileAE;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
-using Telbevex.MobileMAUI.Utility.Hardware;
 using System.Collections.ObjectModel;
 using Microsoft.Maui.Media;
 using Mopups.Services;
-using Telbevex.Base.Colors.Core;
-using Telbevex.MobileMAUI.Popups.Registration;
-using Telbevex.Base.Colors;
 using CommunityToolkit.Maui.Views;
-using Telbevex.Base.MobileUser.MobileLocations;
-using Telbevex.MobileMAUI.Utility.Localizations;
 using CommunityToolkit.Maui.Extensions;
 using Telbevex.MobileMAUI.Pages;
-using Telbevex.MobileMAUI.Pages.PivotTop;
 
 namespace Telbevex.MobileMAUI.Views.PivotTop
 {

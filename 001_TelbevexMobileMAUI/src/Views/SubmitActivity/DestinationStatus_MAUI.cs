@@ -1,6 +1,5 @@
 using Telbevex.Base;
 using Telbevex.Base.Objects;
-using Telbevex.MobileMAUI.Models;
 
 namespace Telbevex.MobileMAUI.Views.SubmitActivity
 {

@@ -1,7 +1,3 @@
-using Telbevex.MobileMAUI.Models;
-using Telbevex.MobileMAUI.Models.Activity;
-using Telbevex.MobileMAUI.Utilities;
-using Telbevex.MobileMAUI.ViewModels;
 
 namespace Telbevex.MobileMAUI.Pages.DetailsActivity;
 

@@ -3,7 +3,6 @@ using System.Linq;
 using Mopups;
 using Mopups.Extensions;
 using Mopups.Services;
-using static Telbevex.MobileMAUI.Classes.ServerLink;
 
 namespace Telbevex.MobileMAUI.Views;
 

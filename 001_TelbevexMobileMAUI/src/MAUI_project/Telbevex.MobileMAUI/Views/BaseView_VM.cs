@@ -1,8 +1,6 @@
-using Telbevex.MobileMAUI.Classes;
 using Telbevex.MobileMAUI.Pages;
 using Telbevex.MobileMAUI.Popups;
 using Microsoft.Maui.ApplicationModel;
-using static Telbevex.MobileMAUI.Classes.ServerLink;
 
 namespace Telbevex.MobileMAUI.Views;
 

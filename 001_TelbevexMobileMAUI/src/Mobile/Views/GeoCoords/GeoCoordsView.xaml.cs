@@ -1,5 +1,4 @@
 namespace Telbevex.MobileMAUI.Views.GeoCoords;
-using Telbevex.MobileMAUI.Converters;
 using Telbevex.MobileMAUI.Views.DataCarousel;
 
 public partial class GeoCoordsView : ContentView

@@ -1,9 +1,8 @@
-using Telbevex.MobileMAUI.Helpers;
 using Telbevex.MobileMAUI.Pages;
 using Telbevex.MobileMAUI.Views;
 using Telbevex.MobileMAUI.Views.TravelMode;
 using Telbevex.TrafficRouter.Base;
-using Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary.PreviousValueFunctions;
+using static Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary.PreviousValueFunctions;
 using Telbevex.TrafficRouter.MobileAE;
 using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;

@@ -1,6 +1,6 @@
 using Telbevex.Base;
 using Telbevex.Base.Objects;
-using Telbevex.Base.MobileUser.Browsing;
+using static Telbevex.Base.MobileUser.Browsing;
 using Telbevex.MobileMAUI.Popups.SearchResults;
 using Telbevex.MobileMAUI.Pages;
 using Microsoft.Maui.Controls;

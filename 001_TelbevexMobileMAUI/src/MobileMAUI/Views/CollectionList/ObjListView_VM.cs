@@ -8,10 +8,9 @@ using Telbevex.TrafficRouter.MobileAE;
 using Microsoft.Maui.Controls;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
-using Telbevex.MobileMAUI.Popups.BusyPopup;
 using Telbevex.MobileMAUI.Pages.DetailsActivity;
 using Telbevex.MobileMAUI.Popups.SearchResults;
-using Telbevex.Base.MobileUser.Browsing;
+using static Telbevex.Base.MobileUser.Browsing;
 
 namespace Telbevex.MobileMAUI.Views.CollectionList
 {

@@ -1,6 +1,4 @@
 using Telbevex.MobileMAUI.Pages;
-using Telbevex.MobileMAUI.Processors;
-using Telbevex.MobileMAUI.Models;
 using Telbevex.MobileMAUI.Views.Attachments;
 using Telbevex.MobileMAUI.Popups;
 

@@ -1,11 +1,9 @@
 using Telbevex.Base.External;
-using Telbevex.Base.MobileUser.Browsing;
+using static Telbevex.Base.MobileUser.Browsing;
 using Telbevex.Base.Objects;
 using Telbevex.MobileMAUI.Pages;
-using Telbevex.MobileMAUI.Pages.RowDetails;
 using Telbevex.MobileMAUI.Views;
 using Telbevex.MobileMAUI.Views.CollectionList;
-using Telbevex.MobileMAUI.Views.CollectionList.Extensions;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary;
 using Telbevex.TrafficRouter.MobileAE;
 using System.Collections.ObjectModel;

@@ -1,13 +1,8 @@
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Telbevex.MobileMAUI.Views;
-using Telbevex.MobileMAUI.Views.InputFields;
 using Telbevex.TrafficRouter.BaseSQLite;
 using CommunityToolkit.Maui.Extensions;
-using Telbevex.MobileMAUI.Appl;
-using Telbevex.StsInterface;
-using Telbevex.MobileMAUI.Appl.BusinessTypes;
-using Telbevex.TrafficRouter.OMDS;
 using Telbevex.MobileMAUI.Views.DetailsFlyout;
 
 namespace Telbevex.MobileMAUI.Pages.DetailsActivity;

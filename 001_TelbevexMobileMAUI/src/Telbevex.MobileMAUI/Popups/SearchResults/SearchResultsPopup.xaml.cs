@@ -1,4 +1,3 @@
-using Telbevex.MobileMAUI.ActivityView;
 using Telbevex.MobileMAUI.Views;
 using Telbevex.TrafficRouter;
 using Mopups.Pages;

@@ -2,7 +2,6 @@ using Telbevex.Base;
 using Telbevex.Base.CompositeObjects;
 using Telbevex.Base.Objects;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
-using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels.Domain; // for nonmemory ts object
 using Telbevex.MobileMAUI.Pages; // for base page_vm
 using System;
 using System.Threading.Tasks;
@@ -11,7 +10,6 @@ using Telbevex.MobileMAUI.Views;
 using System.Diagnostics;
 using System.Security.Principal;
 using CommunityToolkit.Maui.Core.Primitives;
-using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels.Domain.ActivityInstance;
 using BarcodeScanning;
 
 

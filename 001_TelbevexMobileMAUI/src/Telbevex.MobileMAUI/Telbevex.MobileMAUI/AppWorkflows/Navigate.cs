@@ -3,7 +3,6 @@ using Telbevex.MobileMAUI.Popups;
 using Telbevex.TrafficRouter.Base;
 
 using Telbevex.MobileMAUI.Pages.DetailsActivity;
-using Telbevex.MobileMAUI.Pages.FilterableList;
 
 namespace Telbevex.MobileMAUI.AppWorkflows
 {

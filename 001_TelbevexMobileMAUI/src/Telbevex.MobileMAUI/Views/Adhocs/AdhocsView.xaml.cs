@@ -1,6 +1,5 @@
 using Telbevex.Base;
-using Telbevex.Base.GoOffstage.Instructions;
-using Telbevex.Base.MobileUser.Browsing;
+using static Telbevex.Base.MobileUser.Browsing;
 using Telbevex.MobileMAUI.Pages;
 using Telbevex.MobileMAUI.Views.CollectionList;
 

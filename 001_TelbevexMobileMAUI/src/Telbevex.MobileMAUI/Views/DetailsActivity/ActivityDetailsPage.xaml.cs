@@ -1,6 +1,5 @@
 #region Namespaces
 
-using Telbevex.Base.Net7;
 using Telbevex.MobileMAUI.Views.DetailsFlyout;
 using Telbevex.MobileMAUI.Views.RaiseAdhoc;
 using CommunityToolkit.Maui.Views;

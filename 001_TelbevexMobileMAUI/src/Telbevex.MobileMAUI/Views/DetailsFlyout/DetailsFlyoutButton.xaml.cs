@@ -1,4 +1,3 @@
-using Telbevex.MobileMAUI.Views.PopUps;
 using Microsoft.Maui.Controls;
 using Mopups.Pages;
 using Mopups.Services;

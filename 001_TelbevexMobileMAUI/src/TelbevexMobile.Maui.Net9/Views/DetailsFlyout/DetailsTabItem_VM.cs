@@ -1,4 +1,3 @@
-using Telbevex.MobileMAUI.Views.FormControls;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Graphics;
 

@@ -2,13 +2,10 @@ using Telbevex.Base.Objects;
 using Telbevex.MobileMAUI.Pages;
 using Telbevex.MobileMAUI.Popups;
 using Telbevex.MobileMAUI.Popups.BarcodeScan;
-using Telbevex.MobileMAUI.Popups.Scan;
 using Telbevex.MobileMAUI.Views.Attachments;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
 using CommunityToolkit.Maui.Views;
 using static Telbevex.MobileMAUI.Popups.BarcodeScan.BarcodeScanPopup;
-using static Telbevex.MobileMAUI.Popups.DatePicker.DatePickerPopup;
-using static Telbevex.MobileMAUI.Popups.NumericKeypad.NumericKeypadPopup;
 
 namespace Telbevex.MobileMAUI.Views.DataCarousel;
 

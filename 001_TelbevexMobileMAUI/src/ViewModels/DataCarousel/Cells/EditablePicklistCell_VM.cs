@@ -1,6 +1,5 @@
 using Telbevex.Base.Objects;
 using Telbevex.MobileMAUI.Pages;
-using Telbevex.MobileMAUI.Popups.Picklist;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
 
 namespace Telbevex.MobileMAUI.Views.DataCarousel;

@@ -1,5 +1,4 @@
 using Telbevex.Base.Objects;
-using Telbevex.Base.Objects.OData;
 using Telbevex.MobileMAUI.Pages;
 
 namespace Telbevex.MobileMAUI.Views.DataCarousel;

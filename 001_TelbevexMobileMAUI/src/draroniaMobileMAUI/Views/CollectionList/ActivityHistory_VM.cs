@@ -1,4 +1,4 @@
-using Telbevex.Base.MobileUser.Browsing;
+using static Telbevex.Base.MobileUser.Browsing;
 using Telbevex.MobileMAUI.Pages;
 using Telbevex.Base.CompositeObjects;
 

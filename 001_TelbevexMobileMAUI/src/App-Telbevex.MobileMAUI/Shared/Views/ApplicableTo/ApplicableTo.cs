@@ -4,7 +4,7 @@ using Telbevex.Base.External;
 using Telbevex.MobileMAUI.Pages;
 using Telbevex.TrafficRouter.MobileAE;
 using Microsoft.Maui.Controls;
-using Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary.PreviousValueFunctions;
+using static Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary.PreviousValueFunctions;
 
 namespace Telbevex.MobileMAUI.Views.ApplicableTo
 {

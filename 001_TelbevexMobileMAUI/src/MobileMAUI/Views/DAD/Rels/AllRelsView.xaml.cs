@@ -3,9 +3,7 @@ using Telbevex.Base.Objects.Sim;
 using System;
 using System.Threading.Tasks;
 
-using Telbevex.Base.Utilities;
 using Telbevex.MobileMAUI.Pages;
-using Telbevex.MobileMAUI.Views.DAD.Base;
 
 namespace Telbevex.MobileMAUI.Views.DAD.Rels
 {

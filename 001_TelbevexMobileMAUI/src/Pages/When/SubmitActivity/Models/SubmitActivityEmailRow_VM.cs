@@ -1,5 +1,4 @@
 using Telbevex.Base.Rel;
-using Telbevex.MobileMAUI.Helpers;
 using Telbevex.TrafficRouter.MobileAE;
 using Java.Net;
 using Microsoft.Identity.Client;

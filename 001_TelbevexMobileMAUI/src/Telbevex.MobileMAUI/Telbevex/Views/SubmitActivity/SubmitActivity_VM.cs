@@ -3,7 +3,6 @@ using Telbevex.Base.Objects;
 using Telbevex.MobileMAUI.Pages;
 using Telbevex.MobileMAUI.Views.Attachments;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
-using Telbevex.MobileMAUI.Controls;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;

@@ -1,7 +1,6 @@
 using Telbevex.Base;
 using Telbevex.Base.CompositeObjects;
 using Telbevex.Base.External;
-using Telbevex.Base.ManagedUI;
 using Telbevex.Base.MobileUser;
 using Telbevex.Base.Objects;
 using Telbevex.Base.ViewModels;

@@ -1,7 +1,6 @@
 using Telbevex.Base;
 using Telbevex.Base.CompositeObjects;
 using Telbevex.Base.External;
-using Telbevex.Base.ManagedUI;
 using Telbevex.Base.Objects;
 using Telbevex.Base.ViewModels;
 using Telbevex.Base.ViewModels.Pivot;
@@ -16,7 +15,6 @@ using Color = Microsoft.Maui.Graphics.Color;
 using Colors = Microsoft.Maui.Graphics.Colors;
 using static Telbevex.MobileMAUI.App;
 using static Telbevex.MobileMAUI.Views.RaiseAdhoc.RaiseAdhoc_VM;
-using Telbevex.MobileMAUI.UserSelectionOptions;
 
 namespace Telbevex.MobileMAUI.Views.RaiseAdhoc
 {

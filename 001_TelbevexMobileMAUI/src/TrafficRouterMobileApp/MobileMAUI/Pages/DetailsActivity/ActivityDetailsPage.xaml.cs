@@ -9,7 +9,6 @@ using UraniumUI.Material.Icons.SharpEnums;
 using static CommunityToolkit.Maui.Markup.GridRowsColumns;
 using MobilityManagementMAUI.Extensions;
 using MobileMAUI.Handlers;
-using Telbevex.TrafficRouter.Mobile.DAO;
 
 
 namespace Telbevex.MobileMAUI.Pages.DetailsActivity;

@@ -1,9 +1,7 @@
 using Telbevex.Base;
 using Telbevex.Base.External;
 using Telbevex.Base.Objects.Sim;
-using Telbevex.Base.ViewModels.Collections;
 using Telbevex.Base.ViewModels.SimConnections;
-using Telbevex.MobileMAUI.Views.DAD.Base;
 
 namespace Telbevex.MobileMAUI.Views.DAD.Connections
 {

@@ -1,8 +1,5 @@
-using Telbevex.MobileMAUI.Views.ActivityDetailsFlyout;
-using Telbevex.MobileMAUI.Views.BaseServicesSystemObjectFlyout;
 using Telbevex.MobileMAUI.Views.DataFlat;
 using Telbevex.MobileMAUI.Views.DetailsFlyout;
-using Telbevex.MobileMAUI.Views.HotReportFlyout;
 using CommunityToolkit.Maui.Layouts;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
