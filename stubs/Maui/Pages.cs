@@ -1,0 +1,338 @@
+// Stands in for Microsoft.Maui.Controls' pages, Shell navigation and Application: Page (alerts, appearing),
+// ContentPage, ToolbarItem, Shell (routes, //route?query, relative and "..", QueryProperty, IQueryAttributable,
+// OnNavigating/OnNavigated, TitleView), Routing, Application (resources, themes, MainPage) and Window.
+using System.Reflection;
+using System.Windows.Input;
+using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.StandIn;
+
+namespace Microsoft.Maui.Controls
+{
+    public class Page : VisualElement
+    {
+        public static readonly BindableProperty TitleProperty = P<Page>(nameof(Title), typeof(string));
+        public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
+        public static readonly BindableProperty PaddingProperty = P<Page>(nameof(Padding), typeof(Thickness));
+        public Thickness Padding { get => (Thickness)GetValue(PaddingProperty); set => SetValue(PaddingProperty, value); }
+        public static readonly BindableProperty IsBusyProperty = P<Page>(nameof(IsBusy), typeof(bool));
+        public bool IsBusy { get => (bool)GetValue(IsBusyProperty); set => SetValue(IsBusyProperty, value); }
+        public ImageSource IconImageSource { get; set; }
+        public IList<ToolbarItem> ToolbarItems { get; }
+        public Page() => ToolbarItems = new ElementCollection<ToolbarItem>(this);
+        protected internal override IEnumerable<Element> Kids => base.Kids.Concat(ToolbarItems);
+
+        public event EventHandler Appearing, Disappearing;
+        protected virtual void OnAppearing() { }
+        protected virtual void OnDisappearing() { }
+        protected virtual bool OnBackButtonPressed() => false;
+        public bool SendBackButtonPressed() => OnBackButtonPressed();
+        internal void SendAppearing() { OnAppearing(); Appearing?.Invoke(this, EventArgs.Empty); }
+        internal void SendDisappearing() { OnDisappearing(); Disappearing?.Invoke(this, EventArgs.Empty); }
+
+        public Task DisplayAlert(string title, string message, string cancel) => PhoneScreen.Ask(title, message, false, cancel);
+        public async Task<bool> DisplayAlert(string title, string message, string accept, string cancel) => await PhoneScreen.Ask(title, message, false, accept, cancel) == accept;
+        public Task<string> DisplayActionSheet(string title, string cancel, string destruction, params string[] buttons)
+            => PhoneScreen.Ask(title, null, false, new[] { cancel, destruction }.Concat(buttons ?? Array.Empty<string>()).Where(b => b != null).ToArray());
+        public async Task<string> DisplayPromptAsync(string title, string message, string accept = "OK", string cancel = "Cancel", string placeholder = null, int maxLength = -1, Keyboard keyboard = null, string initialValue = "")
+        {
+            var a = await PhoneScreen.Ask(title, message, true, accept, cancel);
+            return a == cancel ? null : a;
+        }
+    }
+
+    [ContentProperty(nameof(Content))]
+    public class ContentPage : Page
+    {
+        public static readonly BindableProperty ContentProperty = BindableProperty.Child(nameof(Content), typeof(View), typeof(ContentPage));
+        public View Content { get => (View)GetValue(ContentProperty); set => SetValue(ContentProperty, value); }
+    }
+
+    public class MenuItem : Element
+    {
+        public static readonly BindableProperty TextProperty = P<MenuItem>(nameof(Text), typeof(string));
+        public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
+        public static readonly BindableProperty CommandProperty = P<MenuItem>(nameof(Command), typeof(ICommand));
+        public ICommand Command { get => (ICommand)GetValue(CommandProperty); set => SetValue(CommandProperty, value); }
+        public static readonly BindableProperty CommandParameterProperty = P<MenuItem>(nameof(CommandParameter), typeof(object));
+        public object CommandParameter { get => GetValue(CommandParameterProperty); set => SetValue(CommandParameterProperty, value); }
+        public ImageSource IconImageSource { get; set; }
+        public event EventHandler Clicked;
+        internal void SendClicked()
+        {
+            Clicked?.Invoke(this, EventArgs.Empty);
+            if (Command?.CanExecute(CommandParameter) == true) Command.Execute(CommandParameter);
+        }
+    }
+    public class ToolbarItem : MenuItem
+    {
+        public ToolbarItemOrder Order { get; set; }
+        public int Priority { get; set; }
+    }
+
+    public interface INavigation
+    {
+        IReadOnlyList<Page> NavigationStack { get; }
+        Task PushAsync(Page page);
+        Task PushAsync(Page page, bool animated);
+        Task<Page> PopAsync();
+        Task<Page> PopAsync(bool animated);
+        Task PushModalAsync(Page page);
+        Task<Page> PopModalAsync();
+        Task PopToRootAsync();
+    }
+
+    public interface IQueryAttributable { void ApplyQueryAttributes(IDictionary<string, object> query); }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class QueryPropertyAttribute : Attribute
+    {
+        public QueryPropertyAttribute(string name, string queryId) { Name = name; QueryId = queryId; }
+        public string Name { get; }
+        public string QueryId { get; }
+    }
+
+    public static class Routing
+    {
+        internal static readonly Dictionary<string, Type> Routes = new();
+        public static void RegisterRoute(string route, Type type) => Routes[route] = type;
+        public static void UnRegisterRoute(string route) => Routes.Remove(route);
+    }
+
+    public class ShellNavigationState
+    {
+        public ShellNavigationState(string location) => Location = new Uri(location ?? "", UriKind.RelativeOrAbsolute);
+        public Uri Location { get; }
+        public static implicit operator ShellNavigationState(string value) => new(value);
+        public override string ToString() => Location.OriginalString;
+    }
+
+    public enum ShellNavigationSource { Unknown, Push, Pop, PopToRoot, Insert, Remove, ShellItemChanged, ShellSectionChanged, ShellContentChanged }
+
+    public class ShellNavigatedEventArgs : EventArgs
+    {
+        public ShellNavigatedEventArgs(ShellNavigationState previous, ShellNavigationState current, ShellNavigationSource source) { Previous = previous; Current = current; Source = source; }
+        public ShellNavigationState Previous { get; }
+        public ShellNavigationState Current { get; }
+        public ShellNavigationSource Source { get; }
+    }
+
+    public class ShellNavigatingEventArgs : EventArgs
+    {
+        public ShellNavigatingEventArgs(ShellNavigationState current, ShellNavigationState target, ShellNavigationSource source, bool canCancel) { Current = current; Target = target; Source = source; CanCancel = canCancel; }
+        public ShellNavigationState Current { get; }
+        public ShellNavigationState Target { get; }
+        public ShellNavigationSource Source { get; }
+        public bool CanCancel { get; }
+        public bool Cancelled { get; private set; }
+        public bool Cancel() { if (CanCancel) Cancelled = true; return Cancelled; }
+    }
+
+    [ContentProperty(nameof(Content))]
+    public class ShellContent : Element
+    {
+        public string Title { get; set; }
+        public string Route { get; set; }
+        public ImageSource Icon { get; set; }
+        public DataTemplate ContentTemplate { get; set; }
+        public object Content { get; set; }
+        internal Page GetPage() => (Page)(Content is Page p ? p : Content = ContentTemplate?.CreateContent() ?? Activator.CreateInstance((Type)Content));
+    }
+
+    [ContentProperty(nameof(Items))]
+    public class Shell : Page, INavigation
+    {
+        public static Shell Current => Application.Current?.MainPage as Shell;
+        public IList<ShellContent> Items { get; }
+        readonly List<Page> stack = new();
+        public Shell() => Items = new ElementCollection<ShellContent>(this);
+        protected internal override IEnumerable<Element> Kids => base.Kids.Concat(Items).Concat(stack);
+
+        public Page CurrentPage => stack.LastOrDefault();
+        public ShellNavigationState CurrentState { get; private set; } = new("");
+        public new INavigation Navigation => this;
+        public event EventHandler<ShellNavigatedEventArgs> Navigated;
+        public event EventHandler<ShellNavigatingEventArgs> Navigating;
+        protected virtual void OnNavigated(ShellNavigatedEventArgs args) { }
+        protected virtual void OnNavigating(ShellNavigatingEventArgs args) { }
+
+        public static readonly BindableProperty TitleViewProperty = BindableProperty.Child("TitleView", typeof(View), typeof(Shell));
+        public static readonly BindableProperty NavBarIsVisibleProperty = BindableProperty.CreateAttached("NavBarIsVisible", typeof(bool), typeof(Shell), true);
+        public static readonly BindableProperty FlyoutBehaviorProperty = BindableProperty.CreateAttached("FlyoutBehavior", typeof(FlyoutBehavior), typeof(Shell), FlyoutBehavior.Flyout);
+        public static View GetTitleView(BindableObject obj) => (View)obj.GetValue(TitleViewProperty);
+        public static void SetTitleView(BindableObject obj, View value) => obj.SetValue(TitleViewProperty, value);
+        public static void SetNavBarIsVisible(BindableObject obj, bool value) => obj.SetValue(NavBarIsVisibleProperty, value);
+        public static void SetFlyoutBehavior(BindableObject obj, FlyoutBehavior value) => obj.SetValue(FlyoutBehaviorProperty, value);
+
+        public Task GoToAsync(ShellNavigationState state) => GoToAsync(state, true, null);
+        public Task GoToAsync(ShellNavigationState state, bool animate) => GoToAsync(state, animate, null);
+        public Task GoToAsync(ShellNavigationState state, IDictionary<string, object> parameters) => GoToAsync(state, true, parameters);
+
+        /// <summary>"//route/sub?x=y" starts over at a ShellContent route, "route" pushes a registered route, ".." pops.</summary>
+        public Task GoToAsync(ShellNavigationState state, bool animate, IDictionary<string, object> parameters)
+        {
+            var text = state.Location.OriginalString;
+            var path = text.Split('?')[0];
+            var query = new Dictionary<string, object>();
+            if (text.Contains('?'))
+                foreach (var pair in text[(text.IndexOf('?') + 1)..].Split('&', StringSplitOptions.RemoveEmptyEntries))
+                    query[Uri.UnescapeDataString(pair.Split('=')[0])] = Uri.UnescapeDataString(pair.Contains('=') ? pair[(pair.IndexOf('=') + 1)..] : "");
+            foreach (var kv in parameters ?? new Dictionary<string, object>()) query[kv.Key] = kv.Value;
+
+            var next = new List<Page>(stack);
+            var source = ShellNavigationSource.Push;
+            var segments = path.Split('/', StringSplitOptions.RemoveEmptyEntries);
+            var route = CurrentState.Location.OriginalString.Split('/', StringSplitOptions.RemoveEmptyEntries).ToList();
+            if (path.StartsWith("//")) { next.Clear(); route.Clear(); source = ShellNavigationSource.ShellContentChanged; }
+            foreach (var seg in segments)
+            {
+                if (seg == "..") { if (next.Count > 1) { next.RemoveAt(next.Count - 1); route.RemoveAt(route.Count - 1); } source = ShellNavigationSource.Pop; continue; }
+                if (seg == ".") continue;
+                var content = Items.FirstOrDefault(c => c.Route == seg);
+                if (content != null && (next.Count == 0 || !Routing.Routes.ContainsKey(seg))) { next.Clear(); route.Clear(); next.Add(content.GetPage()); source = ShellNavigationSource.ShellContentChanged; }
+                else if (Routing.Routes.TryGetValue(seg, out var type)) next.Add((Page)Activator.CreateInstance(type));
+                else throw new ArgumentException($"unable to figure out route for: {text}", nameof(state));
+                route.Add(seg);
+            }
+            var target = new ShellNavigationState("//" + string.Join("/", route));
+            var navigating = new ShellNavigatingEventArgs(CurrentState, target, source, true);
+            OnNavigating(navigating);
+            Navigating?.Invoke(this, navigating);
+            if (navigating.Cancelled) return Task.CompletedTask;
+            ShowStack(next, target, source, query);
+            return Task.CompletedTask;
+        }
+
+        void ShowStack(List<Page> next, ShellNavigationState target, ShellNavigationSource source, Dictionary<string, object> query)
+        {
+            var old = CurrentPage;
+            foreach (var p in stack.Except(next)) if (p.Parent == this) p.Parent = null;
+            stack.Clear(); stack.AddRange(next);
+            foreach (var p in stack) p.Parent = this;
+            var page = CurrentPage;
+            if (page != null && query?.Count > 0) ApplyQuery(page, query);
+            if (old != page) { old?.SendDisappearing(); page?.SendAppearing(); }
+            var previous = CurrentState;
+            CurrentState = target;
+            var args = new ShellNavigatedEventArgs(previous, target, source);
+            OnNavigated(args);
+            Navigated?.Invoke(this, args);
+            PhoneChanged();
+        }
+
+        internal static void ApplyQuery(Page page, IDictionary<string, object> query)
+        {
+            foreach (var target in new object[] { page, page.BindingContext }.Where(t => t != null).Distinct())
+            {
+                foreach (var qp in target.GetType().GetCustomAttributes<QueryPropertyAttribute>(true))
+                    if (query.TryGetValue(qp.QueryId, out var v))
+                    {
+                        var prop = target.GetType().GetProperty(qp.Name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                        prop?.SetValue(target, Conv.To(v, prop.PropertyType));
+                    }
+                if (target is IQueryAttributable qa) qa.ApplyQueryAttributes(query);
+            }
+        }
+
+        IReadOnlyList<Page> INavigation.NavigationStack => stack;
+        Task INavigation.PushAsync(Page page) => Push(page);
+        Task INavigation.PushAsync(Page page, bool animated) => Push(page);
+        Task INavigation.PushModalAsync(Page page) => Push(page);
+        Task<Page> INavigation.PopAsync() => Pop();
+        Task<Page> INavigation.PopAsync(bool animated) => Pop();
+        Task<Page> INavigation.PopModalAsync() => Pop();
+        Task INavigation.PopToRootAsync() { ShowStack(stack.Take(1).ToList(), CurrentState, ShellNavigationSource.PopToRoot, null); return Task.CompletedTask; }
+        Task Push(Page page)
+        {
+            ShowStack(stack.Append(page).ToList(), new ShellNavigationState(CurrentState + "/" + page.GetType().Name), ShellNavigationSource.Push, null);
+            return Task.CompletedTask;
+        }
+        Task<Page> Pop()
+        {
+            var top = CurrentPage;
+            if (stack.Count > 1) ShowStack(stack.Take(stack.Count - 1).ToList(), new ShellNavigationState(CurrentState.ToString()[..CurrentState.ToString().LastIndexOf('/')]), ShellNavigationSource.Pop, null);
+            return Task.FromResult(top);
+        }
+        internal int Depth => stack.Count;
+
+        internal void Start()
+        {
+            if (CurrentPage == null && Items.Count > 0) GoToAsync("//" + (Items[0].Route ?? "")).Wait();
+        }
+    }
+
+    public interface IActivationState { }
+
+    public class Window : Element
+    {
+        public Window() { }
+        public Window(Page page) => Page = page;
+        public Page Page { get; set; }
+        public string Title { get; set; }
+    }
+
+    public class AppThemeChangedEventArgs : EventArgs
+    {
+        public AppThemeChangedEventArgs(AppTheme appTheme) => RequestedTheme = appTheme;
+        public AppTheme RequestedTheme { get; }
+    }
+
+    public class Application : Element
+    {
+        public static Application Current { get; set; }
+        public Application() => Current = this;
+        ResourceDictionary resources;
+        public ResourceDictionary Resources { get => resources ??= new(); set => resources = value; }
+        internal override ResourceDictionary OwnResources => resources;
+        protected internal override IEnumerable<Element> Kids => MainPage == null ? base.Kids : base.Kids.Append(MainPage);
+
+        Page mainPage;
+        public Page MainPage
+        {
+            get => mainPage;
+            set
+            {
+                mainPage = value;
+                if (value != null) value.Parent = this;
+                if (value is Shell s && windows.Count > 0) s.Start();
+                PhoneChanged();
+            }
+        }
+
+        readonly List<Window> windows = new();
+        public IReadOnlyList<Window> Windows => windows;
+
+        AppTheme userTheme;
+        public AppTheme UserAppTheme
+        {
+            get => userTheme;
+            set { userTheme = value; ThemeChanged?.Invoke(); RequestedThemeChanged?.Invoke(this, new AppThemeChangedEventArgs(RequestedTheme)); }
+        }
+        public AppTheme RequestedTheme => userTheme != AppTheme.Unspecified ? userTheme : Environment.GetEnvironmentVariable("TELBEVEX_THEME") == "Dark" ? AppTheme.Dark : AppTheme.Light;
+        public event EventHandler<AppThemeChangedEventArgs> RequestedThemeChanged;
+        internal static event Action ThemeChanged;
+        internal static AppTheme Theme => Current?.RequestedTheme ?? AppTheme.Light;
+
+        protected virtual void OnStart() { }
+        protected virtual void OnSleep() { }
+        protected virtual void OnResume() { }
+        protected virtual Window CreateWindow(IActivationState activationState) => new(MainPage);
+
+        /// <summary>What the host does when the app's activity is created: the window, OnStart, the Shell's first route.</summary>
+        internal Window Start()
+        {
+            if (windows.Count > 0) return windows[0];
+            var w = CreateWindow(null);
+            if (w.Page != null && mainPage == null) mainPage = w.Page;
+            windows.Add(w);
+            OnStart();
+            (w.Page as Shell)?.Start();
+            PhoneChanged();
+            return w;
+        }
+    }
+}
+
+namespace Microsoft.Maui.ApplicationModel
+{
+    public enum AppTheme { Unspecified, Light, Dark }
+}
