@@ -9,7 +9,6 @@ using InputKit.Shared.Validations;
 using System.Text.Json.Serialization;
 using System.Text.Json;
 using Telbevex.MSALInterop;
-using UraniumUI.Extensions;
 
 using UraniumUI;
 using static Telbevex.Base.TelbevexConstants;

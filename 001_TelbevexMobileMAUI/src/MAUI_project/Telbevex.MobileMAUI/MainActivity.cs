@@ -13,7 +13,6 @@ using Telbevex.MobileMAUI.AppWorkflows;
 using Telbevex.MobileMAUI.Pages;
 using Telbevex.MobileMAUI.Pages.Dashboard4;
 using Telbevex.MobileMAUI.Views.Search;
-using CommunityToolkit.Maui.Converters;
 using static Microsoft.Maui.Controls.VisualStateManager;
 
 

@@ -1,7 +1,4 @@
 using System;
-using CommunityToolkit.Maui.Alerts;
-using CommunityToolkit.Maui.Core;
-using CommunityToolkit.Maui.Views;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics.Text;
 using Mopups.Pages;

@@ -3,7 +3,6 @@ using Mopups.Pages;
 using Mopups.Interfaces;
 using Mopups.Services;
 using CommunityToolkit.Maui;
-using CommunityToolkit.Maui.Alerts;
 using UraniumUI.Material.Controls;
 
 namespace Telbevex.MobileMAUI.Popups.ApplyToTeam;

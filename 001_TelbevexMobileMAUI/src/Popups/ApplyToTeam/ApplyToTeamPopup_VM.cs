@@ -5,7 +5,6 @@ using Telbevex.Base.Rel;
 using Telbevex.MobileMAUI.Pages;
 using Telbevex.MobileMAUI.Views;
 using Telbevex.TrafficRouter.Base;
-using Microsoft.Extensions.Primitives;
 using Mopups.Services;
 using Mopups;
 using Mopups.Pages;
@@ -15,7 +14,6 @@ using Mopups.Interfaces;
 using InputKit.Shared.Validations;
 using UraniumUI;
 using UraniumUI.Material.Controls;
-using CommunityToolkit.Maui.Alerts;
 using CommunityToolkit.Maui;
 
 

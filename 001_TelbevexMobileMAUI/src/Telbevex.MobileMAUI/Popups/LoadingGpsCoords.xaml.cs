@@ -1,5 +1,4 @@
 using Mopups.Animations;
-using Mopups.Animations.Base;
 using Mopups.Enums;
 using Mopups.Pages;
 

@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui.Converters;
 using System;
 using System.Threading.Tasks;
 using Microsoft.Maui.Controls;

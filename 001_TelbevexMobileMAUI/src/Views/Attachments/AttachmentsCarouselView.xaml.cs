@@ -7,11 +7,6 @@ using Microsoft.Maui.Storage;
 using Microsoft.Maui.Graphics;
 
 using CommunityToolkit.Maui;
-using CommunityToolkit.Maui.Extensions;
-using CommunityToolkit.Maui.Alerts;
-using CommunityToolkit.Maui.Core;
-using CommunityToolkit.Maui.Storage;
-using CommunityToolkit.Maui.Converters;
 
 
 namespace Telbevex.MobileMAUI.Views.Attachments

@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui.Views;
 using InputKit.Shared.Validations;
 
 namespace Telbevex.MobileMAUI.Views.DataFlat;

@@ -14,8 +14,6 @@ using Microsoft.Maui.Controls;
 using System.Collections.ObjectModel;
 using Microsoft.Maui.Media;
 using Mopups.Services;
-using CommunityToolkit.Maui.Views;
-using CommunityToolkit.Maui.Extensions;
 using Telbevex.MobileMAUI.Pages;
 
 namespace Telbevex.MobileMAUI.Views.PivotTop

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Mopups;
-using Mopups.Extensions;
 using Mopups.Services;
 
 namespace Telbevex.MobileMAUI.Views;

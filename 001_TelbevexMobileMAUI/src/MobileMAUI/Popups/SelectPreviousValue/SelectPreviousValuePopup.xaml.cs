@@ -1,6 +1,5 @@
 using Telbevex.MobileMAUI;
 using Telbevex.MobileMAUI.Pages;
-using CommunityToolkit.Maui.Core.Extensions;
 using Mopups.Pages;
 using static System.Net.Mime.MediaTypeNames;
 

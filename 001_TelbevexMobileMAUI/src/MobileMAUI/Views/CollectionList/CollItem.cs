@@ -5,6 +5,7 @@ using Telbevex.MobileMAUI.Popups.SearchResults;
 using Telbevex.MobileMAUI.Pages;
 using Microsoft.Maui.Controls;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
+using Obj = Telbevex.Base.Objects.Obj;
 using System;
 using Microsoft.Maui.Graphics;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using Telbevex.MobileMAUI.Views.CollectionList.CellDataTemplates;
-using CommunityToolkit.Maui.Behaviors;
 using Microsoft.Maui.Controls.PlatformConfiguration;
 using Telbevex.Base.Objects;
 using Microsoft.Maui.Controls.PlatformConfiguration.AndroidSpecific;

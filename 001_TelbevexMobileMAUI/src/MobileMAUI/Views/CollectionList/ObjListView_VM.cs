@@ -8,6 +8,7 @@ using Telbevex.TrafficRouter.MobileAE;
 using Microsoft.Maui.Controls;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
+using Telbevex.MobileMAUI.Pages;
 using Telbevex.MobileMAUI.Pages.DetailsActivity;
 using Telbevex.MobileMAUI.Popups.SearchResults;
 using static Telbevex.Base.MobileUser.Browsing;

@@ -9,7 +9,6 @@ using Telbevex.TrafficRouter.MobileAE;
 using Telbevex.MobileMAUI.Views;
 using System.Diagnostics;
 using System.Security.Principal;
-using CommunityToolkit.Maui.Core.Primitives;
 using BarcodeScanning;
 
 

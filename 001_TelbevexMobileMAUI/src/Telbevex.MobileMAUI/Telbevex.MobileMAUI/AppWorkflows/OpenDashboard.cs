@@ -1,4 +1,5 @@
 using Telbevex.Base;
+using Telbevex.Base.CompositeObjects;
 using static Telbevex.Base.TelbevexConstants;
 using Telbevex.MobileMAUI.Popups;
 using Telbevex.TrafficRouter.Base;

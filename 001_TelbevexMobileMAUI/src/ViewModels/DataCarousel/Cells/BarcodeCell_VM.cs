@@ -4,7 +4,6 @@ using Telbevex.MobileMAUI.Popups;
 using Telbevex.MobileMAUI.Popups.BarcodeScan;
 using Telbevex.MobileMAUI.Views.Attachments;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
-using CommunityToolkit.Maui.Views;
 using static Telbevex.MobileMAUI.Popups.BarcodeScan.BarcodeScanPopup;
 
 namespace Telbevex.MobileMAUI.Views.DataCarousel;

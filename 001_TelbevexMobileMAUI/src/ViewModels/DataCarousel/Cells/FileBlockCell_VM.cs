@@ -1,9 +1,7 @@
 using Telbevex.Base.Objects;
 using Telbevex.MobileMAUI.Pages;
 using Telbevex.MobileMAUI.Views.Attachments;
-using CommunityToolkit.Maui.Views;
-using Microsoft.Maui.Controls.Internals;
-using static Telbevex.Base.Constants;
+using static Telbevex.Base.TelbevexConstants;
 
 namespace Telbevex.MobileMAUI.Views.DataCarousel;
 

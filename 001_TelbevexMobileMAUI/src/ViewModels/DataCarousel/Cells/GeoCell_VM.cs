@@ -2,7 +2,6 @@ using Telbevex.Base.Objects;
 using Telbevex.MobileMAUI.Pages;
 using Telbevex.MobileMAUI.Popups;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
-using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Devices.Sensors;
 
 namespace Telbevex.MobileMAUI.Views.DataCarousel;

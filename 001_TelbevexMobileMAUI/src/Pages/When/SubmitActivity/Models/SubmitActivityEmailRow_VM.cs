@@ -1,6 +1,5 @@
 using Telbevex.Base.Rel;
 using Telbevex.TrafficRouter.MobileAE;
-using Java.Net;
 using Microsoft.Identity.Client;
 using Mopups.Services;
 

@@ -10,7 +10,6 @@ using Telbevex.MobileMAUI.Pages.DetailsActivity;
 using Telbevex.MobileMAUI.Views.DAD;
 using Telbevex.MobileMAUI.Views.Search;
 using Telbevex.TrafficRouter.MobileAE;
-using CommunityToolkit.Maui.Views;
 using Color = Microsoft.Maui.Graphics.Color;
 using Colors = Microsoft.Maui.Graphics.Colors;
 using static Telbevex.MobileMAUI.App;

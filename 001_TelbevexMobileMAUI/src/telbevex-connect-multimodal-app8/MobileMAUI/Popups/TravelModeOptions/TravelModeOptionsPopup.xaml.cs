@@ -1,5 +1,4 @@
 using Mopups.Pages;
-using Mopups.PreBaked.PopupViews;
 using Mopups.Services;
 
 namespace Telbevex.MobileMAUI.Popups.TravelModeOptions;
