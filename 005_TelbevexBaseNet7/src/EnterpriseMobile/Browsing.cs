@@ -32,6 +32,15 @@ namespace Telbevex.Base.MobileUser
             SearchResultsActivities = 11,
             /// <summary> Opened from global search external docs list view.</summary>
             SearchResultsExternal = 12,
+            Unknown = NotDefined,
+            Activity_History = ActivityHistory,
+            OfflineActivityUserDrivenEvents = ActivityHistory,
+            OfflineXObjRelatedFilesForSimObject = SimRefFiles,
+            OnlineXObjRelatedActivitiesForSimObject = RelatedActivities,
+            Templates = RaiseAdhocForDadObject,
+            OnlineActivityTemplateDirectory = RaiseAdhocForDadObject,
+            SearchResults_Activities = SearchResultsActivities,
+            SearchResults_Components = SearchResultsExternal,
         }
         #endregion //Enums
     }

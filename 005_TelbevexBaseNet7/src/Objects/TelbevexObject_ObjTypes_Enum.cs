@@ -45,6 +45,17 @@ namespace Telbevex.Base.Objects
 
         PivotTreeSavedScope = 624,
         PivotTreeSavedReport = 629,
-         WBSSettings=642
+         WBSSettings=642,
+         Activity = ActivityInstance,
+         ACTIVITY = ActivityInstance,
+         ACTIVITYTEMPLATE = ActivityTemplate,
+         ACTIVITY_USERDRIVENEVENT = UserDrivenEvent,
+         EXO_XOBJECT = DADXObj,
+         EXO_PROJECT = Project,
+         EXO_DIRECTORY = Folder,
+         SimObject_Object = DADXObj,
+         SensorStandard = ActivityRuleset,
+         AssetGroup = Client,
+         Document = BlobFile,
     }
 }

@@ -524,6 +524,9 @@ namespace Telbevex.Base.Rel
             None = 0,
             ForCompletion = 1,
             ForChecking = 2,
+            Required = ForCompletion,
+            ActivityRequired = ForCompletion,
+            Approval_Required = ForChecking,
         }
 
         public override RelTypes rtA { get { return RelTypes.ActivityRuleset_Teams; } }

@@ -49,7 +49,19 @@ namespace Telbevex.Base
             PCApprove = 6,
             PCDelete = 20,
             PCAssignToTeam = 21,
-
+            //the app's glyph contexts of a destination (what it links to)
+            projects = 100,
+            assets,
+            sim,
+            teams_dashboard,
+            pivot_tree_grouping,
+            files,
+            wo,
+            dashboard,
+            location,
+            hierarchy,
+            layers,
+            PVT,
         }
 
         public bool IsValid(List<Tuple<ActivityInstance, List<Rel_Team_ActivityInstance>>> Selecteds, TelbevexConstants.TelbevexRoles CurrentRole, int? teamAE_id_maybe)

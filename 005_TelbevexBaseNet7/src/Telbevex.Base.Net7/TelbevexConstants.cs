@@ -23,6 +23,16 @@ namespace Telbevex.Base
 			PC = 1,
 			PE = 7,
 			PV = 8, //Project View only role
+			undefined = None,
+			Test_Manager = TM,
+			Team_Leader = TL,
+			Test_Planner = TLA,
+			Administrator = PCA,
+			VTL = TLA,
+			CA = PCA,
+			ADMIN = PC,
+			COORD = PE,
+			M = PV,
 		}
 
 		public static bool HasProjectAccess(TelbevexRoles role)

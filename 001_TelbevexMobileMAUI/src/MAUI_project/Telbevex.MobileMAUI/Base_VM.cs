@@ -28,10 +28,10 @@ public class Base_VM : INotifyPropertyChanged
         PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
     }
 
-    public virtual void Update_Busy_Status(bool isBusy, string caption = "")
+    public virtual void Update_Busy_Status(bool busy, string caption = "")
     {
         IsBusy_Caption = caption;
-        IsBusy = isBusy;
+        IsBusy = busy;
     }
 
     public virtual void ResetOnMainThread()
@@ -50,5 +50,10 @@ public class Base_VM : INotifyPropertyChanged
                 logs.Add(new Tuple<string, string, string>(DateTime.Now.ToString("HH:mm:ss.fff"), GetType().Name, message));
         if (DebugConstantEnabled)
             System.Diagnostics.Debug.WriteLine($"{GetType().Name}: {message}");
+    }
+
+    public void Log(Telbevex.Base.TrafficRouterCallInfo callinfo)
+    {
+        Log(callinfo?.ToString());
     }
 }

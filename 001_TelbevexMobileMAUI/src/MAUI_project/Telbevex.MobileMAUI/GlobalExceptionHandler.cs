@@ -9,6 +9,7 @@ using Java.Lang;
 using Java.Util;
 using static Android.Webkit.WebStorage;
 using static Android.Graphics.Paint;
+#endif
 
 namespace Telbevex.MobileMAUI;
 
@@ -33,6 +34,7 @@ public static class GlobalExceptionHandler
             UnhandledException?.Invoke(sender, new UnhandledExceptionEventArgs(args.Exception, false));
         };
 
+#if __ANDROID__
         global::Android.Runtime.AndroidEnvironment.UnhandledExceptionRaiser += (sender, args) =>
         {
             args.Handled = true;
@@ -42,9 +44,11 @@ public static class GlobalExceptionHandler
         {
             UnhandledException?.Invoke(null, new UnhandledExceptionEventArgs(e, true));
         });
+#endif
     }
 }
 
+#if __ANDROID__
 public class CustomUncaughtExceptionHandler : Java.Lang.Object, Java.Lang.Thread.IUncaughtExceptionHandler
 {
     Action<Throwable> st;

@@ -24,10 +24,10 @@ public class UserDrivenEventItem_VM : CollItem_VM
         this.ude = ude;
         if (ude.StateBefore != ude.StateAfter)
         {
-            GlyphIcon2 = Module1.GlyphIconForObj(new ActivityInstance { C = ude.StateBefore });
-            GlyphColor2 = Module1.GlyphColorForObj(new ActivityInstance { C = ude.StateBefore });
-            GlyphIcon3 = Module1.GlyphIconForObj(new ActivityInstance { C = ude.StateAfter });
-            GlyphColor3 = Module1.GlyphColorForObj(new ActivityInstance { C = ude.StateAfter });
+            GlyphIcon2 = Module1.GlyphIconForObj(new ActivityInstance { C = (ActivityInstance.State)ude.StateBefore });
+            GlyphColor2 = Module1.GlyphColorForObj(new ActivityInstance { C = (ActivityInstance.State)ude.StateBefore });
+            GlyphIcon3 = Module1.GlyphIconForObj(new ActivityInstance { C = (ActivityInstance.State)ude.StateAfter });
+            GlyphColor3 = Module1.GlyphColorForObj(new ActivityInstance { C = (ActivityInstance.State)ude.StateAfter });
         }
         vm_Attachments = new AttachmentsCarousel_VM(parentPage_vm);
         vm_Attachments.Init(ude.Files ?? new List<BlobFile>());

@@ -12,6 +12,7 @@ using Telbevex.MobileMAUI.Views.Attachments;
 using Telbevex.TrafficRouter.BaseSQLite;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
 using XObj = Telbevex.Base.External.XObj;
+using ActivityStateForAppScope = Telbevex.Base.ActivityStateForAppScope;
 using Mopups.Interfaces;
 using Mopups.Pages;
 using Mopups.Services;
@@ -339,7 +340,7 @@ namespace Telbevex.MobileMAUI.Views.TravelMode
                 app.pipeTelbevex.LocalDbEnabled = true;
                 StepText = $"Getting project selection...";
                 var project = new ProjectSelectionRoute(app.pipeTelbevex);
-                await project.Go(forceUpdate: false);
+                await project.Go(false);
                 Log(project.callinfo);
                 app.pipeTelbevex.LocalDbEnabled = false;
             }
@@ -354,20 +355,20 @@ namespace Telbevex.MobileMAUI.Views.TravelMode
             
                 StepText = $"Storing team options...";
                 var team_options = new TeamOptionsRoute(app.aeParams, "", "");
-                app.CurrentTeamOptions = await team_options.Go(forceUpdate: false, localReadOnly: false);
+                app.CurrentTeamOptions = await team_options.Go(false, false);
                 Log(team_options.callinfo);
                 Step2 = true;
             
                 //Step 3 - Get adhocs
                 StepText = $"Updating adhocs...";
                 var adhocsRoute = new AdhocsRoute(app.aeParams);
-                var adhocs = await adhocsRoute.Go(forceUpdate:false, localReadOnly: false);
+                var adhocs = await adhocsRoute.Go(false, false);
                 Log(adhocsRoute.callinfo);
                 Step3 = true;
             
                 StepText = $"Iterating down the pivot tree...";
                 var pt = new PivotTopRoute(app.aeParams, pt_id, userRole, groupedStateIndexes, false);
-                var ptnodes = await pt.Go(forceUpdate: false, localReadOnly: false);
+                var ptnodes = await pt.Go(false, false);
                 Log(pt.callinfo);
                 Step4 = true;
 
@@ -425,7 +426,7 @@ namespace Telbevex.MobileMAUI.Views.TravelMode
                     var app = Application.Current as App;
                     var pbr = new PivotBrowseRoute(app.aeParams, pt_id, userRole, groupedStateIndexes, childNode.ParentHierarchy, restrictToJustThisUser, false);
                     
-                    var fullChildNode = await pbr.Go(forceUpdate: false, localReadOnly: false);                
+                    var fullChildNode = await pbr.Go(false, false);                
                     fullChildNode.ParentHierarchy = childNode.ParentHierarchy;
                     Log(pbr.callinfo);
                     await Step2_IterateNode(fullChildNode);
@@ -448,7 +449,7 @@ namespace Telbevex.MobileMAUI.Views.TravelMode
                 {
                     if (_cancelled) return;
                     var post = new ActivityLoadRoute(app.aeParams, this.userRole, ai.id);
-                    aflFinal = await post.Go(forceUpdate: false, localReadOnly: false);
+                    aflFinal = await post.Go(false, false);
                     Log(post.callinfo);
                     await Step3_DownloadActivities_CheckBlobsOnActivity(aflFinal);
                 } catch (Exception ex)

@@ -97,7 +97,7 @@ public class CellDataTemplateSelector : DataTemplateSelector
                 return FileCellTemplate;            
             case DataTypes.Image:
                 return ImageCellTemplate;            
-            case DataTypes.Text:
+            case DataTypes.TextBlock:
                 return TextBlockCellTemplate;
             case DataTypes.Unknown:
             default:

@@ -7,6 +7,7 @@ using Telbevex.Base.ViewModels;
 using Telbevex.Base.Objects;
 using Telbevex.MobileMAUI.Pages;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
+using ActivityAssignmentAndPlan = Telbevex.Base.CompositeObjects.ActivityAssignmentAndPlan;
 using Microsoft.Maui.Devices;
 
 namespace Telbevex.MobileMAUI.Views.DataCarousel
@@ -162,7 +163,7 @@ namespace Telbevex.MobileMAUI.Views.DataCarousel
                             break;
                         case DataAtt.DataTypes.URL:
                         case DataAtt.DataTypes.Formula:
-                            if (att.E == DataAtt.Category.Hyperlink)
+                            if (att.C == DataAtt.DataTypes.URL)
                             {
                                 section.Atts.Add(new HyperlinkCell_VM(parentPage_vm, att));
                             }

@@ -9,7 +9,7 @@ namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary
 {
     public static class PreviousValueFunctions
     {
-        public enum TypeOfPreviousValues { Adhoc = 1, Search =2 };
+        public enum TypeOfPreviousValues { Adhoc = 1, Search =2, SimpleText = Adhoc, SEARCHES = Search, SearchTextStream = Search };
 
 
         public static async Task<List<String>> GetAsync(SQLiteAsyncConnection db, TypeOfPreviousValues typeOfPreviousValue, int maxNumberOfResults)

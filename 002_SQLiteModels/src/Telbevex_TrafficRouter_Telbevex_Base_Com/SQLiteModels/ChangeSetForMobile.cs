@@ -6,7 +6,7 @@ namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteModels
 
     public class ChangeSetForMobile
     {
-        public enum UploadStatuses { NotStarted, InProgress, Success, Error }
+        public enum UploadStatuses { NotStarted, InProgress, Success, Error, Default = NotStarted, Uploading = InProgress, UploadInProgress = InProgress, VoyageInProgress = InProgress, UploadComplete = Success, UploadFailedRetryLater = Error }
 
         [AutoIncrement, PrimaryKey]
         public int idKey { get; set; }

@@ -137,7 +137,7 @@ namespace Telbevex.MobileMAUI.Views.Attachments
             this._file = file;
             if (file == null)
                 return;
-            this._externalDataSource = ((int)file.A == (int)Base.Enums.ObjType.Media);
+            this._externalDataSource = ((int)file.A == (int)Base.Objects.ObjTypes.DADXObj);
             this._fileSizeDescription = "loading";
             this.fileCaption = this._file.D;
         }

@@ -138,11 +138,11 @@ public class SearchView_VM : BaseView_VM
             {
                 Update_Busy_Status(true, "Loading...");
 
-                if (vm.TappedItem.o1?.A == (Int32)ObjType.ACTIVITY)
+                if ((Int32?)vm.TappedItem.o1?.A == (Int32)ObjType.ACTIVITY)
                 {
                     await AppWorkflows.Navigate.ActivityDetails(vm.TappedItem.o1.id);
                 }
-                else if (vm.TappedItem.o1?.A == (Int32)ObjType.FMSM)
+                else if ((Int32?)vm.TappedItem.o1?.A == (Int32)ObjType.FMSM)
                 {
                     if (vm.TappedItem.o1?.B == (Int32)FmsmType.EXECUTION ||
                         vm.TappedItem.o1?.B == (Int32)FmsmType.ANNOUNCEMENT ||

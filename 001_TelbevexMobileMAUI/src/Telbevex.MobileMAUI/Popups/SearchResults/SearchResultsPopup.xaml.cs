@@ -40,21 +40,21 @@ public class SearchResultsTabItem_VM : BaseTabItem_VM
                 this.Text = "Activities";
                 break;
             case SearchResults_VM.TabContexts.Components:
-                atype = new Telbevex.Base.External.XObj(){B = Telbevex.Base.Objects.Obj.ObjTypeList.Component };
+                atype = new Telbevex.Base.External.XObj(){B = (int)Telbevex.Base.DADids.Types.Component };
                 this.Text = "Components";
                 break;
             case SearchResults_VM.TabContexts.Cables:
-                atype = new Telbevex.Base.External.XObj() { B = Telbevex.Base.Objects.Obj.ObjTypeList.Cable };
+                atype = new Telbevex.Base.External.XObj() { B = (int)Telbevex.Base.DADids.Types.Connector };
                 this.Text = "Cables";
                 break;
             case SearchResults_VM.TabContexts.SavedLayouts:
-                atype = new Telbevex.Base.External.XObj() { B = Telbevex.Base.Objects.Obj.ObjTypeList.Activity, C=Telbevex.Base.Objects.Activity.ActivitySubTypeList.Numbering };
+                atype = new Telbevex.Base.External.XObj() { B = (int)Telbevex.Base.DADids.Types.Layout };
                 this.Text = "Saved Layouts";
                 break;
             default:
                 break;
         }
 
-        this.GlyphIcon = atype.GlyphIconForObj();
+        this.GlyphIcon = Module1.GlyphIconForObj(atype);
     }
 }

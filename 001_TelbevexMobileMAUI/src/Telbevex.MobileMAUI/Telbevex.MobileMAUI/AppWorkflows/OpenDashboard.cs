@@ -98,7 +98,7 @@ namespace Telbevex.MobileMAUI.AppWorkflows
                         case TelbevexRoles.Test_Planner:
                         case TelbevexRoles.Team_Leader:
                             {
-                                app.GroupedActivityStates = ActivityStateForAppScope.GetStates_TL_AE(app.teamAE);
+                                app.GroupedActivityStates = ActivityStateForAppScope.GetStates_TL_AE(app.teamAE, app.telbevexCaptu.project, false);
                                 break;
                             }
                     }

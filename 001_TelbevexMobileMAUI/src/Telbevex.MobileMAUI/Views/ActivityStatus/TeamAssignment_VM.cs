@@ -49,9 +49,9 @@ namespace Telbevex.MobileMAUI.Views.ActivityStatus
             // AAP 601: Project Control
             // AAP 607: Team
 
-            if (aap.Parent.A == 601)
+            if ((int)aap.Parent.A == 601)
                 Init_PC(ai);
-            else if (aap.Parent.A == 607)
+            else if ((int)aap.Parent.A == 607)
                 Init_Team((Team) aap.Parent, aap.Assignment, ai);
 
             Init_DueDate(aap, ai,ar);
@@ -141,7 +141,7 @@ namespace Telbevex.MobileMAUI.Views.ActivityStatus
             if (ai.UserDrivenEvents == null) return;
 
             foreach (var evt in ai.UserDrivenEvents)
-                if (evt.C == (byte)UserDrivenEvent.enType.TeamApprove && evt.TeamAE_id == Team.id)
+                if (evt.E == UserDrivenEvent.Category.UserChangingState && evt.TeamAE_id == Team.id)
                 {
                     ApprovedDate = evt.DateLastModified.ToLocalTime().Date.ToShortDateString();
                     ApprovedName = evt.User;

@@ -62,6 +62,12 @@ namespace Telbevex.Base.Objects
             ActivityRulesetCreated  = 1101,
             ActivityRulesetDeleted  = 1102,
             ActivityRulesetEdited   = 1103,
+            o_am_o_g = DesignChangesDetected,
+            o_i = BackInDesignScope,
+            o_i_o_g = NoLongerInDesignScope,
+            o_i_m_g = Orphaned,
+            o_m = AutoRenamed,
+            o_m_o_g = SysAdminBackendChange,
         }
         #endregion Category/Alert
         public int ActivityCount { get; set; }

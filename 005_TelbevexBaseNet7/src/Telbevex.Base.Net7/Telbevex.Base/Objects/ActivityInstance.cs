@@ -38,7 +38,13 @@ namespace Telbevex.Base.Objects
             NeedsToBeReviewedAgain_TL = 15,
             ToBeDeleted = 16,
             None = 0,
-            NoInstance = None
+            NoInstance = None,
+            COMPLETE = PC_Accepted,
+            ACTIVE = TL_AssignedTo_TM,
+            TERMINATED = ToBeDeleted,
+            Saved = PC_Created,
+            WorkInProgress = TL_AssignedTo_TM,
+            Response = TM_DoneAndAwaitingCheckBy_TL,
         }
         public virtual ActivityRuleset.Category B { get { return (ActivityRuleset.Category)base.B; } set { base.B = (int)value; } }
         public virtual State C { get { return (State)base.C; } set { base.C = (int)value; } }

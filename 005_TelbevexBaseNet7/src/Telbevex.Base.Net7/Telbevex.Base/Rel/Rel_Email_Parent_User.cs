@@ -14,7 +14,10 @@ namespace Telbevex.Base.Rel
             None,
             Optional,
             Always,
-            Disabled
+            Disabled,
+            system_required = Disabled,
+            opt_out = Optional,
+            opt_in = Always,
         }
 
         public override RelTypes rtA { get { return RelTypes.Email_Parent_User; } }

@@ -14,7 +14,14 @@ namespace Telbevex.Base.Rel
             Denied   = 1 << 1,
             DeniedAndBlocked = 1 << 2,
             RequestPending = 1 << 3,
-            otB_NotRemoved = Approved
+            otB_NotRemoved = Approved,
+            ACTIVE = Approved,
+            ErrorUnknown = NoStatus,
+            RequestedAccess = New,
+            AccessGranted = Approved,
+            AccessDeclined = Denied,
+            CodeIsInvalid = DeniedAndBlocked,
+            RequestForAccessIsPendingApproval = RequestPending,
         };
 
         public enum enRole
@@ -23,7 +30,8 @@ namespace Telbevex.Base.Rel
             Edit = 1 << 1,
             EditAndApprove = 1 << 0,
             EditAndApproveAndConfigure = 1 << 2,
-            ViewOnly = 1 << 3
+            ViewOnly = 1 << 3,
+            Tester = Edit,
         };
 
         //---------------------------------

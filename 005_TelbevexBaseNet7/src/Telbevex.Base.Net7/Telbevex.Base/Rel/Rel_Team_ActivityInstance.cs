@@ -17,7 +17,10 @@ namespace Telbevex.Base.Rel
             Inactive_already_passed_by_this_team                    = 3,
             Inactive_no_longer_assigned_to_this_team                = 4,
             ProjectControl                                          = 5,   //After TL has signed off for completion, PC must/only now have the power
-            Inactive_bypassed_by_PC                                 = 6
+            Inactive_bypassed_by_PC                                 = 6,
+            InWork = Active_needs_action_from_this_team,
+            Approved = Inactive_already_passed_by_this_team,
+            ByPassed = Inactive_bypassed_by_PC,
         }
 
         //----------------------------

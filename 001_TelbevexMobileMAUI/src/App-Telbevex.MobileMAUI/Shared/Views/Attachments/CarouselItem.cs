@@ -247,7 +247,7 @@ namespace Telbevex.MobileMAUI.Views.Attachments
             App app = (App)Microsoft.Maui.Controls.Application.Current;
             this.FileName_NoExtension = $"{app.telbevexCaptu.project.id}_{_file.id}";
             this.fileCaption = this._file.id.ToString();
-            this._externalDataSource = ((int)this._file.A == (int)Base.Enums.ObjType.Media);
+            this._externalDataSource = ((int)this._file.A == (int)Base.Objects.ObjTypes.DADXObj);
         }
 
         public async Task Begin()

@@ -22,7 +22,7 @@ namespace Telbevex.MobileMAUI.Views.CollectionList.CellDataTemplates
             vm.parentPage_vm.Update_Busy_Status(true, "Loading...");
             await VisualElementHelpers.AnimateTap((VisualElement)sender);
 
-            if (vm.o1?.A == 610)
+            if ((int?)vm.o1?.A == 610)
             {
 
                 int xo_id = 0;

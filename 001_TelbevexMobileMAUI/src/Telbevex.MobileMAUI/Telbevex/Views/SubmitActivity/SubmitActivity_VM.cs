@@ -3,6 +3,7 @@ using Telbevex.Base.Objects;
 using Telbevex.MobileMAUI.Pages;
 using Telbevex.MobileMAUI.Views.Attachments;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
+using Obj = Telbevex.Base.Objects.Obj;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;

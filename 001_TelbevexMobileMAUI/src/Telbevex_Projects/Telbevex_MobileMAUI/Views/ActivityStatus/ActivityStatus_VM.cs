@@ -112,8 +112,8 @@ public class ActivityStatus_VM : BaseView_VM
 
 	public async Task Init_ForAnAdhoc()
 	{
-		SimActualizationWrapper sim = parent._simWrapper;
-		RecordingTemplate template = parent._template;
+		var sim = parent._simWrapper;
+		var template = parent._template;
 	}
 
 	private async Task Refresh_TeamsAndDueDates(ActivityFullyLoaded afl)
@@ -141,7 +141,7 @@ public class ActivityStatus_VM : BaseView_VM
 
 				await Task.Delay(10);//- To show animation of adding 1 item at time
 				
-				if (aap.Parent.A == Enums.enObjectType.Project)
+				if (aap.Parent.A == ObjTypes.Project)
 					hasProcessedProject = true;
 
 				if (aap.Assignment.rtB == Rel_ActivityRuleset_Teams.enRequiredActions.ActivityRequired && aap.Parent is Team)

@@ -24,7 +24,10 @@ namespace Telbevex.Base
 			ActivityDetails = 1,
 			ExternalObjectDetails = 2,
 			Search = 3,
-			RaiseAdhoc = 4
+			RaiseAdhoc = 4,
+			xobj_view = ExternalObjectDetails,
+			search = Search,
+			adhoc = RaiseAdhoc,
 		}
 
 		public Contexts context { get; private set; } = Contexts.Unspecified;

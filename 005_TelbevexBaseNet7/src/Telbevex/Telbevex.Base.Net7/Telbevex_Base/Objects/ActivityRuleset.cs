@@ -12,7 +12,8 @@ namespace Telbevex.Base.Objects
 			Planned = 1,
 			Recurring = 2,
 			AdHoc = 4,
-			DesignReview = 5
+			DesignReview = 5,
+			Approve = DesignReview,
 		}
 
 		public enum RecurringIntervals

@@ -43,7 +43,24 @@ namespace Telbevex.Base.Objects
 			ImageBlock = 14,
 			AttachmentBlock = 15,
 			HyperlinkBlock = 16,
-			SimGroupAttribute = 17
+			SimGroupAttribute = 17,
+			Unknown = None,
+			Text = String,
+			Group = SectionHeader,
+			Checkbox = Boolean,
+			GeoTag = GeoCoords,
+			Geo = GeoCoords,
+			BlobFile = AttachmentBlock,
+			File = AttachmentBlock,
+			data_file_blob = AttachmentBlock,
+			Image = ImageBlock,
+			name_file_blob = ImageBlock,
+			URL = Hyperlink,
+			List = PickList,
+			Picklist = PickList,
+			Decimal = Currency,
+			Email = HyperlinkBlock,
+			Formula = HyperlinkBlock,
 		}
 
 		public enum SysAttId
