@@ -171,7 +171,7 @@ namespace Telbevex.MobileMAUI.Views.ActivityStatus
                 dueDate = (DateTime) aap.Plan.DueDate;
                 daysAgo = (int) (DateTime.Today - dueDate).TotalDays;
             }
-            else if (aap.Parent.A == 601 && ar.B == ActivityRuleset.Category.Approve)
+            else if ((int)aap.Parent.A == 601 && ar.B == ActivityRuleset.Category.Approve)
             {
                 // Validation due date
                 dueDate = ai.SystemAtts[1].DataRec.vDate().Value;

@@ -1,0 +1,48 @@
+using Telbevex.MobileMAUI.AppWorkflows;
+using Telbevex.TrafficRouter.MobileTelbevex;
+using static Telbevex.TrafficRouter.Base.PipelineBase;
+
+namespace Telbevex.MobileMAUI.Pages.OpeningPages;
+
+/// <summary>
+/// Signs in to the master server (or, in travel mode, offline as the most recent user) and opens team selection.
+/// </summary>
+public class SplashPage_VM : BasePage_VM
+{
+    public SplashPage_VM() : base(false)
+    {
+        Title = "Signing in";
+    }
+
+    public async Task SignIn()
+    {
+        ResetOnMainThread();
+        Update_Busy_Status(true, "Signing in...");
+        try
+        {
+            var app = (App)Application.Current;
+            app.IsTravelModeEnabled = await SecureStorage.GetAsync(Module1.SecureStorage_TravelMode) == "1";
+            app.ShowCompletedActivities = await SecureStorage.GetAsync(Module1.SecureStorage_ShowCompletedActivities) == "1";
+
+            var pipe = app.IsTravelModeEnabled
+                ? new PipelineMobileTelbevex(AuthMethods.Offline, ConnMethods.Offline, AppInfo.Version.Major, AppInfo.Version.Minor, FileSystem.AppDataDirectory)
+                : new PipelineMobileTelbevex(AuthMethods.Cloud, ConnMethods.API, AppInfo.Version.Major, AppInfo.Version.Minor, FileSystem.AppDataDirectory);
+            var apiValue = await SecureStorage.GetAsync(Module1.SecureStorage_ApiValue);
+            if (!string.IsNullOrWhiteSpace(apiValue))
+                pipe.AuthApi = apiValue;
+
+            var auth = new MauiAuth(MSALInterop.Auth.AppContext.mobileApp, FileSystem.AppDataDirectory, false, Platform.CurrentActivity);
+            await pipe.Step1to4_SignIn(auth);
+            if (!pipe.IsSignedIn)
+                throw new Exception(app.IsTravelModeEnabled ? "No user has signed in on this device yet; sign in online first." : "Sign-in did not complete.");
+
+            app.pipeTelbevex = pipe;
+            Update_Busy_Status(false);
+            await Navigate.TeamSelection();
+        }
+        catch (Exception ex)
+        {
+            await UnhandledPageExceptionEncountered_X(ex);
+        }
+    }
+}
