@@ -54,18 +54,21 @@ public static class PhoneScreen
 
     // ---- running ----
 
-    /// <summary>Runs the phone on this thread: start runs first on the UI loop, then commands are read from input (stdin) until quit or its end.</summary>
+    /// <summary>Runs the phone on this thread: start runs first on the UI loop, then commands are read from input (stdin) until quit
+    /// or its end; each command is followed by a moment of quiet, and "wait text" waits until the screen shows text.</summary>
     public static void Run(Action start = null, TextReader input = null)
     {
         input ??= Console.In;
         new Thread(() =>
         {
             string line;
+            UiLoop.InvokeAndSettle(() => { });
             while ((line = input.ReadLine()) != null)
             {
-                var l = line;
-                if (l.Trim().Equals("quit", StringComparison.OrdinalIgnoreCase)) break;
-                UiLoop.Invoke(() => Execute(l));
+                var l = line.Trim();
+                if (l.Equals("quit", StringComparison.OrdinalIgnoreCase)) break;
+                if (l.StartsWith("wait ", StringComparison.OrdinalIgnoreCase)) { if (!WaitFor(l[5..].Trim())) Output.WriteLine($"  '{l[5..].Trim()}' did not show"); continue; }
+                UiLoop.InvokeAndSettle(() => Execute(l));
             }
             UiLoop.Stop();
         }) { IsBackground = true, Name = "phone touch" }.Start();
@@ -156,7 +159,7 @@ public static class PhoneScreen
                 cam.Detect(arg);
                 return "";
             case "swipe": return Swipe(arg);
-            default: return $"unknown command '{verb}' (tap, type, answer, back, scan, swipe, show, quit{string.Concat(Commands.Keys.Select(k => ", " + k))})";
+            default: return $"unknown command '{verb}' (tap, type, answer, back, scan, swipe, show, wait, quit{string.Concat(Commands.Keys.Select(k => ", " + k))})";
         }
     }
 
@@ -356,9 +359,11 @@ public static class PhoneScreen
                 return lines;
             case CheckBox or Switch:
                 var on = e is CheckBox c ? c.IsChecked : ((Switch)e).IsToggled;
-                var near = e.Parent?.Kids.Where(k => k != e && k is Label).Select(TextOf).FirstOrDefault(t => t != "") ?? "";
+                var sibs = e.Parent?.Kids.ToList() ?? new();
+                var at = sibs.IndexOf(e);
+                var near = sibs.Skip(at + 1).Concat(sibs.Take(at).Reverse()).OfType<Label>().Select(TextOf).FirstOrDefault(t => t != "") ?? "";
                 targets.Add(new Target(e, near, e.StyleId));
-                lines.Add($"{pad}[{(on ? "x" : " ")}] {near}{Named(e)}".TrimEnd());
+                lines.Add($"{pad}[{(on ? "x" : " ")}]{Named(e)}");
                 return lines;
             case ActivityIndicator { IsRunning: true }: lines.Add(pad + "(busy...)"); return lines;
             case BarcodeScanning.CameraView { CameraEnabled: true }: lines.Add(pad + "(camera on: scan <code>)"); return lines;

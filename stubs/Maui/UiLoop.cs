@@ -10,6 +10,7 @@ public sealed class UiLoop : SynchronizationContext
     static Thread thread;
     static volatile bool stopping;
     internal static event Action Idle;
+    static volatile int idles;
     internal static event Action<Exception> Crashed;
 
     /// <summary>True on the loop's thread, or anywhere while no loop runs (plain tests).</summary>
@@ -40,7 +41,7 @@ public sealed class UiLoop : SynchronizationContext
         if (first != null) Post(first);
         while (!stopping)
         {
-            if (!queue.TryTake(out var work, 120)) { Idle?.Invoke(); if (!queue.TryTake(out work, Timeout.Infinite)) break; }
+            if (!queue.TryTake(out var work, 120)) { Idle?.Invoke(); idles++; if (!queue.TryTake(out work, Timeout.Infinite)) break; }
             try { work(); }
             catch (Exception e) { Crashed?.Invoke(e); }
         }
@@ -55,6 +56,14 @@ public sealed class UiLoop : SynchronizationContext
         var t = new Thread(() => Run(() => { started.Set(); first?.Invoke(); })) { IsBackground = true, Name = "phone UI" };
         t.Start();
         started.Wait();
+    }
+
+    /// <summary>Runs the action on the loop, then waits until the loop has had nothing to do for a moment.</summary>
+    public static void InvokeAndSettle(Action action)
+    {
+        int n = idles;
+        Invoke(action);
+        while (idles == n && Running) Thread.Sleep(10);
     }
 
     public static void Stop() { stopping = true; Post(() => { }); }

@@ -158,7 +158,8 @@ namespace Microsoft.Maui.Controls.Xaml
                 return e.Name.LocalName == "StaticResource" ? FindStatic(key) : new DynamicResourceBinding { Key = key };
             }
             var t = ResolveType(e.Name.Namespace, e.Name.LocalName);
-            if (t == typeof(string) || t.IsPrimitive || t == typeof(TimeSpan)) return Conv.FromString(e.Value, t);
+            if (t == typeof(string) || t.IsPrimitive || t == typeof(TimeSpan)
+                || !e.HasElements && !string.IsNullOrWhiteSpace(e.Value) && t.GetCustomAttribute<ContentPropertyAttribute>(true) == null) return Conv.FromString(e.Value, t);
             object obj;
             var targetType = (string)e.Attribute("TargetType");
             if (t.GetConstructor(Type.EmptyTypes) == null && t.GetConstructor(new[] { typeof(Type) }) != null)
@@ -191,7 +192,7 @@ namespace Microsoft.Maui.Controls.Xaml
             if (name != null) { names[name] = obj; if (obj is Element el) el.StyleId ??= name; }
             parents.Add(obj);
             foreach (var c in e.Elements().Where(c => c.Name.LocalName.EndsWith(".Resources"))) PropertyElement(obj, t, c);
-            foreach (var a in e.Attributes().Where(a => !a.IsNamespaceDeclaration && a.Name.NamespaceName != X).OrderBy(a => a.Name.LocalName == "Value" ? 1 : 0))
+            foreach (var a in e.Attributes().Where(a => !a.IsNamespaceDeclaration && a.Name.NamespaceName != X && !(a.Name.LocalName == "TargetType" && obj is Style or TriggerBase)).OrderBy(a => a.Name.LocalName == "Value" ? 1 : 0))
                 SetMember(obj, t, a.Name.LocalName, a.Value, e, a.Name.Namespace == XNamespace.None ? e.GetDefaultNamespace() : a.Name.Namespace);
             foreach (var c in e.Elements().Where(c => !c.Name.LocalName.EndsWith(".Resources")))
             {
