@@ -63,7 +63,6 @@ public class BindableObject : INotifyPropertyChanged
     bool contextLocal;
 
     public event PropertyChangedEventHandler PropertyChanged;
-    public event PropertyChangingEventHandler PropertyChanging;
     public event EventHandler BindingContextChanged;
 
     public static readonly BindableProperty BindingContextProperty = BindableProperty.Create(nameof(BindingContext), typeof(object), typeof(BindableObject));
@@ -137,7 +136,6 @@ public class BindableObject : INotifyPropertyChanged
 
     void Changed(BindableProperty p, object old, object value)
     {
-        OnPropertyChanging(p.PropertyName);
         if (p.IsChild && this is Element owner)
         {
             if (old is Element oe && oe.Parent == owner) oe.Parent = null;
@@ -173,11 +171,8 @@ public class BindableObject : INotifyPropertyChanged
     internal static BindableProperty P<TOwner>(string name, Type type, object def = null, BindingMode mode = BindingMode.OneWay, BindingPropertyChangedDelegate changed = null)
         => BindableProperty.Create(name, type, typeof(TOwner), def, mode, propertyChanged: changed);
 
-    public static void SetInheritedBindingContext(BindableObject bindable, object value) => bindable.Inherit(value);
-
     protected virtual void OnBindingContextChanged() => BindingContextChanged?.Invoke(this, EventArgs.Empty);
     protected virtual void OnPropertyChanged([CallerMemberName] string propertyName = null) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
-    protected virtual void OnPropertyChanging([CallerMemberName] string propertyName = null) => PropertyChanging?.Invoke(this, new PropertyChangingEventArgs(propertyName));
 }
 
 public abstract class BindingBase
@@ -308,6 +303,25 @@ public sealed class AppThemeBinding : BindingBase
     internal override void Detach() { Application.ThemeChanged -= Reapply; hooked = false; }
 }
 
+/// <summary>A binding through a getter (typed binding): re-read whenever the source says any property changed.</summary>
+internal sealed class FuncBinding<TSource, TProperty> : BindingBase
+{
+    public Func<TSource, TProperty> Getter;
+    public object Source;
+    INotifyPropertyChanged watched;
+    internal override void Init() => watched = null;
+    internal override void Apply()
+    {
+        Detach();
+        var src = Source ?? (Property == BindableObject.BindingContextProperty ? Target.inheritedContext : Target.BindingContext);
+        watched = src as INotifyPropertyChanged;
+        if (watched != null) watched.PropertyChanged += Changed;
+        SetTarget(src is TSource s ? Getter(s) ?? TargetNullValue : FallbackValue ?? Property.DefaultValue);
+    }
+    void Changed(object sender, PropertyChangedEventArgs e) { if (MainThread.IsMainThread) Apply(); else MainThread.BeginInvokeOnMainThread(Apply); }
+    internal override void Detach() { if (watched != null) watched.PropertyChanged -= Changed; watched = null; }
+}
+
 /// <summary>A {DynamicResource key}: looked up through the element's parents and Application.Current.Resources each time the element moves.</summary>
 internal sealed class DynamicResourceBinding : BindingBase
 {
@@ -322,8 +336,9 @@ public static class BindableObjectExtensions
 {
     public static void SetBinding(this BindableObject self, BindableProperty targetProperty, string path, BindingMode mode = BindingMode.Default, IValueConverter converter = null, string stringFormat = null)
         => self.SetBinding(targetProperty, new Binding(path, mode, converter, stringFormat: stringFormat));
+    public static void SetBinding<TSource, TProperty>(this BindableObject self, BindableProperty targetProperty, Func<TSource, TProperty> getter, BindingMode mode = BindingMode.Default,
+        IValueConverter converter = null, object converterParameter = null, string stringFormat = null, object source = null, object fallbackValue = null, object targetNullValue = null)
+        => self.SetBinding(targetProperty, new FuncBinding<TSource, TProperty> { Getter = getter, Mode = mode, Source = source, FallbackValue = fallbackValue, TargetNullValue = targetNullValue, StringFormat = stringFormat });
     public static void SetAppThemeColor(this BindableObject self, BindableProperty targetProperty, Graphics.Color light, Graphics.Color dark)
-        => self.SetBinding(targetProperty, new AppThemeBinding { Light = light, Dark = dark });
-    public static void SetAppTheme<T>(this BindableObject self, BindableProperty targetProperty, T light, T dark)
         => self.SetBinding(targetProperty, new AppThemeBinding { Light = light, Dark = dark });
 }

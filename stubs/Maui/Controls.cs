@@ -23,9 +23,6 @@ namespace Microsoft.Maui.Controls
         public Thickness Padding { get => (Thickness)GetValue(PaddingProperty); set => SetValue(PaddingProperty, value); }
         public static readonly BindableProperty IsClippedToBoundsProperty = P<Layout>(nameof(IsClippedToBounds), typeof(bool));
         public bool IsClippedToBounds { get => (bool)GetValue(IsClippedToBoundsProperty); set => SetValue(IsClippedToBoundsProperty, value); }
-        public void Add(IView child) => Children.Add(child);
-        public void Clear() => Children.Clear();
-        public int Count => Children.Count;
     }
 
     public class StackBase : Layout
@@ -84,13 +81,8 @@ namespace Microsoft.Maui.Controls
         public static readonly BindableProperty ColumnProperty = BindableProperty.CreateAttached("Column", typeof(int), typeof(Grid), 0);
         public static readonly BindableProperty RowSpanProperty = BindableProperty.CreateAttached("RowSpan", typeof(int), typeof(Grid), 1);
         public static readonly BindableProperty ColumnSpanProperty = BindableProperty.CreateAttached("ColumnSpan", typeof(int), typeof(Grid), 1);
-        public static int GetRow(BindableObject b) => (int)b.GetValue(RowProperty);
         public static void SetRow(BindableObject b, int value) => b.SetValue(RowProperty, value);
-        public static int GetColumn(BindableObject b) => (int)b.GetValue(ColumnProperty);
         public static void SetColumn(BindableObject b, int value) => b.SetValue(ColumnProperty, value);
-        public static void SetRowSpan(BindableObject b, int value) => b.SetValue(RowSpanProperty, value);
-        public static void SetColumnSpan(BindableObject b, int value) => b.SetValue(ColumnSpanProperty, value);
-        public void Add(IView view, int column = 0, int row = 0) { SetColumn((BindableObject)view, column); SetRow((BindableObject)view, row); Children.Add(view); }
     }
 
     [ContentProperty(nameof(Content))]
@@ -109,7 +101,6 @@ namespace Microsoft.Maui.Controls
         public View Content { get => (View)GetValue(ContentProperty); set => SetValue(ContentProperty, value); }
         public ScrollOrientation Orientation { get; set; }
         public ScrollBarVisibility VerticalScrollBarVisibility { get; set; }
-        public Task ScrollToAsync(double x, double y, bool animated) => Task.CompletedTask;
     }
 
     [ContentProperty(nameof(Content))]
@@ -196,17 +187,9 @@ namespace Microsoft.Maui.Controls
         }
     }
 
-    public class TextChangedEventArgs : EventArgs
-    {
-        public TextChangedEventArgs(string oldTextValue, string newTextValue) { OldTextValue = oldTextValue; NewTextValue = newTextValue; }
-        public string OldTextValue { get; }
-        public string NewTextValue { get; }
-    }
-
     public class InputView : View
     {
-        public static readonly BindableProperty TextProperty = P<InputView>(nameof(Text), typeof(string), null, BindingMode.TwoWay,
-            (b, o, n) => ((InputView)b).TextChanged?.Invoke(b, new TextChangedEventArgs((string)o, (string)n)));
+        public static readonly BindableProperty TextProperty = P<InputView>(nameof(Text), typeof(string), null, BindingMode.TwoWay);
         public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
         public static readonly BindableProperty PlaceholderProperty = P<InputView>(nameof(Placeholder), typeof(string));
         public string Placeholder { get => (string)GetValue(PlaceholderProperty); set => SetValue(PlaceholderProperty, value); }
@@ -216,9 +199,6 @@ namespace Microsoft.Maui.Controls
         public Color TextColor { get => (Color)GetValue(TextColorProperty); set => SetValue(TextColorProperty, value); }
         public static readonly BindableProperty IsReadOnlyProperty = P<InputView>(nameof(IsReadOnly), typeof(bool));
         public bool IsReadOnly { get => (bool)GetValue(IsReadOnlyProperty); set => SetValue(IsReadOnlyProperty, value); }
-        public event EventHandler<TextChangedEventArgs> TextChanged;
-        public event EventHandler Completed;
-        internal void SendCompleted() => Completed?.Invoke(this, EventArgs.Empty);
     }
     public class Entry : InputView { }
     public class Editor : InputView { }
@@ -266,32 +246,18 @@ namespace Microsoft.Maui.Controls
         public CornerRadius CornerRadius { get => (CornerRadius)GetValue(CornerRadiusProperty); set => SetValue(CornerRadiusProperty, value); }
     }
 
-    public class CheckedChangedEventArgs : EventArgs
-    {
-        public CheckedChangedEventArgs(bool value) => Value = value;
-        public bool Value { get; }
-    }
     public class CheckBox : View
     {
-        public static readonly BindableProperty IsCheckedProperty = P<CheckBox>(nameof(IsChecked), typeof(bool), false, BindingMode.TwoWay,
-            (b, o, n) => ((CheckBox)b).CheckedChanged?.Invoke(b, new CheckedChangedEventArgs((bool)n)));
+        public static readonly BindableProperty IsCheckedProperty = P<CheckBox>(nameof(IsChecked), typeof(bool), false, BindingMode.TwoWay);
         public bool IsChecked { get => (bool)GetValue(IsCheckedProperty); set => SetValue(IsCheckedProperty, value); }
         public static readonly BindableProperty ColorProperty = P<CheckBox>(nameof(Color), typeof(Color));
         public Color Color { get => (Color)GetValue(ColorProperty); set => SetValue(ColorProperty, value); }
-        public event EventHandler<CheckedChangedEventArgs> CheckedChanged;
     }
 
-    public class ToggledEventArgs : EventArgs
-    {
-        public ToggledEventArgs(bool value) => Value = value;
-        public bool Value { get; }
-    }
     public class Switch : View
     {
-        public static readonly BindableProperty IsToggledProperty = P<Switch>(nameof(IsToggled), typeof(bool), false, BindingMode.TwoWay,
-            (b, o, n) => ((Switch)b).Toggled?.Invoke(b, new ToggledEventArgs((bool)n)));
+        public static readonly BindableProperty IsToggledProperty = P<Switch>(nameof(IsToggled), typeof(bool), false, BindingMode.TwoWay);
         public bool IsToggled { get => (bool)GetValue(IsToggledProperty); set => SetValue(IsToggledProperty, value); }
-        public event EventHandler<ToggledEventArgs> Toggled;
     }
 
     public class ActivityIndicator : View

@@ -22,11 +22,7 @@ public class Element : BindableObject, IElement
 {
     Element parent;
     internal Dictionary<string, object> Names; // the name scope of a XAML root or template instance
-    public event EventHandler ParentChanged;
     public string StyleId { get; set; }
-    public string AutomationId { get; set; }
-    public string ClassId { get; set; }
-    public Guid Id { get; } = Guid.NewGuid();
 
     public Element Parent
     {
@@ -38,7 +34,6 @@ public class Element : BindableObject, IElement
             if (value != null) Inherit(value.BindingContext);
             OnParentSet();
             Refresh();
-            ParentChanged?.Invoke(this, EventArgs.Empty);
             PhoneChanged();
         }
     }
@@ -75,8 +70,6 @@ public class Element : BindableObject, IElement
         value = null;
         return Application.Current?.Resources.TryGetValue(key, out value) == true;
     }
-
-    public void SetDynamicResource(BindableProperty property, string key) => SetBinding(property, new DynamicResourceBinding { Key = key });
 }
 
 public static class NameScopeExtensions
@@ -121,7 +114,6 @@ public class VisualElement : Element, IView
     public Style Style { get => (Style)GetValue(StyleProperty); set => SetValue(StyleProperty, value); }
     public IList<TriggerBase> Triggers { get; } = new List<TriggerBase>();
     public IList<Behavior> Behaviors { get; } = new List<Behavior>();
-    public INavigation Navigation => Shell.Current?.Navigation;
 
     Style implicitStyle;
     void Restyle(Style old, Style now) { (old ?? implicitStyle)?.Unapply(this); (now ?? implicitStyle)?.Apply(this); }
@@ -142,13 +134,6 @@ public class VisualElement : Element, IView
             if (TryFindResource(t.FullName, out var s) && s is Style st && (t == GetType() || st.ApplyToDerivedTypes)) return st;
         return null;
     }
-
-    public event EventHandler Focused, Unfocused, Loaded;
-    public bool IsFocused { get; private set; }
-    public bool Focus() { IsFocused = true; Focused?.Invoke(this, EventArgs.Empty); return true; }
-    public void Unfocus() { IsFocused = false; Unfocused?.Invoke(this, EventArgs.Empty); }
-    protected virtual void InvalidateMeasure() { }
-    internal void RaiseLoaded() => Loaded?.Invoke(this, EventArgs.Empty);
 }
 
 /// <summary>Animations end at once: the final value is set.</summary>

@@ -15,7 +15,13 @@ namespace Microsoft.Maui.StandIn
         public static string NextPickedFile { set => NextPickedFiles.Enqueue(value); }
         public static Devices.Sensors.Location Location { get; set; } = new(51.5, -0.12);
         public static bool CameraAvailable { get; set; } = true;
-        public static string ScannedBarcode { get; set; }
+        static bool? offline;
+        /// <summary>No network: set from code, else when the environment variable TELBEVEX_OFFLINE is 1.</summary>
+        public static bool Offline
+        {
+            get => offline ?? Environment.GetEnvironmentVariable("TELBEVEX_OFFLINE") == "1";
+            set => offline = value;
+        }
         internal static void Record(string what) { lock (Opened) Opened.Add(what); PhoneScreen.Note(what); }
         internal static Storage.FileResult Pick(string what)
         {
@@ -70,7 +76,6 @@ namespace Microsoft.Maui.Storage
         public FileBase(string fullPath) { FullPath = fullPath; FileName = Path.GetFileName(fullPath); }
         public string FullPath { get; }
         public string FileName { get; set; }
-        public string ContentType { get; set; }
         public Task<Stream> OpenReadAsync() => Task.FromResult<Stream>(File.OpenRead(FullPath));
     }
     public class ReadOnlyFile : FileBase { public ReadOnlyFile(string fullPath) : base(fullPath) { } }
@@ -80,7 +85,6 @@ namespace Microsoft.Maui.Storage
 
     public static class FilePicker
     {
-        public static Task<FileResult> PickAsync(PickOptions options = null) => Task.FromResult(DeviceStandIn.Pick("file picker: " + options?.PickerTitle));
         public static Task<IEnumerable<FileResult>> PickMultipleAsync(PickOptions options = null)
         {
             var first = DeviceStandIn.Pick("file picker: " + options?.PickerTitle);
@@ -113,22 +117,9 @@ namespace Microsoft.Maui.Media
 namespace Microsoft.Maui.Networking
 {
     public enum NetworkAccess { Unknown, None, Local, ConstrainedInternet, Internet }
-    public class ConnectivityChangedEventArgs : EventArgs
-    {
-        public ConnectivityChangedEventArgs(NetworkAccess access) => NetworkAccess = access;
-        public NetworkAccess NetworkAccess { get; }
-    }
     public static class Connectivity
     {
-        static bool? offline;
-        /// <summary>Offline when set so from code, else when the environment variable TELBEVEX_OFFLINE is 1.</summary>
-        public static bool Offline
-        {
-            get => offline ?? Environment.GetEnvironmentVariable("TELBEVEX_OFFLINE") == "1";
-            set { offline = value; ConnectivityChanged?.Invoke(null, new ConnectivityChangedEventArgs(NetworkAccess)); }
-        }
-        public static NetworkAccess NetworkAccess => Offline ? NetworkAccess.None : NetworkAccess.Internet;
-        public static event EventHandler<ConnectivityChangedEventArgs> ConnectivityChanged;
+        public static NetworkAccess NetworkAccess => DeviceStandIn.Offline ? NetworkAccess.None : NetworkAccess.Internet;
     }
 }
 
@@ -140,8 +131,6 @@ namespace Microsoft.Maui.Devices
         DeviceIdiom(string name) => this.name = name;
         public static DeviceIdiom Phone { get; } = new("Phone");
         public static DeviceIdiom Tablet { get; } = new("Tablet");
-        public static DeviceIdiom Desktop { get; } = new("Desktop");
-        public static DeviceIdiom Create(string deviceIdiom) => new(deviceIdiom);
         public bool Equals(DeviceIdiom other) => name == other.name;
         public override bool Equals(object obj) => obj is DeviceIdiom d && Equals(d);
         public override int GetHashCode() => name?.GetHashCode() ?? 0;
@@ -164,17 +153,7 @@ namespace Microsoft.Maui.Devices
     }
     public enum DeviceType { Unknown, Physical, Virtual }
 
-    public interface IDeviceInfo
-    {
-        string Model { get; }
-        string Manufacturer { get; }
-        string Name { get; }
-        string VersionString { get; }
-        Version Version { get; }
-        DevicePlatform Platform { get; }
-        DeviceIdiom Idiom { get; }
-        DeviceType DeviceType { get; }
-    }
+    public interface IDeviceInfo { DeviceIdiom Idiom { get; } }
     /// <summary>An Android phone; TELBEVEX_IDIOM=Tablet makes it a tablet.</summary>
     public sealed class DeviceInfo : IDeviceInfo
     {
@@ -182,19 +161,11 @@ namespace Microsoft.Maui.Devices
         public static string Model => "Console";
         public static string Manufacturer => "Telbevex";
         public static string Name => Environment.MachineName;
-        public static string VersionString => "14";
         public static Version Version => new(14, 0);
         public static DevicePlatform Platform => DevicePlatform.Android;
         public static DeviceIdiom Idiom => Environment.GetEnvironmentVariable("TELBEVEX_IDIOM") == "Tablet" ? DeviceIdiom.Tablet : DeviceIdiom.Phone;
         public static DeviceType DeviceType => DeviceType.Virtual;
-        string IDeviceInfo.Model => Model;
-        string IDeviceInfo.Manufacturer => Manufacturer;
-        string IDeviceInfo.Name => Name;
-        string IDeviceInfo.VersionString => VersionString;
-        Version IDeviceInfo.Version => Version;
-        DevicePlatform IDeviceInfo.Platform => Platform;
         DeviceIdiom IDeviceInfo.Idiom => Idiom;
-        DeviceType IDeviceInfo.DeviceType => DeviceType;
     }
 }
 
@@ -202,23 +173,19 @@ namespace Microsoft.Maui.Devices.Sensors
 {
     public class Location
     {
-        public Location() { }
         public Location(double latitude, double longitude) { Latitude = latitude; Longitude = longitude; }
         public double Latitude { get; set; }
         public double Longitude { get; set; }
         public double? Altitude { get; set; }
-        public override string ToString() => $"Latitude: {Latitude}, Longitude: {Longitude}, Altitude: {Altitude}";
     }
     public enum GeolocationAccuracy { Default, Lowest, Low, Medium, High, Best }
     public class GeolocationRequest
     {
         public GeolocationAccuracy DesiredAccuracy { get; set; }
-        public TimeSpan Timeout { get; set; }
     }
     public static class Geolocation
     {
         public static Task<Location> GetLocationAsync(GeolocationRequest request = null) { DeviceStandIn.Record("gps: location"); return Task.FromResult(DeviceStandIn.Location); }
-        public static Task<Location> GetLastKnownLocationAsync() => Task.FromResult(DeviceStandIn.Location);
     }
 }
 
@@ -230,8 +197,6 @@ namespace Microsoft.Maui.ApplicationModel
         string PackageName { get; }
         string VersionString { get; }
         string BuildString { get; }
-        Version Version { get; }
-        AppTheme RequestedTheme { get; }
     }
     /// <summary>The entry assembly's name and version.</summary>
     public sealed class AppInfo : IAppInfo
@@ -243,13 +208,10 @@ namespace Microsoft.Maui.ApplicationModel
         public static Version Version => Entry.Version ?? new Version(1, 0);
         public static string VersionString => $"{Version.Major}.{Version.Minor}.{Math.Max(0, Version.Build)}";
         public static string BuildString => Math.Max(0, Version.Revision).ToString();
-        public static AppTheme RequestedTheme => Controls.Application.Theme;
         string IAppInfo.Name => Name;
         string IAppInfo.PackageName => PackageName;
         string IAppInfo.VersionString => VersionString;
         string IAppInfo.BuildString => BuildString;
-        Version IAppInfo.Version => Version;
-        AppTheme IAppInfo.RequestedTheme => RequestedTheme;
     }
 
     /// <summary>Versions seen before, kept in versions.txt beside the app-data folder.</summary>
@@ -263,7 +225,6 @@ namespace Microsoft.Maui.ApplicationModel
             var me = CurrentVersion + "|" + CurrentBuild;
             if (!seen.Contains(me)) File.AppendAllLines(file, new[] { me });
         }
-        public static void Track() { }
         public static string CurrentVersion => AppInfo.VersionString;
         public static string CurrentBuild => AppInfo.BuildString;
         public static bool IsFirstLaunchEver => seen.Length == 0;
@@ -277,7 +238,7 @@ namespace Microsoft.Maui.ApplicationModel
         public static bool IsMainThread => UiLoop.IsUiThread;
         public static void BeginInvokeOnMainThread(Action action) { if (IsMainThread) action(); else UiLoop.Post(action); }
         public static Task InvokeOnMainThreadAsync(Action action) => InvokeOnMainThreadAsync(() => { action(); return true; });
-        public static Task<T> InvokeOnMainThreadAsync<T>(Func<T> func)
+        static Task<T> InvokeOnMainThreadAsync<T>(Func<T> func)
         {
             if (IsMainThread) return Task.FromResult(func());
             var tcs = new TaskCompletionSource<T>();
@@ -285,7 +246,6 @@ namespace Microsoft.Maui.ApplicationModel
             return tcs.Task;
         }
         public static Task InvokeOnMainThreadAsync(Func<Task> funcTask) => InvokeOnMainThreadAsync<Task>(funcTask).Unwrap();
-        public static Task<T> InvokeOnMainThreadAsync<T>(Func<Task<T>> funcTask) => InvokeOnMainThreadAsync<Task<T>>(funcTask).Unwrap();
     }
 
     public static class Platform
@@ -294,24 +254,11 @@ namespace Microsoft.Maui.ApplicationModel
         public static object CurrentActivity { get; internal set; }
     }
 
-    public enum PermissionStatus { Unknown, Denied, Disabled, Granted, Restricted, Limited }
-    public static class Permissions
-    {
-        public abstract class BasePermission
-        {
-            public virtual Task<PermissionStatus> CheckStatusAsync() => Task.FromResult(PermissionStatus.Granted);
-            public virtual Task<PermissionStatus> RequestAsync() => Task.FromResult(PermissionStatus.Granted);
-        }
-        public class Camera : BasePermission { }
-        public class LocationWhenInUse : BasePermission { }
-        public class StorageRead : BasePermission { }
-        public static Task<PermissionStatus> CheckStatusAsync<T>() where T : BasePermission, new() => new T().CheckStatusAsync();
-        public static Task<PermissionStatus> RequestAsync<T>() where T : BasePermission, new() => new T().RequestAsync();
-    }
+    /// <summary>Every permission is granted on this machine (named by the app only in a using static).</summary>
+    public static class Permissions { }
 
     public class OpenFileRequest
     {
-        public OpenFileRequest() { }
         public OpenFileRequest(string title, Storage.FileBase file) { Title = title; File = file as Storage.ReadOnlyFile ?? new Storage.ReadOnlyFile(file.FullPath); }
         public string Title { get; set; }
         public Storage.ReadOnlyFile File { get; set; }
@@ -319,17 +266,13 @@ namespace Microsoft.Maui.ApplicationModel
 
     public interface ILauncher
     {
-        Task<bool> OpenAsync(Uri uri);
         Task<bool> OpenAsync(string uri);
         Task<bool> OpenAsync(OpenFileRequest request);
     }
     public sealed class Launcher : ILauncher
     {
         public static ILauncher Default { get; } = new Launcher();
-        public static Task<bool> OpenAsync(Uri uri) => Default.OpenAsync(uri);
-        public static Task<bool> OpenAsync(string uri) => Default.OpenAsync(uri);
         public static Task<bool> OpenAsync(OpenFileRequest request) => Default.OpenAsync(request);
-        Task<bool> ILauncher.OpenAsync(Uri uri) { DeviceStandIn.Record("open: " + uri); return Task.FromResult(true); }
         Task<bool> ILauncher.OpenAsync(string uri) { DeviceStandIn.Record("open: " + uri); return Task.FromResult(true); }
         Task<bool> ILauncher.OpenAsync(OpenFileRequest request)
         {
@@ -360,9 +303,7 @@ namespace Microsoft.Maui.ApplicationModel.DataTransfer
     public class ShareFile : Storage.FileBase { public ShareFile(string fullPath) : base(fullPath) { } }
     public class ShareFileRequest
     {
-        public ShareFileRequest() { }
         public ShareFileRequest(ShareFile file) => File = file;
-        public string Title { get; set; }
         public ShareFile File { get; set; }
     }
     public static class Share
@@ -373,6 +314,5 @@ namespace Microsoft.Maui.ApplicationModel.DataTransfer
             DeviceStandIn.Record("share file: " + request.File.FullPath);
             return Task.CompletedTask;
         }
-        public static Task RequestAsync(string text, string title = null) { DeviceStandIn.Record("share text: " + text); return Task.CompletedTask; }
     }
 }

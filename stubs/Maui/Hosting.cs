@@ -97,7 +97,6 @@ namespace Android.Content
         public const string ActionMain = "android.intent.action.MAIN";
         public const string CategoryDefault = "android.intent.category.DEFAULT";
         public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
-        public Intent() { }
         public Intent(string action) => Action = action;
         public Intent(string action, Net.Uri uri) { Action = action; Data = uri; }
         public string Action { get; set; }
@@ -114,7 +113,7 @@ namespace Android.Content.PM
 
 namespace Android.App
 {
-    public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
+    public enum Result { Canceled = 0, Ok = -1 }
 
     public class Application
     {

@@ -16,11 +16,6 @@ namespace Microsoft.Maui.Controls
         public Thickness Padding { get => (Thickness)GetValue(PaddingProperty); set => SetValue(PaddingProperty, value); }
         public static readonly BindableProperty IsBusyProperty = P<Page>(nameof(IsBusy), typeof(bool));
         public bool IsBusy { get => (bool)GetValue(IsBusyProperty); set => SetValue(IsBusyProperty, value); }
-        public ImageSource IconImageSource { get; set; }
-        public IList<ToolbarItem> ToolbarItems { get; }
-        public Page() => ToolbarItems = new ElementCollection<ToolbarItem>(this);
-        protected internal override IEnumerable<Element> Kids => base.Kids.Concat(ToolbarItems);
-
         public event EventHandler Appearing, Disappearing;
         protected virtual void OnAppearing() { }
         protected virtual void OnDisappearing() { }
@@ -45,40 +40,6 @@ namespace Microsoft.Maui.Controls
     {
         public static readonly BindableProperty ContentProperty = BindableProperty.Child(nameof(Content), typeof(View), typeof(ContentPage));
         public View Content { get => (View)GetValue(ContentProperty); set => SetValue(ContentProperty, value); }
-    }
-
-    public class MenuItem : Element
-    {
-        public static readonly BindableProperty TextProperty = P<MenuItem>(nameof(Text), typeof(string));
-        public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
-        public static readonly BindableProperty CommandProperty = P<MenuItem>(nameof(Command), typeof(ICommand));
-        public ICommand Command { get => (ICommand)GetValue(CommandProperty); set => SetValue(CommandProperty, value); }
-        public static readonly BindableProperty CommandParameterProperty = P<MenuItem>(nameof(CommandParameter), typeof(object));
-        public object CommandParameter { get => GetValue(CommandParameterProperty); set => SetValue(CommandParameterProperty, value); }
-        public ImageSource IconImageSource { get; set; }
-        public event EventHandler Clicked;
-        internal void SendClicked()
-        {
-            Clicked?.Invoke(this, EventArgs.Empty);
-            if (Command?.CanExecute(CommandParameter) == true) Command.Execute(CommandParameter);
-        }
-    }
-    public class ToolbarItem : MenuItem
-    {
-        public ToolbarItemOrder Order { get; set; }
-        public int Priority { get; set; }
-    }
-
-    public interface INavigation
-    {
-        IReadOnlyList<Page> NavigationStack { get; }
-        Task PushAsync(Page page);
-        Task PushAsync(Page page, bool animated);
-        Task<Page> PopAsync();
-        Task<Page> PopAsync(bool animated);
-        Task PushModalAsync(Page page);
-        Task<Page> PopModalAsync();
-        Task PopToRootAsync();
     }
 
     public interface IQueryAttributable { void ApplyQueryAttributes(IDictionary<string, object> query); }
@@ -132,14 +93,13 @@ namespace Microsoft.Maui.Controls
     {
         public string Title { get; set; }
         public string Route { get; set; }
-        public ImageSource Icon { get; set; }
         public DataTemplate ContentTemplate { get; set; }
         public object Content { get; set; }
         internal Page GetPage() => (Page)(Content is Page p ? p : Content = ContentTemplate?.CreateContent() ?? Activator.CreateInstance((Type)Content));
     }
 
     [ContentProperty(nameof(Items))]
-    public class Shell : Page, INavigation
+    public class Shell : Page
     {
         public static Shell Current => Application.Current?.MainPage as Shell;
         public IList<ShellContent> Items { get; }
@@ -149,9 +109,6 @@ namespace Microsoft.Maui.Controls
 
         public Page CurrentPage => stack.LastOrDefault();
         public ShellNavigationState CurrentState { get; private set; } = new("");
-        public new INavigation Navigation => this;
-        public event EventHandler<ShellNavigatedEventArgs> Navigated;
-        public event EventHandler<ShellNavigatingEventArgs> Navigating;
         protected virtual void OnNavigated(ShellNavigatedEventArgs args) { }
         protected virtual void OnNavigating(ShellNavigatingEventArgs args) { }
 
@@ -196,7 +153,6 @@ namespace Microsoft.Maui.Controls
             var target = new ShellNavigationState("//" + string.Join("/", route));
             var navigating = new ShellNavigatingEventArgs(CurrentState, target, source, true);
             OnNavigating(navigating);
-            Navigating?.Invoke(this, navigating);
             if (navigating.Cancelled) return Task.CompletedTask;
             ShowStack(next, target, source, query);
             return Task.CompletedTask;
@@ -215,7 +171,6 @@ namespace Microsoft.Maui.Controls
             CurrentState = target;
             var args = new ShellNavigatedEventArgs(previous, target, source);
             OnNavigated(args);
-            Navigated?.Invoke(this, args);
             PhoneChanged();
         }
 
@@ -233,25 +188,6 @@ namespace Microsoft.Maui.Controls
             }
         }
 
-        IReadOnlyList<Page> INavigation.NavigationStack => stack;
-        Task INavigation.PushAsync(Page page) => Push(page);
-        Task INavigation.PushAsync(Page page, bool animated) => Push(page);
-        Task INavigation.PushModalAsync(Page page) => Push(page);
-        Task<Page> INavigation.PopAsync() => Pop();
-        Task<Page> INavigation.PopAsync(bool animated) => Pop();
-        Task<Page> INavigation.PopModalAsync() => Pop();
-        Task INavigation.PopToRootAsync() { ShowStack(stack.Take(1).ToList(), CurrentState, ShellNavigationSource.PopToRoot, null); return Task.CompletedTask; }
-        Task Push(Page page)
-        {
-            ShowStack(stack.Append(page).ToList(), new ShellNavigationState(CurrentState + "/" + page.GetType().Name), ShellNavigationSource.Push, null);
-            return Task.CompletedTask;
-        }
-        Task<Page> Pop()
-        {
-            var top = CurrentPage;
-            if (stack.Count > 1) ShowStack(stack.Take(stack.Count - 1).ToList(), new ShellNavigationState(CurrentState.ToString()[..CurrentState.ToString().LastIndexOf('/')]), ShellNavigationSource.Pop, null);
-            return Task.FromResult(top);
-        }
         internal int Depth => stack.Count;
 
         internal void Start()
@@ -267,13 +203,6 @@ namespace Microsoft.Maui.Controls
         public Window() { }
         public Window(Page page) => Page = page;
         public Page Page { get; set; }
-        public string Title { get; set; }
-    }
-
-    public class AppThemeChangedEventArgs : EventArgs
-    {
-        public AppThemeChangedEventArgs(AppTheme appTheme) => RequestedTheme = appTheme;
-        public AppTheme RequestedTheme { get; }
     }
 
     public class Application : Element
@@ -305,16 +234,13 @@ namespace Microsoft.Maui.Controls
         public AppTheme UserAppTheme
         {
             get => userTheme;
-            set { userTheme = value; ThemeChanged?.Invoke(); RequestedThemeChanged?.Invoke(this, new AppThemeChangedEventArgs(RequestedTheme)); }
+            set { userTheme = value; ThemeChanged?.Invoke(); }
         }
         public AppTheme RequestedTheme => userTheme != AppTheme.Unspecified ? userTheme : Environment.GetEnvironmentVariable("TELBEVEX_THEME") == "Dark" ? AppTheme.Dark : AppTheme.Light;
-        public event EventHandler<AppThemeChangedEventArgs> RequestedThemeChanged;
         internal static event Action ThemeChanged;
         internal static AppTheme Theme => Current?.RequestedTheme ?? AppTheme.Light;
 
         protected virtual void OnStart() { }
-        protected virtual void OnSleep() { }
-        protected virtual void OnResume() { }
         protected virtual Window CreateWindow(IActivationState activationState) => new(MainPage);
 
         /// <summary>What the host does when the app's activity is created: the window, OnStart, the Shell's first route.</summary>

@@ -146,7 +146,7 @@ public static class PhoneScreen
             case "back":
                 if (alert != null) return "answer the alert first";
                 var popup = PopupNavigation.Stack.LastOrDefault();
-                if (popup != null) { if (!popup.SendBackButtonPressed()) new PopupNavigation().RemovePageAsync(popup); return ""; }
+                if (popup != null) { if (!popup.SendBackButtonPressed()) PopupNavigation.Remove(popup); return ""; }
                 var shell = Shell.Current;
                 if (shell?.CurrentPage?.SendBackButtonPressed() == true) return "";
                 if (shell?.Depth > 1) { shell.GoToAsync(".."); return ""; }
@@ -198,7 +198,6 @@ public static class PhoneScreen
         switch (t.Element)
         {
             case Button b: b.SendClicked(); break;
-            case MenuItem m: m.SendClicked(); break;
             case CheckBox c: c.IsChecked = !c.IsChecked; break;
             case Switch s: s.IsToggled = !s.IsToggled; break;
             case View v when v.GestureRecognizers.OfType<TapGestureRecognizer>().Any():
@@ -226,7 +225,7 @@ public static class PhoneScreen
     static string Enter(Target t, string text)
     {
         if (!Enabled(t.Element)) return $"'{t.Text}' is disabled";
-        if (t.Element is InputView iv) { iv.Text = text; iv.SendCompleted(); }
+        if (t.Element is InputView iv) iv.Text = text;
         else ((UraniumUI.Material.Controls.InputField)t.Element).Value = text;
         return "";
     }
@@ -289,11 +288,6 @@ public static class PhoneScreen
             sb.AppendLine("  " + string.Join("  ", alert.Buttons.Select(b => $"< {b} >")) + "   (answer <button>)");
             return sb.ToString().TrimEnd();
         }
-        if (page is Page p && p.ToolbarItems.Count > 0)
-        {
-            foreach (var t in p.ToolbarItems) targets.Add(new Target(t, t.Text ?? "", t.StyleId));
-            sb.AppendLine("toolbar: " + string.Join("  ", p.ToolbarItems.Select(t => $"[ {t.Text} ]")));
-        }
         if (page != null) foreach (var l in Walk(page, 0)) sb.AppendLine(l);
         return sb.ToString().TrimEnd();
     }
@@ -350,11 +344,11 @@ public static class PhoneScreen
                 lines.AddRange(l.Text.Split('\n').Select(x => pad + x.TrimEnd('\r')));
                 return lines;
             case InputView i:
-                targets.Add(new Target(e, i.Placeholder ?? "", e.StyleId));
+                targets.Add(new Target(e, i.Placeholder ?? "text", e.StyleId));
                 lines.Add($"{pad}{i.Placeholder ?? "text"}: [{i.Text}]{Named(e)}");
                 return lines;
             case UraniumUI.Material.Controls.InputField f:
-                targets.Add(new Target(e, f.Title ?? "", e.StyleId));
+                targets.Add(new Target(e, f.Title ?? "field", e.StyleId));
                 lines.Add($"{pad}{f.Title ?? "field"}: [{f.Value}]{(f.IsValid ? "" : " (invalid)")}{Named(e)}");
                 return lines;
             case CheckBox or Switch:

@@ -78,8 +78,6 @@ namespace Microsoft.Maui.Controls
         public ScrollBarVisibility VerticalScrollBarVisibility { get; set; }
         public event EventHandler<ItemsViewScrolledEventArgs> Scrolled;
         internal void SendScrolled(ItemsViewScrolledEventArgs e) => Scrolled?.Invoke(this, e);
-        public void ScrollTo(int index, int groupIndex = -1, ScrollToPosition position = ScrollToPosition.MakeVisible, bool animate = true) { }
-        public void ScrollTo(object item, object group = null, ScrollToPosition position = ScrollToPosition.MakeVisible, bool animate = true) { }
 
         /// <summary>The realised views: one per item (group headers and items when grouped), or the empty view.</summary>
         internal readonly List<View> Realized = new();
@@ -105,8 +103,6 @@ namespace Microsoft.Maui.Controls
             return items.Select(i => DataTemplate.Realize(ItemTemplate, i, this));
         }
     }
-
-    public enum ScrollToPosition { MakeVisible, Start, Center, End }
 
     public class StructuredItemsView : ItemsView
     {
@@ -184,40 +180,20 @@ namespace Microsoft.Maui.Controls
 
     public class CollectionView : GroupableItemsView { }
 
-    public class CurrentItemChangedEventArgs : EventArgs
-    {
-        public object PreviousItem { get; init; }
-        public object CurrentItem { get; init; }
-    }
-    public class PositionChangedEventArgs : EventArgs
-    {
-        public int PreviousPosition { get; init; }
-        public int CurrentPosition { get; init; }
-    }
-
     /// <summary>Shows one item at a time: the one at Position.</summary>
     public class CarouselView : ItemsView
     {
-        public static readonly BindableProperty PositionProperty = P<CarouselView>(nameof(Position), typeof(int), 0, BindingMode.TwoWay, (b, o, n) => ((CarouselView)b).Moved((int)o, (int)n));
+        public static readonly BindableProperty PositionProperty = P<CarouselView>(nameof(Position), typeof(int), 0, BindingMode.TwoWay, (b, o, n) => ((CarouselView)b).Moved((int)n));
         public int Position { get => (int)GetValue(PositionProperty); set => SetValue(PositionProperty, value); }
-        public static readonly BindableProperty CurrentItemProperty = P<CarouselView>(nameof(CurrentItem), typeof(object), null, BindingMode.TwoWay);
-        public object CurrentItem { get => GetValue(CurrentItemProperty); set => SetValue(CurrentItemProperty, value); }
         public static readonly BindableProperty IndicatorViewProperty = P<CarouselView>(nameof(IndicatorView), typeof(IndicatorView));
         public IndicatorView IndicatorView { get => (IndicatorView)GetValue(IndicatorViewProperty); set => SetValue(IndicatorViewProperty, value); }
         public Thickness PeekAreaInsets { get; set; }
         public bool Loop { get; set; }
         public LinearItemsLayout ItemsLayout { get; set; }
-        public event EventHandler<CurrentItemChangedEventArgs> CurrentItemChanged;
-        public event EventHandler<PositionChangedEventArgs> PositionChanged;
 
-        void Moved(int o, int n)
+        void Moved(int n)
         {
-            var items = Items.ToList();
-            var old = CurrentItem;
-            CurrentItem = n >= 0 && n < items.Count ? items[n] : null;
-            if (IndicatorView != null) { IndicatorView.Position = n; IndicatorView.Count = items.Count; }
-            PositionChanged?.Invoke(this, new PositionChangedEventArgs { PreviousPosition = o, CurrentPosition = n });
-            CurrentItemChanged?.Invoke(this, new CurrentItemChangedEventArgs { PreviousItem = old, CurrentItem = CurrentItem });
+            if (IndicatorView != null) { IndicatorView.Position = n; IndicatorView.Count = Items.Count(); }
             SendScrolled(new ItemsViewScrolledEventArgs { FirstVisibleItemIndex = n, CenterItemIndex = n, LastVisibleItemIndex = n });
             PhoneChanged();
         }
@@ -226,7 +202,7 @@ namespace Microsoft.Maui.Controls
         {
             var items = Items.ToList();
             if (Position >= items.Count) Position = Math.Max(0, items.Count - 1);
-            else Moved(Position, Position);
+            else Moved(Position);
             return base.Build();
         }
     }

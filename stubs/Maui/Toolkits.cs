@@ -16,14 +16,11 @@ namespace Mopups.Animations
     public class ScaleAnimation : IPopupAnimation
     {
         public uint DurationIn { get; set; }
-        public uint DurationOut { get; set; }
         public Easing EasingIn { get; set; }
-        public Easing EasingOut { get; set; }
         public Enums.MoveAnimationOptions PositionIn { get; set; }
         public Enums.MoveAnimationOptions PositionOut { get; set; }
         public double ScaleIn { get; set; }
         public double ScaleOut { get; set; }
-        public bool HasBackgroundAnimation { get; set; } = true;
     }
 }
 
@@ -32,10 +29,6 @@ namespace Mopups.Pages
     public class PopupPage : ContentPage
     {
         public Animations.IPopupAnimation Animation { get; set; } = new Animations.ScaleAnimation();
-        public bool CloseWhenBackgroundIsClicked { get; set; } = true;
-        public event EventHandler BackgroundClicked;
-        protected virtual bool OnBackgroundClicked() => CloseWhenBackgroundIsClicked;
-        internal bool SendBackgroundClicked() { BackgroundClicked?.Invoke(this, EventArgs.Empty); return OnBackgroundClicked(); }
     }
 }
 
@@ -43,11 +36,8 @@ namespace Mopups.Interfaces
 {
     public interface IPopupNavigation
     {
-        IReadOnlyList<Pages.PopupPage> PopupStack { get; }
         Task PushAsync(Pages.PopupPage page, bool animate = true);
         Task PopAsync(bool animate = true);
-        Task PopAllAsync(bool animate = true);
-        Task RemovePageAsync(Pages.PopupPage page, bool animate = true);
     }
 }
 
@@ -57,8 +47,6 @@ namespace Mopups.Services
     public class PopupNavigation : Interfaces.IPopupNavigation
     {
         internal static readonly List<Pages.PopupPage> Stack = new();
-        public IReadOnlyList<Pages.PopupPage> PopupStack { get { lock (Stack) return Stack.ToList(); } }
-
         public Task PushAsync(Pages.PopupPage page, bool animate = true)
         {
             lock (Stack) Stack.Add(page);
@@ -71,16 +59,15 @@ namespace Mopups.Services
         {
             Pages.PopupPage top;
             lock (Stack) top = Stack.LastOrDefault();
-            return top == null ? Task.CompletedTask : RemovePageAsync(top, animate);
+            if (top != null) Remove(top);
+            return Task.CompletedTask;
         }
-        public async Task PopAllAsync(bool animate = true) { foreach (var p in PopupStack.Reverse()) await RemovePageAsync(p, animate); }
-        public Task RemovePageAsync(Pages.PopupPage page, bool animate = true)
+        internal static void Remove(Pages.PopupPage page)
         {
             bool removed;
             lock (Stack) removed = Stack.Remove(page);
             if (removed) page.SendDisappearing();
             Microsoft.Maui.StandIn.PhoneScreen.Changed();
-            return Task.CompletedTask;
         }
     }
 
@@ -138,7 +125,7 @@ namespace UraniumUI.Material.Controls
         public List<InputKit.Shared.Validations.IValidation> Validations { get; } = new();
         /// <summary>The text the field holds, as the screen shows it and types into it.</summary>
         internal virtual string Value { get => null; set { } }
-        public bool IsValid => Validations.All(v => v.Validate(Value));
+        internal bool IsValid => Validations.All(v => v.Validate(Value));
     }
 
     public class TextField : InputField
@@ -203,7 +190,6 @@ namespace BarcodeScanning
     public class BarcodeResult
     {
         public string RawValue { get; set; }
-        public string DisplayValue { get; set; }
         public override string ToString() => RawValue;
     }
 
@@ -222,7 +208,7 @@ namespace BarcodeScanning
         {
             if (!CameraEnabled) return;
             var e = new OnDetectionFinishedEventArg();
-            e.BarcodeResults.Add(new BarcodeResult { RawValue = value, DisplayValue = value });
+            e.BarcodeResults.Add(new BarcodeResult { RawValue = value });
             OnDetectionFinished?.Invoke(this, e);
         }
     }

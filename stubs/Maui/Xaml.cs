@@ -214,12 +214,15 @@ namespace Microsoft.Maui.Controls.Xaml
             if (bp == null && pi == null) throw new XamlParseException($"No property {prop} on {t.Name}");
             var type = bp?.ReturnType ?? pi.PropertyType;
             if (!c.HasElements) { SetValue(obj, bp, pi, Conv.To(c.Value, type)); return; }
-            var built = c.Elements().Select(v => (v, o: Build(v))).ToList();
+            var kids = c.Elements().ToList();
             var current = pi != null && pi.CanRead ? pi.GetValue(obj) : bp != null ? ((BindableObject)obj).GetValue(bp) : null;
-            bool single = built.Count == 1 && type.IsInstanceOfType(built[0].o) && !(current is ResourceDictionary && built[0].v.Attribute(XName.Get("Key", X)) != null);
-            if (current != null && !single && (current is ResourceDictionary || typeof(IEnumerable).IsAssignableFrom(type) && type != typeof(string)))
-                foreach (var (v, o) in built) AddTo(current, o, v);
-            else SetValue(obj, bp, pi, built[0].o);
+            if (current == null || !(current is ResourceDictionary || typeof(IEnumerable).IsAssignableFrom(type) && type != typeof(string))) { SetValue(obj, bp, pi, Build(kids[0])); return; }
+            foreach (var k in kids)
+            {
+                var o = Build(k);
+                if (kids.Count == 1 && type.IsInstanceOfType(o) && !(current is ResourceDictionary && k.Attribute(XName.Get("Key", X)) != null)) SetValue(obj, bp, pi, o);
+                else AddTo(current, o, k);
+            }
         }
 
         void AddContent(object obj, Type t, object value, XElement c)
@@ -406,7 +409,7 @@ namespace Microsoft.Maui.Controls.Xaml
         void LoadSource(ResourceDictionary rd, string path)
         {
             var norm = "." + path.TrimStart('/').Replace('/', '.').Replace('\\', '.');
-            var res = asm.GetManifestResourceNames().FirstOrDefault(n => ("." + n).EndsWith(norm, StringComparison.OrdinalIgnoreCase))
+            var res = asm.GetManifestResourceNames().FirstOrDefault(n => ("." + n.Replace('/', '.').Replace('\\', '.')).EndsWith(norm, StringComparison.OrdinalIgnoreCase))
                       ?? throw new XamlParseException($"ResourceDictionary Source {path}: no embedded resource");
             var doc = Read(asm, res);
             rd.Source = new Uri(path, UriKind.Relative);
