@@ -12,7 +12,6 @@ namespace Microsoft.Maui.StandIn
     {
         public static readonly List<string> Opened = new();
         public static readonly Queue<string> NextPickedFiles = new();
-        public static string NextPickedFile { set => NextPickedFiles.Enqueue(value); }
         public static Devices.Sensors.Location Location { get; set; } = new(51.5, -0.12);
         public static bool CameraAvailable { get; set; } = true;
         static bool? offline;
@@ -125,31 +124,17 @@ namespace Microsoft.Maui.Networking
 
 namespace Microsoft.Maui.Devices
 {
-    public readonly struct DeviceIdiom : IEquatable<DeviceIdiom>
+    public readonly record struct DeviceIdiom(string Name)
     {
-        readonly string name;
-        DeviceIdiom(string name) => this.name = name;
         public static DeviceIdiom Phone { get; } = new("Phone");
         public static DeviceIdiom Tablet { get; } = new("Tablet");
-        public bool Equals(DeviceIdiom other) => name == other.name;
-        public override bool Equals(object obj) => obj is DeviceIdiom d && Equals(d);
-        public override int GetHashCode() => name?.GetHashCode() ?? 0;
-        public static bool operator ==(DeviceIdiom a, DeviceIdiom b) => a.Equals(b);
-        public static bool operator !=(DeviceIdiom a, DeviceIdiom b) => !a.Equals(b);
-        public override string ToString() => name;
+        public override string ToString() => Name;
     }
-    public readonly struct DevicePlatform : IEquatable<DevicePlatform>
+    public readonly record struct DevicePlatform(string Name)
     {
-        readonly string name;
-        DevicePlatform(string name) => this.name = name;
         public static DevicePlatform Android { get; } = new("Android");
         public static DevicePlatform iOS { get; } = new("iOS");
-        public bool Equals(DevicePlatform other) => name == other.name;
-        public override bool Equals(object obj) => obj is DevicePlatform d && Equals(d);
-        public override int GetHashCode() => name?.GetHashCode() ?? 0;
-        public static bool operator ==(DevicePlatform a, DevicePlatform b) => a.Equals(b);
-        public static bool operator !=(DevicePlatform a, DevicePlatform b) => !a.Equals(b);
-        public override string ToString() => name;
+        public override string ToString() => Name;
     }
     public enum DeviceType { Unknown, Physical, Virtual }
 

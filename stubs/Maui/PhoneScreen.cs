@@ -1,6 +1,7 @@
 // Stands in for the phone's screen and touch: prints what is shown (a pending alert, else the top popup, else the
 // Shell's current page) as text whenever it changes, and takes plain commands (tap, type, answer, back, scan, swipe,
-// show, quit, plus any the host adds) from a TextReader or from code; the renderer walks any element tree generically.
+// pick, gps, offline, show, wait, quit, plus any the host adds) from a TextReader or from code; the renderer walks any
+// element tree generically.
 using System.Text;
 using Microsoft.Maui.Controls;
 using Mopups.Services;
@@ -151,7 +152,7 @@ public static class PhoneScreen
                 if (shell?.CurrentPage?.SendBackButtonPressed() == true) return "";
                 if (shell?.Depth > 1) { shell.GoToAsync(".."); return ""; }
                 return "nothing to go back to";
-            case "tap": return alert != null ? "answer the alert first" : Tap(Find(arg) ?? Find(arg, true), arg);
+            case "tap": return alert != null ? "answer the alert first" : Tap(Locate(arg) ?? Locate(arg, true), arg);
             case "type": return alert != null ? TypeInAlert(alert, arg) : TypeInto(arg);
             case "scan":
                 var cam = Walked().OfType<BarcodeScanning.CameraView>().FirstOrDefault(c => c.CameraEnabled);
@@ -159,7 +160,13 @@ public static class PhoneScreen
                 cam.Detect(arg);
                 return "";
             case "swipe": return Swipe(arg);
-            default: return $"unknown command '{verb}' (tap, type, answer, back, scan, swipe, show, wait, quit{string.Concat(Commands.Keys.Select(k => ", " + k))})";
+            case "pick": DeviceStandIn.NextPickedFiles.Enqueue(Path.GetFullPath(arg)); return "";
+            case "gps":
+                var ll = arg.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => double.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                DeviceStandIn.Location = new(ll[0], ll[1]);
+                return "";
+            case "offline": DeviceStandIn.Offline = arg != "off"; return "";
+            default: return $"unknown command '{verb}' (tap, type, answer, back, scan, swipe, pick, gps, offline, show, wait, quit{string.Concat(Commands.Keys.Select(k => ", " + k))})";
         }
     }
 
@@ -175,7 +182,15 @@ public static class PhoneScreen
 
     // ---- touch ----
 
-    static Target Find(string what, bool partly = false)
+    /// <summary>The element on screen with this text (whole, else part) or x:Name, as tap and type find it.</summary>
+    public static Element Find(string textOrName)
+    {
+        Element found = null;
+        UiLoop.Invoke(() => found = (Locate(textOrName) ?? Locate(textOrName, true))?.Element);
+        return found;
+    }
+
+    static Target Locate(string what, bool partly = false)
     {
         Render();
         return targets.FirstOrDefault(t => Matches(t, what, partly));
