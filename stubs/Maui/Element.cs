@@ -32,7 +32,6 @@ public class Element : BindableObject, IElement
             if (parent == value) return;
             parent = value;
             if (value != null) Inherit(value.BindingContext);
-            OnParentSet();
             Refresh();
             PhoneChanged();
         }
@@ -45,7 +44,12 @@ public class Element : BindableObject, IElement
         foreach (var k in Kids.ToArray()) k.Refresh();
     }
 
-    protected virtual void OnParentSet() { }
+    /// <summary>Lets go of the sources a dropped view listens to (its bindings and item sources), down the tree.</summary>
+    internal virtual void Unbind()
+    {
+        foreach (var b in Bindings()) b.Detach();
+        foreach (var k in Kids.ToArray()) k.Unbind();
+    }
 
     /// <summary>The children of this element in the visual tree: child-valued properties plus whatever the subclass holds.</summary>
     protected internal virtual IEnumerable<Element> Kids => ChildValues;

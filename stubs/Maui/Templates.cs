@@ -89,12 +89,14 @@ namespace Microsoft.Maui.Controls
         internal void Rebuild()
         {
             hook.Watch(ItemsSource);
-            foreach (var v in Realized) if (v.Parent == this) v.Parent = null;
+            foreach (var v in Realized) { if (v.Parent == this) v.Parent = null; v.Unbind(); }
             Realized.Clear();
             Realized.AddRange(Build());
             foreach (var v in Realized) v.Parent = this;
             PhoneChanged();
         }
+
+        internal override void Unbind() { hook.Watch(null); base.Unbind(); }
 
         internal virtual IEnumerable<View> Build()
         {
@@ -257,6 +259,7 @@ namespace Microsoft.Maui.Controls
         {
             var source = GetItemsSource(layout);
             hooks.GetValue(layout, l => new SourceHook(() => Fill(l))).Watch(source);
+            foreach (var old in layout.Children.OfType<Element>()) old.Unbind();
             layout.Children.Clear();
             if (source == null) return;
             var template = (DataTemplate)GetItemTemplateSelector(layout) ?? GetItemTemplate(layout);

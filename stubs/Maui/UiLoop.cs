@@ -49,9 +49,10 @@ public sealed class UiLoop : SynchronizationContext
         SetSynchronizationContext(null);
     }
 
-    /// <summary>Starts the loop on a thread of its own (for tests) and returns once it runs.</summary>
+    /// <summary>Starts the loop on a thread of its own (for tests) and returns once it runs; when it runs already, runs first on it.</summary>
     public static void Start(Action first = null)
     {
+        if (Running) { if (first != null) Invoke(first); return; }
         var started = new ManualResetEventSlim();
         var t = new Thread(() => Run(() => { started.Set(); first?.Invoke(); })) { IsBackground = true, Name = "phone UI" };
         t.Start();
