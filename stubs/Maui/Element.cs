@@ -147,8 +147,6 @@ public static class ViewExtensions
     public static Task<bool> FadeTo(this VisualElement view, double opacity, uint length = 250, Easing easing = null) { view.Opacity = opacity; return Task.FromResult(true); }
 }
 
-public static class VisualStateManager { }
-
 public class View : VisualElement
 {
     public static readonly BindableProperty MarginProperty = BindableProperty.Create(nameof(Margin), typeof(Thickness), typeof(View));

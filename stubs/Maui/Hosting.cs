@@ -71,6 +71,31 @@ namespace Microsoft.Maui
 namespace Android.Runtime
 {
     public enum JniHandleOwnership { DoNotTransfer, TransferLocalRef, TransferGlobalRef }
+
+    public class RaiseThrowableEventArgs : EventArgs
+    {
+        public RaiseThrowableEventArgs(Exception e) => Exception = e;
+        public Exception Exception { get; }
+        public bool Handled { get; set; }
+    }
+
+    /// <summary>Told of the exceptions that reach the phone's UI loop unhandled.</summary>
+    public static class AndroidEnvironment
+    {
+        public static event EventHandler<RaiseThrowableEventArgs> UnhandledExceptionRaiser;
+        internal static void Raise(Exception e) => UnhandledExceptionRaiser?.Invoke(null, new RaiseThrowableEventArgs(e));
+    }
+}
+
+namespace Java.Lang
+{
+    public class Object { }
+    public class Throwable : Exception { }
+    public class Thread : Object
+    {
+        public interface IUncaughtExceptionHandler { void UncaughtException(Thread t, Throwable e); }
+        public static IUncaughtExceptionHandler DefaultUncaughtExceptionHandler { get; set; }
+    }
 }
 
 namespace Android.OS
@@ -159,9 +184,4 @@ namespace Android.App
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ApplicationAttribute : Attribute { }
-}
-
-namespace Android.Webkit
-{
-    public class WebStorage { }
 }

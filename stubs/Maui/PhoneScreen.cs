@@ -50,7 +50,7 @@ public static class PhoneScreen
     static PhoneScreen()
     {
         UiLoop.Idle += () => { if (dirty) Show(false); };
-        UiLoop.Crashed += e => { lock (Errors) Errors.Add(e); Output.WriteLine("! unhandled exception: " + e); };
+        UiLoop.Crashed += e => { lock (Errors) Errors.Add(e); Output.WriteLine("! unhandled exception: " + e); Android.Runtime.AndroidEnvironment.Raise(e); };
     }
 
     // ---- running ----
