@@ -1,5 +1,5 @@
 // Stands in for Microsoft.Maui.Controls' layouts and views (Layout, StackLayout, Grid, FlexLayout, ContentView,
-// ScrollView, Border, Label, Button, Entry, Editor, Image and image sources, CheckBox, Switch, ActivityIndicator,
+// ScrollView, Border, Label, Button, Entry, Image and image sources, CheckBox, Switch, ActivityIndicator,
 // BoxView, IndicatorView, brushes, shapes): their bindable properties and events, no drawing.
 using System.Windows.Input;
 using Microsoft.Maui.Graphics;
@@ -19,23 +19,12 @@ namespace Microsoft.Maui.Controls
         public IList<IView> Children { get; }
         public Layout() => Children = new ElementCollection<IView>(this);
         protected internal override IEnumerable<Element> Kids => base.Kids.Concat(Children.OfType<Element>());
-        public static readonly BindableProperty PaddingProperty = P<Layout>(nameof(Padding), typeof(Thickness));
-        public Thickness Padding { get => (Thickness)GetValue(PaddingProperty); set => SetValue(PaddingProperty, value); }
-        public static readonly BindableProperty IsClippedToBoundsProperty = P<Layout>(nameof(IsClippedToBounds), typeof(bool));
-        public bool IsClippedToBounds { get => (bool)GetValue(IsClippedToBoundsProperty); set => SetValue(IsClippedToBoundsProperty, value); }
+        public Thickness Padding { get; set; }
+        public bool IsClippedToBounds { get; set; }
     }
 
-    public class StackBase : Layout
-    {
-        public static readonly BindableProperty SpacingProperty = P<StackBase>(nameof(Spacing), typeof(double));
-        public double Spacing { get => (double)GetValue(SpacingProperty); set => SetValue(SpacingProperty, value); }
-    }
-
-    public class StackLayout : StackBase
-    {
-        public static readonly BindableProperty OrientationProperty = P<StackLayout>(nameof(Orientation), typeof(StackOrientation));
-        public StackOrientation Orientation { get => (StackOrientation)GetValue(OrientationProperty); set => SetValue(OrientationProperty, value); }
-    }
+    public class StackBase : Layout { public double Spacing { get; set; } }
+    public class StackLayout : StackBase { public StackOrientation Orientation { get; set; } }
     public class VerticalStackLayout : StackBase { }
     public class HorizontalStackLayout : StackBase { }
     public class AbsoluteLayout : Layout { }
@@ -48,12 +37,7 @@ namespace Microsoft.Maui.Controls
         public Layouts.FlexDirection Direction { get; set; }
     }
 
-    public class RowDefinition : BindableObject
-    {
-        public RowDefinition() { }
-        public RowDefinition(GridLength height) => Height = height;
-        public GridLength Height { get; set; } = GridLength.Star;
-    }
+    public class RowDefinition : BindableObject { public GridLength Height { get; set; } = GridLength.Star; }
     public class ColumnDefinition : BindableObject
     {
         public ColumnDefinition() { }
@@ -62,7 +46,7 @@ namespace Microsoft.Maui.Controls
     }
     public class RowDefinitionCollection : List<RowDefinition>
     {
-        public static RowDefinitionCollection Parse(string s) { var c = new RowDefinitionCollection(); c.AddRange(s.Split(',').Select(x => new RowDefinition(GridLength.Parse(x)))); return c; }
+        public static RowDefinitionCollection Parse(string s) { var c = new RowDefinitionCollection(); c.AddRange(s.Split(',').Select(x => new RowDefinition { Height = GridLength.Parse(x) })); return c; }
     }
     public class ColumnDefinitionCollection : List<ColumnDefinition>
     {
@@ -73,10 +57,8 @@ namespace Microsoft.Maui.Controls
     {
         public RowDefinitionCollection RowDefinitions { get; set; } = new();
         public ColumnDefinitionCollection ColumnDefinitions { get; set; } = new();
-        public static readonly BindableProperty RowSpacingProperty = P<Grid>(nameof(RowSpacing), typeof(double));
-        public double RowSpacing { get => (double)GetValue(RowSpacingProperty); set => SetValue(RowSpacingProperty, value); }
-        public static readonly BindableProperty ColumnSpacingProperty = P<Grid>(nameof(ColumnSpacing), typeof(double));
-        public double ColumnSpacing { get => (double)GetValue(ColumnSpacingProperty); set => SetValue(ColumnSpacingProperty, value); }
+        public double RowSpacing { get; set; }
+        public double ColumnSpacing { get; set; }
         public static readonly BindableProperty RowProperty = BindableProperty.CreateAttached("Row", typeof(int), typeof(Grid), 0);
         public static readonly BindableProperty ColumnProperty = BindableProperty.CreateAttached("Column", typeof(int), typeof(Grid), 0);
         public static readonly BindableProperty RowSpanProperty = BindableProperty.CreateAttached("RowSpan", typeof(int), typeof(Grid), 1);
@@ -90,8 +72,7 @@ namespace Microsoft.Maui.Controls
     {
         public static readonly BindableProperty ContentProperty = BindableProperty.Child(nameof(Content), typeof(View), typeof(ContentView));
         public View Content { get => (View)GetValue(ContentProperty); set => SetValue(ContentProperty, value); }
-        public static readonly BindableProperty PaddingProperty = P<ContentView>(nameof(Padding), typeof(Thickness));
-        public Thickness Padding { get => (Thickness)GetValue(PaddingProperty); set => SetValue(PaddingProperty, value); }
+        public Thickness Padding { get; set; }
     }
 
     [ContentProperty(nameof(Content))]
@@ -114,8 +95,7 @@ namespace Microsoft.Maui.Controls
         public Brush Stroke { get => (Brush)GetValue(StrokeProperty); set => SetValue(StrokeProperty, value); }
         public static readonly BindableProperty StrokeThicknessProperty = P<Border>(nameof(StrokeThickness), typeof(double), 1d);
         public double StrokeThickness { get => (double)GetValue(StrokeThicknessProperty); set => SetValue(StrokeThicknessProperty, value); }
-        public static readonly BindableProperty StrokeShapeProperty = P<Border>(nameof(StrokeShape), typeof(Shapes.IShape));
-        public Shapes.IShape StrokeShape { get => (Shapes.IShape)GetValue(StrokeShapeProperty); set => SetValue(StrokeShapeProperty, value); }
+        public Shapes.IShape StrokeShape { get; set; }
     }
 
     [ContentProperty(nameof(Text))]
@@ -129,20 +109,14 @@ namespace Microsoft.Maui.Controls
         public double FontSize { get => (double)GetValue(FontSizeProperty); set => SetValue(FontSizeProperty, value); }
         public static readonly BindableProperty FontAttributesProperty = P<Label>(nameof(FontAttributes), typeof(FontAttributes));
         public FontAttributes FontAttributes { get => (FontAttributes)GetValue(FontAttributesProperty); set => SetValue(FontAttributesProperty, value); }
-        public static readonly BindableProperty FontFamilyProperty = P<Label>(nameof(FontFamily), typeof(string));
-        public string FontFamily { get => (string)GetValue(FontFamilyProperty); set => SetValue(FontFamilyProperty, value); }
         public static readonly BindableProperty HorizontalTextAlignmentProperty = P<Label>(nameof(HorizontalTextAlignment), typeof(TextAlignment));
         public TextAlignment HorizontalTextAlignment { get => (TextAlignment)GetValue(HorizontalTextAlignmentProperty); set => SetValue(HorizontalTextAlignmentProperty, value); }
-        public static readonly BindableProperty VerticalTextAlignmentProperty = P<Label>(nameof(VerticalTextAlignment), typeof(TextAlignment));
-        public TextAlignment VerticalTextAlignment { get => (TextAlignment)GetValue(VerticalTextAlignmentProperty); set => SetValue(VerticalTextAlignmentProperty, value); }
-        public static readonly BindableProperty LineBreakModeProperty = P<Label>(nameof(LineBreakMode), typeof(LineBreakMode));
-        public LineBreakMode LineBreakMode { get => (LineBreakMode)GetValue(LineBreakModeProperty); set => SetValue(LineBreakModeProperty, value); }
-        public static readonly BindableProperty PaddingProperty = P<Label>(nameof(Padding), typeof(Thickness));
-        public Thickness Padding { get => (Thickness)GetValue(PaddingProperty); set => SetValue(PaddingProperty, value); }
-        public static readonly BindableProperty TextDecorationsProperty = P<Label>(nameof(TextDecorations), typeof(TextDecorations));
-        public TextDecorations TextDecorations { get => (TextDecorations)GetValue(TextDecorationsProperty); set => SetValue(TextDecorationsProperty, value); }
-        public static readonly BindableProperty MaxLinesProperty = P<Label>(nameof(MaxLines), typeof(int), -1);
-        public int MaxLines { get => (int)GetValue(MaxLinesProperty); set => SetValue(MaxLinesProperty, value); }
+        public TextAlignment VerticalTextAlignment { get; set; }
+        public string FontFamily { get; set; }
+        public LineBreakMode LineBreakMode { get; set; }
+        public int MaxLines { get; set; } = -1;
+        public Thickness Padding { get; set; }
+        public TextDecorations TextDecorations { get; set; }
     }
 
     [Flags] public enum TextDecorations { None = 0, Underline = 1, Strikethrough = 2 }
@@ -153,79 +127,53 @@ namespace Microsoft.Maui.Controls
         readonly Func<object, bool> canExecute;
         public Command(Action execute) : this(_ => execute()) { }
         public Command(Action<object> execute, Func<object, bool> canExecute = null) { this.execute = execute; this.canExecute = canExecute; }
-        public Command(Action execute, Func<bool> canExecute) : this(_ => execute(), _ => canExecute()) { }
         public event EventHandler CanExecuteChanged;
         public bool CanExecute(object parameter) => canExecute?.Invoke(parameter) ?? true;
         public void Execute(object parameter) => execute(parameter);
         public void ChangeCanExecute() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
     }
-    public sealed class Command<T> : Command
-    {
-        public Command(Action<T> execute) : base(o => execute((T)o)) { }
-        public Command(Action<T> execute, Func<T, bool> canExecute) : base(o => execute((T)o), o => canExecute((T)o)) { }
-    }
+    public sealed class Command<T> : Command { public Command(Action<T> execute) : base(o => execute((T)o)) { } }
 
     public class Button : View
     {
         public static readonly BindableProperty TextProperty = P<Button>(nameof(Text), typeof(string));
         public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
-        public static readonly BindableProperty TextColorProperty = P<Button>(nameof(TextColor), typeof(Color));
-        public Color TextColor { get => (Color)GetValue(TextColorProperty); set => SetValue(TextColorProperty, value); }
-        public static readonly BindableProperty FontSizeProperty = P<Button>(nameof(FontSize), typeof(double), 14d);
-        public double FontSize { get => (double)GetValue(FontSizeProperty); set => SetValue(FontSizeProperty, value); }
-        public static readonly BindableProperty PaddingProperty = P<Button>(nameof(Padding), typeof(Thickness));
-        public Thickness Padding { get => (Thickness)GetValue(PaddingProperty); set => SetValue(PaddingProperty, value); }
         public static readonly BindableProperty CommandProperty = P<Button>(nameof(Command), typeof(ICommand));
         public ICommand Command { get => (ICommand)GetValue(CommandProperty); set => SetValue(CommandProperty, value); }
         public static readonly BindableProperty CommandParameterProperty = P<Button>(nameof(CommandParameter), typeof(object));
         public object CommandParameter { get => GetValue(CommandParameterProperty); set => SetValue(CommandParameterProperty, value); }
+        public Color TextColor { get; set; }
+        public double FontSize { get; set; } = 14;
+        public Thickness Padding { get; set; }
         public event EventHandler Clicked;
-        public void SendClicked()
+        internal void SendClicked()
         {
             Clicked?.Invoke(this, EventArgs.Empty);
             if (Command?.CanExecute(CommandParameter) == true) Command.Execute(CommandParameter);
         }
     }
 
-    public class InputView : View
+    public class Entry : View
     {
-        public static readonly BindableProperty TextProperty = P<InputView>(nameof(Text), typeof(string), null, BindingMode.TwoWay);
+        public static readonly BindableProperty TextProperty = P<Entry>(nameof(Text), typeof(string), null, BindingMode.TwoWay);
         public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
-        public static readonly BindableProperty PlaceholderProperty = P<InputView>(nameof(Placeholder), typeof(string));
-        public string Placeholder { get => (string)GetValue(PlaceholderProperty); set => SetValue(PlaceholderProperty, value); }
-        public static readonly BindableProperty KeyboardProperty = P<InputView>(nameof(Keyboard), typeof(Keyboard), Keyboard.Default);
-        public Keyboard Keyboard { get => (Keyboard)GetValue(KeyboardProperty); set => SetValue(KeyboardProperty, value); }
-        public static readonly BindableProperty TextColorProperty = P<InputView>(nameof(TextColor), typeof(Color));
-        public Color TextColor { get => (Color)GetValue(TextColorProperty); set => SetValue(TextColorProperty, value); }
-        public static readonly BindableProperty IsReadOnlyProperty = P<InputView>(nameof(IsReadOnly), typeof(bool));
-        public bool IsReadOnly { get => (bool)GetValue(IsReadOnlyProperty); set => SetValue(IsReadOnlyProperty, value); }
     }
-    public class Entry : InputView { }
-    public class Editor : InputView { }
 
     public class Image : View
     {
         public static readonly BindableProperty SourceProperty = BindableProperty.Child(nameof(Source), typeof(ImageSource), typeof(Image));
         public ImageSource Source { get => (ImageSource)GetValue(SourceProperty); set => SetValue(SourceProperty, value); }
-        public static readonly BindableProperty AspectProperty = P<Image>(nameof(Aspect), typeof(Aspect));
-        public Aspect Aspect { get => (Aspect)GetValue(AspectProperty); set => SetValue(AspectProperty, value); }
+        public Aspect Aspect { get; set; }
     }
 
     public abstract class ImageSource : Element
     {
         public static ImageSource FromFile(string file) => new FileImageSource { File = file };
-        public static ImageSource FromStream(Func<Stream> stream) => new StreamImageSource { Stream = _ => Task.FromResult(stream()) };
-        public static ImageSource FromUri(Uri uri) => new UriImageSource { Uri = uri };
+        public static ImageSource FromStream(Func<Stream> stream) => new StreamImageSource { Stream = stream };
         public static implicit operator ImageSource(string source) => FromFile(source);
-        public virtual bool IsEmpty => false;
     }
-    public sealed class FileImageSource : ImageSource
-    {
-        public string File { get; set; }
-        public override string ToString() => File;
-    }
-    public sealed class StreamImageSource : ImageSource { public Func<CancellationToken, Task<Stream>> Stream { get; set; } }
-    public sealed class UriImageSource : ImageSource { public Uri Uri { get; set; } }
+    public sealed class FileImageSource : ImageSource { public string File { get; set; } }
+    public sealed class StreamImageSource : ImageSource { public Func<Stream> Stream { get; set; } }
     public class FontImageSource : ImageSource
     {
         public static readonly BindableProperty GlyphProperty = P<FontImageSource>(nameof(Glyph), typeof(string));
@@ -234,16 +182,13 @@ namespace Microsoft.Maui.Controls
         public Color Color { get => (Color)GetValue(ColorProperty); set => SetValue(ColorProperty, value); }
         public static readonly BindableProperty FontFamilyProperty = P<FontImageSource>(nameof(FontFamily), typeof(string));
         public string FontFamily { get => (string)GetValue(FontFamilyProperty); set => SetValue(FontFamilyProperty, value); }
-        public static readonly BindableProperty SizeProperty = P<FontImageSource>(nameof(Size), typeof(double), 30d);
-        public double Size { get => (double)GetValue(SizeProperty); set => SetValue(SizeProperty, value); }
     }
 
     public class BoxView : View
     {
         public static readonly BindableProperty ColorProperty = P<BoxView>(nameof(Color), typeof(Color));
         public Color Color { get => (Color)GetValue(ColorProperty); set => SetValue(ColorProperty, value); }
-        public static readonly BindableProperty CornerRadiusProperty = P<BoxView>(nameof(CornerRadius), typeof(CornerRadius));
-        public CornerRadius CornerRadius { get => (CornerRadius)GetValue(CornerRadiusProperty); set => SetValue(CornerRadiusProperty, value); }
+        public CornerRadius CornerRadius { get; set; }
     }
 
     public class CheckBox : View
@@ -264,14 +209,11 @@ namespace Microsoft.Maui.Controls
     {
         public static readonly BindableProperty IsRunningProperty = P<ActivityIndicator>(nameof(IsRunning), typeof(bool));
         public bool IsRunning { get => (bool)GetValue(IsRunningProperty); set => SetValue(IsRunningProperty, value); }
-        public static readonly BindableProperty ColorProperty = P<ActivityIndicator>(nameof(Color), typeof(Color));
-        public Color Color { get => (Color)GetValue(ColorProperty); set => SetValue(ColorProperty, value); }
+        public Color Color { get; set; }
     }
 
     public class IndicatorView : View
     {
-        public Color IndicatorColor { get; set; }
-        public Color SelectedIndicatorColor { get; set; }
         public int Position { get; set; }
         public int Count { get; set; }
     }
@@ -282,9 +224,8 @@ namespace Microsoft.Maui.Controls
     }
     public class SolidColorBrush : Brush
     {
-        public SolidColorBrush() { }
         public SolidColorBrush(Color color) => Color = color;
-        public Color Color { get; set; }
+        public Color Color { get; }
     }
 }
 
@@ -301,24 +242,11 @@ namespace Microsoft.Maui.Controls.Shapes
     public interface IShape { }
     public class Shape : View, IShape
     {
-        public static readonly BindableProperty FillProperty = P<Shape>(nameof(Fill), typeof(Brush));
-        public Brush Fill { get => (Brush)GetValue(FillProperty); set => SetValue(FillProperty, value); }
-        public static readonly BindableProperty StrokeProperty = P<Shape>(nameof(Stroke), typeof(Brush));
-        public Brush Stroke { get => (Brush)GetValue(StrokeProperty); set => SetValue(StrokeProperty, value); }
-        public static readonly BindableProperty StrokeThicknessProperty = P<Shape>(nameof(StrokeThickness), typeof(double), 1d);
-        public double StrokeThickness { get => (double)GetValue(StrokeThicknessProperty); set => SetValue(StrokeThicknessProperty, value); }
+        public Brush Fill { get; set; }
+        public Brush Stroke { get; set; }
+        public double StrokeThickness { get; set; } = 1;
     }
     public class Rectangle : Shape { }
-    public class RoundRectangle : Shape
-    {
-        public static readonly BindableProperty CornerRadiusProperty = P<RoundRectangle>(nameof(CornerRadius), typeof(CornerRadius));
-        public CornerRadius CornerRadius { get => (CornerRadius)GetValue(CornerRadiusProperty); set => SetValue(CornerRadiusProperty, value); }
-    }
-    public class Line : Shape
-    {
-        public double X1 { get; set; }
-        public double Y1 { get; set; }
-        public double X2 { get; set; }
-        public double Y2 { get; set; }
-    }
+    public class RoundRectangle : Shape { public CornerRadius CornerRadius { get; set; } }
+    public class Line : Shape { }
 }

@@ -91,8 +91,7 @@ public class VisualElement : Element, IView
     public bool IsVisible { get => (bool)GetValue(IsVisibleProperty); set => SetValue(IsVisibleProperty, value); }
     public static readonly BindableProperty IsEnabledProperty = BindableProperty.Create(nameof(IsEnabled), typeof(bool), typeof(VisualElement), true);
     public bool IsEnabled { get => (bool)GetValue(IsEnabledProperty); set => SetValue(IsEnabledProperty, value); }
-    public static readonly BindableProperty InputTransparentProperty = BindableProperty.Create(nameof(InputTransparent), typeof(bool), typeof(VisualElement));
-    public bool InputTransparent { get => (bool)GetValue(InputTransparentProperty); set => SetValue(InputTransparentProperty, value); }
+    public bool InputTransparent { get; set; }
     public static readonly BindableProperty BackgroundColorProperty = BindableProperty.Create(nameof(BackgroundColor), typeof(Color), typeof(VisualElement));
     public Color BackgroundColor { get => (Color)GetValue(BackgroundColorProperty); set => SetValue(BackgroundColorProperty, value); }
     public static readonly BindableProperty BackgroundProperty = BindableProperty.Create(nameof(Background), typeof(Brush), typeof(VisualElement));
@@ -101,23 +100,16 @@ public class VisualElement : Element, IView
     public double HeightRequest { get => (double)GetValue(HeightRequestProperty); set => SetValue(HeightRequestProperty, value); }
     public static readonly BindableProperty WidthRequestProperty = BindableProperty.Create(nameof(WidthRequest), typeof(double), typeof(VisualElement), -1d);
     public double WidthRequest { get => (double)GetValue(WidthRequestProperty); set => SetValue(WidthRequestProperty, value); }
-    public static readonly BindableProperty MinimumHeightRequestProperty = BindableProperty.Create(nameof(MinimumHeightRequest), typeof(double), typeof(VisualElement), -1d);
-    public double MinimumHeightRequest { get => (double)GetValue(MinimumHeightRequestProperty); set => SetValue(MinimumHeightRequestProperty, value); }
+    public double MinimumHeightRequest { get; set; } = -1;
     public static readonly BindableProperty MinimumWidthRequestProperty = BindableProperty.Create(nameof(MinimumWidthRequest), typeof(double), typeof(VisualElement), -1d);
     public double MinimumWidthRequest { get => (double)GetValue(MinimumWidthRequestProperty); set => SetValue(MinimumWidthRequestProperty, value); }
     public static readonly BindableProperty MaximumWidthRequestProperty = BindableProperty.Create(nameof(MaximumWidthRequest), typeof(double), typeof(VisualElement), double.PositiveInfinity);
     public double MaximumWidthRequest { get => (double)GetValue(MaximumWidthRequestProperty); set => SetValue(MaximumWidthRequestProperty, value); }
-    public static readonly BindableProperty ScaleProperty = BindableProperty.Create(nameof(Scale), typeof(double), typeof(VisualElement), 1d);
-    public double Scale { get => (double)GetValue(ScaleProperty); set => SetValue(ScaleProperty, value); }
-    public static readonly BindableProperty OpacityProperty = BindableProperty.Create(nameof(Opacity), typeof(double), typeof(VisualElement), 1d);
-    public double Opacity { get => (double)GetValue(OpacityProperty); set => SetValue(OpacityProperty, value); }
-    public double Width => WidthRequest;
-    public double Height => HeightRequest;
+    public double Scale { get; set; } = 1;
+    public double Opacity { get; set; } = 1;
 
     public static readonly BindableProperty StyleProperty = BindableProperty.Create(nameof(Style), typeof(Style), typeof(VisualElement), propertyChanged: (b, o, n) => ((VisualElement)b).Restyle((Style)o, (Style)n));
     public Style Style { get => (Style)GetValue(StyleProperty); set => SetValue(StyleProperty, value); }
-    public IList<TriggerBase> Triggers { get; } = new List<TriggerBase>();
-    public IList<Behavior> Behaviors { get; } = new List<Behavior>();
 
     Style implicitStyle;
     void Restyle(Style old, Style now) { (old ?? implicitStyle)?.Unapply(this); (now ?? implicitStyle)?.Apply(this); }
@@ -193,15 +185,10 @@ public class SwipedEventArgs : EventArgs
 
 public class SwipeGestureRecognizer : GestureRecognizer
 {
-    public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(SwipeGestureRecognizer));
-    public ICommand Command { get => (ICommand)GetValue(CommandProperty); set => SetValue(CommandProperty, value); }
     public SwipeDirection Direction { get; set; }
     public event EventHandler<SwipedEventArgs> Swiped;
     internal void Swipe(View view, SwipeDirection direction)
     {
         Swiped?.Invoke(view, new SwipedEventArgs(null, direction));
-        if (Command?.CanExecute(null) == true) Command.Execute(null);
     }
 }
-
-public abstract class Behavior : BindableObject { }

@@ -226,7 +226,7 @@ public static class PhoneScreen
     static string TypeInto(string arg)
     {
         Render();
-        var inputs = targets.Where(t => t.Element is InputView or UraniumUI.Material.Controls.InputField).ToList();
+        var inputs = targets.Where(t => t.Element is Entry or UraniumUI.Material.Controls.InputField).ToList();
         var words = arg.Split(' ');
         for (int n = words.Length - 1; n >= 1; n--)
         {
@@ -240,7 +240,7 @@ public static class PhoneScreen
     static string Enter(Target t, string text)
     {
         if (!Enabled(t.Element)) return $"'{t.Text}' is disabled";
-        if (t.Element is InputView iv) iv.Text = text;
+        if (t.Element is Entry entry) entry.Text = text;
         else ((UraniumUI.Material.Controls.InputField)t.Element).Value = text;
         return "";
     }
@@ -321,7 +321,7 @@ public static class PhoneScreen
         {
             Label l => l.Text,
             Button b => b.Text,
-            InputView i => i.Text,
+            Entry i => i.Text,
             UraniumUI.Material.Controls.InputField f => f.Value,
             _ => null
         }).Where(s => !string.IsNullOrWhiteSpace(s)).ToList();
@@ -358,9 +358,9 @@ public static class PhoneScreen
             case Label l when !string.IsNullOrWhiteSpace(l.Text):
                 lines.AddRange(l.Text.Split('\n').Select(x => pad + x.TrimEnd('\r')));
                 return lines;
-            case InputView i:
-                targets.Add(new Target(e, i.Placeholder ?? "text", e.StyleId));
-                lines.Add($"{pad}{i.Placeholder ?? "text"}: [{i.Text}]{Named(e)}");
+            case Entry i:
+                targets.Add(new Target(e, "text", e.StyleId));
+                lines.Add($"{pad}text: [{i.Text}]{Named(e)}");
                 return lines;
             case UraniumUI.Material.Controls.InputField f:
                 targets.Add(new Target(e, f.Title ?? "field", e.StyleId));
