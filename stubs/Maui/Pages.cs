@@ -2,7 +2,6 @@
 // ContentPage, ToolbarItem, Shell (routes, //route?query, relative and "..", QueryProperty, IQueryAttributable,
 // OnNavigating/OnNavigated, TitleView), Routing, Application (resources, themes, MainPage) and Window.
 using System.Reflection;
-using System.Windows.Input;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.StandIn;
 

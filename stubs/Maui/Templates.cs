@@ -4,7 +4,6 @@
 using System.Collections;
 using System.Collections.Specialized;
 using System.Runtime.CompilerServices;
-using System.Windows.Input;
 using Microsoft.Maui.ApplicationModel;
 
 namespace Microsoft.Maui.Controls
@@ -57,10 +56,6 @@ namespace Microsoft.Maui.Controls
 
     public class ItemsViewScrolledEventArgs : EventArgs
     {
-        public double HorizontalDelta { get; init; }
-        public double VerticalDelta { get; init; }
-        public double HorizontalOffset { get; init; }
-        public double VerticalOffset { get; init; }
         public int FirstVisibleItemIndex { get; init; }
         public int CenterItemIndex { get; init; }
         public int LastVisibleItemIndex { get; init; }
@@ -108,37 +103,19 @@ namespace Microsoft.Maui.Controls
 
     public class StructuredItemsView : ItemsView
     {
-        public static readonly BindableProperty HeaderProperty = P<StructuredItemsView>(nameof(Header), typeof(object));
-        public object Header { get => GetValue(HeaderProperty); set => SetValue(HeaderProperty, value); }
-        public static readonly BindableProperty FooterProperty = P<StructuredItemsView>(nameof(Footer), typeof(object));
-        public object Footer { get => GetValue(FooterProperty); set => SetValue(FooterProperty, value); }
         public static readonly BindableProperty FooterTemplateProperty = P<StructuredItemsView>(nameof(FooterTemplate), typeof(DataTemplate), null, BindingMode.OneWay, (b, o, n) => ((ItemsView)b).Rebuild());
         public DataTemplate FooterTemplate { get => (DataTemplate)GetValue(FooterTemplateProperty); set => SetValue(FooterTemplateProperty, value); }
         public static readonly BindableProperty ItemsLayoutProperty = BindableProperty.Child(nameof(ItemsLayout), typeof(IItemsLayout), typeof(StructuredItemsView));
         public IItemsLayout ItemsLayout { get => (IItemsLayout)GetValue(ItemsLayoutProperty); set => SetValue(ItemsLayoutProperty, value); }
         public ItemSizingStrategy ItemSizingStrategy { get; set; }
 
-        internal override IEnumerable<View> Build()
-        {
-            var list = new List<View>();
-            if (Header is View h) list.Add(h);
-            else if (Header != null) list.Add(new Label { Text = Header.ToString() });
-            list.AddRange(base.Build());
-            if (FooterTemplate != null)
-            {
-                var f = FooterTemplate.CreateContent() as View;
-                if (f != null && Footer != null) f.BindingContext = Footer;
-                if (f != null) list.Add(f);
-            }
-            else if (Footer is View fv) list.Add(fv);
-            return list;
-        }
+        /// <summary>The items, then the footer template's view (in the view's own binding context).</summary>
+        internal override IEnumerable<View> Build() => FooterTemplate?.CreateContent() is View f ? base.Build().Append(f) : base.Build();
     }
 
     public class SelectionChangedEventArgs : EventArgs
     {
-        public SelectionChangedEventArgs(IReadOnlyList<object> previousSelection, IReadOnlyList<object> currentSelection) { PreviousSelection = previousSelection; CurrentSelection = currentSelection; }
-        public IReadOnlyList<object> PreviousSelection { get; }
+        public SelectionChangedEventArgs(IReadOnlyList<object> currentSelection) => CurrentSelection = currentSelection;
         public IReadOnlyList<object> CurrentSelection { get; }
     }
 
@@ -146,18 +123,10 @@ namespace Microsoft.Maui.Controls
     {
         public static readonly BindableProperty SelectionModeProperty = P<SelectableItemsView>(nameof(SelectionMode), typeof(SelectionMode));
         public SelectionMode SelectionMode { get => (SelectionMode)GetValue(SelectionModeProperty); set => SetValue(SelectionModeProperty, value); }
-        public static readonly BindableProperty SelectedItemProperty = P<SelectableItemsView>(nameof(SelectedItem), typeof(object), null, BindingMode.TwoWay, (b, o, n) => ((SelectableItemsView)b).Selected(o, n));
+        public static readonly BindableProperty SelectedItemProperty = P<SelectableItemsView>(nameof(SelectedItem), typeof(object), null, BindingMode.TwoWay, (b, o, n) => ((SelectableItemsView)b).Selected(n));
         public object SelectedItem { get => GetValue(SelectedItemProperty); set => SetValue(SelectedItemProperty, value); }
-        public static readonly BindableProperty SelectionChangedCommandProperty = P<SelectableItemsView>(nameof(SelectionChangedCommand), typeof(ICommand));
-        public ICommand SelectionChangedCommand { get => (ICommand)GetValue(SelectionChangedCommandProperty); set => SetValue(SelectionChangedCommandProperty, value); }
-        public static readonly BindableProperty SelectionChangedCommandParameterProperty = P<SelectableItemsView>(nameof(SelectionChangedCommandParameter), typeof(object));
-        public object SelectionChangedCommandParameter { get => GetValue(SelectionChangedCommandParameterProperty); set => SetValue(SelectionChangedCommandParameterProperty, value); }
         public event EventHandler<SelectionChangedEventArgs> SelectionChanged;
-        void Selected(object o, object n)
-        {
-            SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(o == null ? Array.Empty<object>() : new[] { o }, n == null ? Array.Empty<object>() : new[] { n }));
-            if (SelectionChangedCommand?.CanExecute(SelectionChangedCommandParameter) == true) SelectionChangedCommand.Execute(SelectionChangedCommandParameter);
-        }
+        void Selected(object n) => SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(n == null ? Array.Empty<object>() : new[] { n }));
     }
 
     public class GroupableItemsView : SelectableItemsView

@@ -41,8 +41,11 @@ public sealed class UiLoop : SynchronizationContext
         if (first != null) Post(first);
         while (!stopping)
         {
-            if (!queue.TryTake(out var work, 120)) { Idle?.Invoke(); idles++; if (!queue.TryTake(out work, Timeout.Infinite)) break; }
-            try { work(); }
+            try
+            {
+                if (!queue.TryTake(out var work, 120)) { idles++; Idle?.Invoke(); if (!queue.TryTake(out work, Timeout.Infinite)) break; }
+                work();
+            }
             catch (Exception e) { Crashed?.Invoke(e); }
         }
         thread = null;
