@@ -43,7 +43,7 @@ public sealed class UiLoop : SynchronizationContext
         {
             try
             {
-                if (!queue.TryTake(out var work, 120)) { idles++; Idle?.Invoke(); if (!queue.TryTake(out work, Timeout.Infinite)) break; }
+                if (!queue.TryTake(out var work, 120)) { try { Idle?.Invoke(); } finally { idles++; } if (!queue.TryTake(out work, Timeout.Infinite)) break; }
                 work();
             }
             catch (Exception e) { Crashed?.Invoke(e); }
