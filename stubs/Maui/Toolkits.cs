@@ -120,6 +120,8 @@ namespace UraniumUI.Material.Controls
         public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
         public static readonly BindableProperty IconProperty = BindableProperty.Child(nameof(Icon), typeof(ImageSource), typeof(InputField));
         public ImageSource Icon { get => (ImageSource)GetValue(IconProperty); set => SetValue(IconProperty, value); }
+        public static readonly BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor), typeof(Microsoft.Maui.Graphics.Color), typeof(InputField));
+        public Microsoft.Maui.Graphics.Color TextColor { get => (Microsoft.Maui.Graphics.Color)GetValue(TextColorProperty); set => SetValue(TextColorProperty, value); }
         public static readonly BindableProperty AllowClearProperty = BindableProperty.Create(nameof(AllowClear), typeof(bool), typeof(InputField), true);
         public bool AllowClear { get => (bool)GetValue(AllowClearProperty); set => SetValue(AllowClearProperty, value); }
         public List<InputKit.Shared.Validations.IValidation> Validations { get; } = new();
