@@ -22,11 +22,7 @@ public class Element : BindableObject, IElement
 {
     Element parent;
     internal Dictionary<string, object> Names; // the name scope of a XAML root or template instance
-    public event EventHandler ParentChanged;
     public string StyleId { get; set; }
-    public string AutomationId { get; set; }
-    public string ClassId { get; set; }
-    public Guid Id { get; } = Guid.NewGuid();
 
     public Element Parent
     {
@@ -36,9 +32,7 @@ public class Element : BindableObject, IElement
             if (parent == value) return;
             parent = value;
             if (value != null) Inherit(value.BindingContext);
-            OnParentSet();
             Refresh();
-            ParentChanged?.Invoke(this, EventArgs.Empty);
             PhoneChanged();
         }
     }
@@ -50,7 +44,12 @@ public class Element : BindableObject, IElement
         foreach (var k in Kids.ToArray()) k.Refresh();
     }
 
-    protected virtual void OnParentSet() { }
+    /// <summary>Lets go of the sources a dropped view listens to (its bindings and item sources), down the tree.</summary>
+    internal virtual void Unbind()
+    {
+        foreach (var b in Bindings()) b.Detach();
+        foreach (var k in Kids.ToArray()) k.Unbind();
+    }
 
     /// <summary>The children of this element in the visual tree: child-valued properties plus whatever the subclass holds.</summary>
     protected internal virtual IEnumerable<Element> Kids => ChildValues;
@@ -75,8 +74,6 @@ public class Element : BindableObject, IElement
         value = null;
         return Application.Current?.Resources.TryGetValue(key, out value) == true;
     }
-
-    public void SetDynamicResource(BindableProperty property, string key) => SetBinding(property, new DynamicResourceBinding { Key = key });
 }
 
 public static class NameScopeExtensions
@@ -94,8 +91,7 @@ public class VisualElement : Element, IView
     public bool IsVisible { get => (bool)GetValue(IsVisibleProperty); set => SetValue(IsVisibleProperty, value); }
     public static readonly BindableProperty IsEnabledProperty = BindableProperty.Create(nameof(IsEnabled), typeof(bool), typeof(VisualElement), true);
     public bool IsEnabled { get => (bool)GetValue(IsEnabledProperty); set => SetValue(IsEnabledProperty, value); }
-    public static readonly BindableProperty InputTransparentProperty = BindableProperty.Create(nameof(InputTransparent), typeof(bool), typeof(VisualElement));
-    public bool InputTransparent { get => (bool)GetValue(InputTransparentProperty); set => SetValue(InputTransparentProperty, value); }
+    public bool InputTransparent { get; set; }
     public static readonly BindableProperty BackgroundColorProperty = BindableProperty.Create(nameof(BackgroundColor), typeof(Color), typeof(VisualElement));
     public Color BackgroundColor { get => (Color)GetValue(BackgroundColorProperty); set => SetValue(BackgroundColorProperty, value); }
     public static readonly BindableProperty BackgroundProperty = BindableProperty.Create(nameof(Background), typeof(Brush), typeof(VisualElement));
@@ -104,24 +100,16 @@ public class VisualElement : Element, IView
     public double HeightRequest { get => (double)GetValue(HeightRequestProperty); set => SetValue(HeightRequestProperty, value); }
     public static readonly BindableProperty WidthRequestProperty = BindableProperty.Create(nameof(WidthRequest), typeof(double), typeof(VisualElement), -1d);
     public double WidthRequest { get => (double)GetValue(WidthRequestProperty); set => SetValue(WidthRequestProperty, value); }
-    public static readonly BindableProperty MinimumHeightRequestProperty = BindableProperty.Create(nameof(MinimumHeightRequest), typeof(double), typeof(VisualElement), -1d);
-    public double MinimumHeightRequest { get => (double)GetValue(MinimumHeightRequestProperty); set => SetValue(MinimumHeightRequestProperty, value); }
+    public double MinimumHeightRequest { get; set; } = -1;
     public static readonly BindableProperty MinimumWidthRequestProperty = BindableProperty.Create(nameof(MinimumWidthRequest), typeof(double), typeof(VisualElement), -1d);
     public double MinimumWidthRequest { get => (double)GetValue(MinimumWidthRequestProperty); set => SetValue(MinimumWidthRequestProperty, value); }
     public static readonly BindableProperty MaximumWidthRequestProperty = BindableProperty.Create(nameof(MaximumWidthRequest), typeof(double), typeof(VisualElement), double.PositiveInfinity);
     public double MaximumWidthRequest { get => (double)GetValue(MaximumWidthRequestProperty); set => SetValue(MaximumWidthRequestProperty, value); }
-    public static readonly BindableProperty ScaleProperty = BindableProperty.Create(nameof(Scale), typeof(double), typeof(VisualElement), 1d);
-    public double Scale { get => (double)GetValue(ScaleProperty); set => SetValue(ScaleProperty, value); }
-    public static readonly BindableProperty OpacityProperty = BindableProperty.Create(nameof(Opacity), typeof(double), typeof(VisualElement), 1d);
-    public double Opacity { get => (double)GetValue(OpacityProperty); set => SetValue(OpacityProperty, value); }
-    public double Width => WidthRequest;
-    public double Height => HeightRequest;
+    public double Scale { get; set; } = 1;
+    public double Opacity { get; set; } = 1;
 
     public static readonly BindableProperty StyleProperty = BindableProperty.Create(nameof(Style), typeof(Style), typeof(VisualElement), propertyChanged: (b, o, n) => ((VisualElement)b).Restyle((Style)o, (Style)n));
     public Style Style { get => (Style)GetValue(StyleProperty); set => SetValue(StyleProperty, value); }
-    public IList<TriggerBase> Triggers { get; } = new List<TriggerBase>();
-    public IList<Behavior> Behaviors { get; } = new List<Behavior>();
-    public INavigation Navigation => Shell.Current?.Navigation;
 
     Style implicitStyle;
     void Restyle(Style old, Style now) { (old ?? implicitStyle)?.Unapply(this); (now ?? implicitStyle)?.Apply(this); }
@@ -142,13 +130,6 @@ public class VisualElement : Element, IView
             if (TryFindResource(t.FullName, out var s) && s is Style st && (t == GetType() || st.ApplyToDerivedTypes)) return st;
         return null;
     }
-
-    public event EventHandler Focused, Unfocused, Loaded;
-    public bool IsFocused { get; private set; }
-    public bool Focus() { IsFocused = true; Focused?.Invoke(this, EventArgs.Empty); return true; }
-    public void Unfocus() { IsFocused = false; Unfocused?.Invoke(this, EventArgs.Empty); }
-    protected virtual void InvalidateMeasure() { }
-    internal void RaiseLoaded() => Loaded?.Invoke(this, EventArgs.Empty);
 }
 
 /// <summary>Animations end at once: the final value is set.</summary>
@@ -157,8 +138,6 @@ public static class ViewExtensions
     public static Task<bool> ScaleTo(this VisualElement view, double scale, uint length = 250, Easing easing = null) { view.Scale = scale; return Task.FromResult(true); }
     public static Task<bool> FadeTo(this VisualElement view, double opacity, uint length = 250, Easing easing = null) { view.Opacity = opacity; return Task.FromResult(true); }
 }
-
-public static class VisualStateManager { }
 
 public class View : VisualElement
 {
@@ -206,15 +185,10 @@ public class SwipedEventArgs : EventArgs
 
 public class SwipeGestureRecognizer : GestureRecognizer
 {
-    public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(SwipeGestureRecognizer));
-    public ICommand Command { get => (ICommand)GetValue(CommandProperty); set => SetValue(CommandProperty, value); }
     public SwipeDirection Direction { get; set; }
     public event EventHandler<SwipedEventArgs> Swiped;
     internal void Swipe(View view, SwipeDirection direction)
     {
         Swiped?.Invoke(view, new SwipedEventArgs(null, direction));
-        if (Command?.CanExecute(null) == true) Command.Execute(null);
     }
 }
-
-public abstract class Behavior : BindableObject { }

@@ -1,6 +1,7 @@
 // Stands in for the phone's screen and touch: prints what is shown (a pending alert, else the top popup, else the
 // Shell's current page) as text whenever it changes, and takes plain commands (tap, type, answer, back, scan, swipe,
-// show, quit, plus any the host adds) from a TextReader or from code; the renderer walks any element tree generically.
+// pick, gps, offline, show, wait, quit, plus any the host adds) from a TextReader or from code; the renderer walks any
+// element tree generically.
 using System.Text;
 using Microsoft.Maui.Controls;
 using Mopups.Services;
@@ -49,23 +50,26 @@ public static class PhoneScreen
     static PhoneScreen()
     {
         UiLoop.Idle += () => { if (dirty) Show(false); };
-        UiLoop.Crashed += e => { lock (Errors) Errors.Add(e); Output.WriteLine("! unhandled exception: " + e); };
+        UiLoop.Crashed += e => { lock (Errors) Errors.Add(e); Output.WriteLine("! unhandled exception: " + e); Android.Runtime.AndroidEnvironment.Raise(e); };
     }
 
     // ---- running ----
 
-    /// <summary>Runs the phone on this thread: start runs first on the UI loop, then commands are read from input (stdin) until quit or its end.</summary>
+    /// <summary>Runs the phone on this thread: start runs first on the UI loop, then commands are read from input (stdin) until quit
+    /// or its end; each command is followed by a moment of quiet, and "wait text" waits until the screen shows text.</summary>
     public static void Run(Action start = null, TextReader input = null)
     {
         input ??= Console.In;
         new Thread(() =>
         {
             string line;
+            UiLoop.InvokeAndSettle(() => { });
             while ((line = input.ReadLine()) != null)
             {
-                var l = line;
-                if (l.Trim().Equals("quit", StringComparison.OrdinalIgnoreCase)) break;
-                UiLoop.Invoke(() => Execute(l));
+                var l = line.Trim();
+                if (l.Equals("quit", StringComparison.OrdinalIgnoreCase)) break;
+                if (l.StartsWith("wait ", StringComparison.OrdinalIgnoreCase)) { if (!WaitFor(l[5..].Trim())) Output.WriteLine($"  '{l[5..].Trim()}' did not show"); continue; }
+                UiLoop.InvokeAndSettle(() => Execute(l));
             }
             UiLoop.Stop();
         }) { IsBackground = true, Name = "phone touch" }.Start();
@@ -143,12 +147,12 @@ public static class PhoneScreen
             case "back":
                 if (alert != null) return "answer the alert first";
                 var popup = PopupNavigation.Stack.LastOrDefault();
-                if (popup != null) { if (!popup.SendBackButtonPressed()) new PopupNavigation().RemovePageAsync(popup); return ""; }
+                if (popup != null) { if (!popup.SendBackButtonPressed()) PopupNavigation.Remove(popup); return ""; }
                 var shell = Shell.Current;
                 if (shell?.CurrentPage?.SendBackButtonPressed() == true) return "";
                 if (shell?.Depth > 1) { shell.GoToAsync(".."); return ""; }
                 return "nothing to go back to";
-            case "tap": return alert != null ? "answer the alert first" : Tap(Find(arg) ?? Find(arg, true), arg);
+            case "tap": return alert != null ? "answer the alert first" : Tap(Locate(arg) ?? Locate(arg, true), arg);
             case "type": return alert != null ? TypeInAlert(alert, arg) : TypeInto(arg);
             case "scan":
                 var cam = Walked().OfType<BarcodeScanning.CameraView>().FirstOrDefault(c => c.CameraEnabled);
@@ -156,7 +160,13 @@ public static class PhoneScreen
                 cam.Detect(arg);
                 return "";
             case "swipe": return Swipe(arg);
-            default: return $"unknown command '{verb}' (tap, type, answer, back, scan, swipe, show, quit{string.Concat(Commands.Keys.Select(k => ", " + k))})";
+            case "pick": DeviceStandIn.NextPickedFiles.Enqueue(Path.GetFullPath(arg)); return "";
+            case "gps":
+                var ll = arg.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => double.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                DeviceStandIn.Location = new(ll[0], ll[1]);
+                return "";
+            case "offline": DeviceStandIn.Offline = arg != "off"; return "";
+            default: return $"unknown command '{verb}' (tap, type, answer, back, scan, swipe, pick, gps, offline, show, wait, quit{string.Concat(Commands.Keys.Select(k => ", " + k))})";
         }
     }
 
@@ -172,7 +182,15 @@ public static class PhoneScreen
 
     // ---- touch ----
 
-    static Target Find(string what, bool partly = false)
+    /// <summary>The element on screen with this text (whole, else part) or x:Name, as tap and type find it.</summary>
+    public static Element Find(string textOrName)
+    {
+        Element found = null;
+        UiLoop.Invoke(() => found = (Locate(textOrName) ?? Locate(textOrName, true))?.Element);
+        return found;
+    }
+
+    static Target Locate(string what, bool partly = false)
     {
         Render();
         return targets.FirstOrDefault(t => Matches(t, what, partly));
@@ -195,7 +213,6 @@ public static class PhoneScreen
         switch (t.Element)
         {
             case Button b: b.SendClicked(); break;
-            case MenuItem m: m.SendClicked(); break;
             case CheckBox c: c.IsChecked = !c.IsChecked; break;
             case Switch s: s.IsToggled = !s.IsToggled; break;
             case View v when v.GestureRecognizers.OfType<TapGestureRecognizer>().Any():
@@ -209,7 +226,7 @@ public static class PhoneScreen
     static string TypeInto(string arg)
     {
         Render();
-        var inputs = targets.Where(t => t.Element is InputView or UraniumUI.Material.Controls.InputField).ToList();
+        var inputs = targets.Where(t => t.Element is Entry or UraniumUI.Material.Controls.InputField).ToList();
         var words = arg.Split(' ');
         for (int n = words.Length - 1; n >= 1; n--)
         {
@@ -223,7 +240,7 @@ public static class PhoneScreen
     static string Enter(Target t, string text)
     {
         if (!Enabled(t.Element)) return $"'{t.Text}' is disabled";
-        if (t.Element is InputView iv) { iv.Text = text; iv.SendCompleted(); }
+        if (t.Element is Entry entry) entry.Text = text;
         else ((UraniumUI.Material.Controls.InputField)t.Element).Value = text;
         return "";
     }
@@ -286,11 +303,6 @@ public static class PhoneScreen
             sb.AppendLine("  " + string.Join("  ", alert.Buttons.Select(b => $"< {b} >")) + "   (answer <button>)");
             return sb.ToString().TrimEnd();
         }
-        if (page is Page p && p.ToolbarItems.Count > 0)
-        {
-            foreach (var t in p.ToolbarItems) targets.Add(new Target(t, t.Text ?? "", t.StyleId));
-            sb.AppendLine("toolbar: " + string.Join("  ", p.ToolbarItems.Select(t => $"[ {t.Text} ]")));
-        }
         if (page != null) foreach (var l in Walk(page, 0)) sb.AppendLine(l);
         return sb.ToString().TrimEnd();
     }
@@ -309,7 +321,7 @@ public static class PhoneScreen
         {
             Label l => l.Text,
             Button b => b.Text,
-            InputView i => i.Text,
+            Entry i => i.Text,
             UraniumUI.Material.Controls.InputField f => f.Value,
             _ => null
         }).Where(s => !string.IsNullOrWhiteSpace(s)).ToList();
@@ -346,19 +358,21 @@ public static class PhoneScreen
             case Label l when !string.IsNullOrWhiteSpace(l.Text):
                 lines.AddRange(l.Text.Split('\n').Select(x => pad + x.TrimEnd('\r')));
                 return lines;
-            case InputView i:
-                targets.Add(new Target(e, i.Placeholder ?? "", e.StyleId));
-                lines.Add($"{pad}{i.Placeholder ?? "text"}: [{i.Text}]{Named(e)}");
+            case Entry i:
+                targets.Add(new Target(e, "text", e.StyleId));
+                lines.Add($"{pad}text: [{i.Text}]{Named(e)}");
                 return lines;
             case UraniumUI.Material.Controls.InputField f:
-                targets.Add(new Target(e, f.Title ?? "", e.StyleId));
+                targets.Add(new Target(e, f.Title ?? "field", e.StyleId));
                 lines.Add($"{pad}{f.Title ?? "field"}: [{f.Value}]{(f.IsValid ? "" : " (invalid)")}{Named(e)}");
                 return lines;
             case CheckBox or Switch:
                 var on = e is CheckBox c ? c.IsChecked : ((Switch)e).IsToggled;
-                var near = e.Parent?.Kids.Where(k => k != e && k is Label).Select(TextOf).FirstOrDefault(t => t != "") ?? "";
+                var sibs = e.Parent?.Kids.ToList() ?? new();
+                var at = sibs.IndexOf(e);
+                var near = sibs.Skip(at + 1).Concat(sibs.Take(at).Reverse()).OfType<Label>().Select(TextOf).FirstOrDefault(t => t != "") ?? "";
                 targets.Add(new Target(e, near, e.StyleId));
-                lines.Add($"{pad}[{(on ? "x" : " ")}] {near}{Named(e)}".TrimEnd());
+                lines.Add($"{pad}[{(on ? "x" : " ")}]{Named(e)}");
                 return lines;
             case ActivityIndicator { IsRunning: true }: lines.Add(pad + "(busy...)"); return lines;
             case BarcodeScanning.CameraView { CameraEnabled: true }: lines.Add(pad + "(camera on: scan <code>)"); return lines;

@@ -4,7 +4,6 @@
 using System.Collections;
 using System.Collections.Specialized;
 using System.Runtime.CompilerServices;
-using System.Windows.Input;
 using Microsoft.Maui.ApplicationModel;
 
 namespace Microsoft.Maui.Controls
@@ -57,10 +56,6 @@ namespace Microsoft.Maui.Controls
 
     public class ItemsViewScrolledEventArgs : EventArgs
     {
-        public double HorizontalDelta { get; init; }
-        public double VerticalDelta { get; init; }
-        public double HorizontalOffset { get; init; }
-        public double VerticalOffset { get; init; }
         public int FirstVisibleItemIndex { get; init; }
         public int CenterItemIndex { get; init; }
         public int LastVisibleItemIndex { get; init; }
@@ -78,8 +73,6 @@ namespace Microsoft.Maui.Controls
         public ScrollBarVisibility VerticalScrollBarVisibility { get; set; }
         public event EventHandler<ItemsViewScrolledEventArgs> Scrolled;
         internal void SendScrolled(ItemsViewScrolledEventArgs e) => Scrolled?.Invoke(this, e);
-        public void ScrollTo(int index, int groupIndex = -1, ScrollToPosition position = ScrollToPosition.MakeVisible, bool animate = true) { }
-        public void ScrollTo(object item, object group = null, ScrollToPosition position = ScrollToPosition.MakeVisible, bool animate = true) { }
 
         /// <summary>The realised views: one per item (group headers and items when grouped), or the empty view.</summary>
         internal readonly List<View> Realized = new();
@@ -91,12 +84,14 @@ namespace Microsoft.Maui.Controls
         internal void Rebuild()
         {
             hook.Watch(ItemsSource);
-            foreach (var v in Realized) if (v.Parent == this) v.Parent = null;
+            foreach (var v in Realized) { if (v.Parent == this) v.Parent = null; v.Unbind(); }
             Realized.Clear();
             Realized.AddRange(Build());
             foreach (var v in Realized) v.Parent = this;
             PhoneChanged();
         }
+
+        internal override void Unbind() { hook.Watch(null); base.Unbind(); }
 
         internal virtual IEnumerable<View> Build()
         {
@@ -106,41 +101,21 @@ namespace Microsoft.Maui.Controls
         }
     }
 
-    public enum ScrollToPosition { MakeVisible, Start, Center, End }
-
     public class StructuredItemsView : ItemsView
     {
-        public static readonly BindableProperty HeaderProperty = P<StructuredItemsView>(nameof(Header), typeof(object));
-        public object Header { get => GetValue(HeaderProperty); set => SetValue(HeaderProperty, value); }
-        public static readonly BindableProperty FooterProperty = P<StructuredItemsView>(nameof(Footer), typeof(object));
-        public object Footer { get => GetValue(FooterProperty); set => SetValue(FooterProperty, value); }
         public static readonly BindableProperty FooterTemplateProperty = P<StructuredItemsView>(nameof(FooterTemplate), typeof(DataTemplate), null, BindingMode.OneWay, (b, o, n) => ((ItemsView)b).Rebuild());
         public DataTemplate FooterTemplate { get => (DataTemplate)GetValue(FooterTemplateProperty); set => SetValue(FooterTemplateProperty, value); }
         public static readonly BindableProperty ItemsLayoutProperty = BindableProperty.Child(nameof(ItemsLayout), typeof(IItemsLayout), typeof(StructuredItemsView));
         public IItemsLayout ItemsLayout { get => (IItemsLayout)GetValue(ItemsLayoutProperty); set => SetValue(ItemsLayoutProperty, value); }
         public ItemSizingStrategy ItemSizingStrategy { get; set; }
 
-        internal override IEnumerable<View> Build()
-        {
-            var list = new List<View>();
-            if (Header is View h) list.Add(h);
-            else if (Header != null) list.Add(new Label { Text = Header.ToString() });
-            list.AddRange(base.Build());
-            if (FooterTemplate != null)
-            {
-                var f = FooterTemplate.CreateContent() as View;
-                if (f != null && Footer != null) f.BindingContext = Footer;
-                if (f != null) list.Add(f);
-            }
-            else if (Footer is View fv) list.Add(fv);
-            return list;
-        }
+        /// <summary>The items, then the footer template's view (in the view's own binding context).</summary>
+        internal override IEnumerable<View> Build() => FooterTemplate?.CreateContent() is View f ? base.Build().Append(f) : base.Build();
     }
 
     public class SelectionChangedEventArgs : EventArgs
     {
-        public SelectionChangedEventArgs(IReadOnlyList<object> previousSelection, IReadOnlyList<object> currentSelection) { PreviousSelection = previousSelection; CurrentSelection = currentSelection; }
-        public IReadOnlyList<object> PreviousSelection { get; }
+        public SelectionChangedEventArgs(IReadOnlyList<object> currentSelection) => CurrentSelection = currentSelection;
         public IReadOnlyList<object> CurrentSelection { get; }
     }
 
@@ -148,18 +123,10 @@ namespace Microsoft.Maui.Controls
     {
         public static readonly BindableProperty SelectionModeProperty = P<SelectableItemsView>(nameof(SelectionMode), typeof(SelectionMode));
         public SelectionMode SelectionMode { get => (SelectionMode)GetValue(SelectionModeProperty); set => SetValue(SelectionModeProperty, value); }
-        public static readonly BindableProperty SelectedItemProperty = P<SelectableItemsView>(nameof(SelectedItem), typeof(object), null, BindingMode.TwoWay, (b, o, n) => ((SelectableItemsView)b).Selected(o, n));
+        public static readonly BindableProperty SelectedItemProperty = P<SelectableItemsView>(nameof(SelectedItem), typeof(object), null, BindingMode.TwoWay, (b, o, n) => ((SelectableItemsView)b).Selected(n));
         public object SelectedItem { get => GetValue(SelectedItemProperty); set => SetValue(SelectedItemProperty, value); }
-        public static readonly BindableProperty SelectionChangedCommandProperty = P<SelectableItemsView>(nameof(SelectionChangedCommand), typeof(ICommand));
-        public ICommand SelectionChangedCommand { get => (ICommand)GetValue(SelectionChangedCommandProperty); set => SetValue(SelectionChangedCommandProperty, value); }
-        public static readonly BindableProperty SelectionChangedCommandParameterProperty = P<SelectableItemsView>(nameof(SelectionChangedCommandParameter), typeof(object));
-        public object SelectionChangedCommandParameter { get => GetValue(SelectionChangedCommandParameterProperty); set => SetValue(SelectionChangedCommandParameterProperty, value); }
         public event EventHandler<SelectionChangedEventArgs> SelectionChanged;
-        void Selected(object o, object n)
-        {
-            SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(o == null ? Array.Empty<object>() : new[] { o }, n == null ? Array.Empty<object>() : new[] { n }));
-            if (SelectionChangedCommand?.CanExecute(SelectionChangedCommandParameter) == true) SelectionChangedCommand.Execute(SelectionChangedCommandParameter);
-        }
+        void Selected(object n) => SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(n == null ? Array.Empty<object>() : new[] { n }));
     }
 
     public class GroupableItemsView : SelectableItemsView
@@ -184,40 +151,20 @@ namespace Microsoft.Maui.Controls
 
     public class CollectionView : GroupableItemsView { }
 
-    public class CurrentItemChangedEventArgs : EventArgs
-    {
-        public object PreviousItem { get; init; }
-        public object CurrentItem { get; init; }
-    }
-    public class PositionChangedEventArgs : EventArgs
-    {
-        public int PreviousPosition { get; init; }
-        public int CurrentPosition { get; init; }
-    }
-
     /// <summary>Shows one item at a time: the one at Position.</summary>
     public class CarouselView : ItemsView
     {
-        public static readonly BindableProperty PositionProperty = P<CarouselView>(nameof(Position), typeof(int), 0, BindingMode.TwoWay, (b, o, n) => ((CarouselView)b).Moved((int)o, (int)n));
+        public static readonly BindableProperty PositionProperty = P<CarouselView>(nameof(Position), typeof(int), 0, BindingMode.TwoWay, (b, o, n) => ((CarouselView)b).Moved((int)n));
         public int Position { get => (int)GetValue(PositionProperty); set => SetValue(PositionProperty, value); }
-        public static readonly BindableProperty CurrentItemProperty = P<CarouselView>(nameof(CurrentItem), typeof(object), null, BindingMode.TwoWay);
-        public object CurrentItem { get => GetValue(CurrentItemProperty); set => SetValue(CurrentItemProperty, value); }
         public static readonly BindableProperty IndicatorViewProperty = P<CarouselView>(nameof(IndicatorView), typeof(IndicatorView));
         public IndicatorView IndicatorView { get => (IndicatorView)GetValue(IndicatorViewProperty); set => SetValue(IndicatorViewProperty, value); }
         public Thickness PeekAreaInsets { get; set; }
         public bool Loop { get; set; }
         public LinearItemsLayout ItemsLayout { get; set; }
-        public event EventHandler<CurrentItemChangedEventArgs> CurrentItemChanged;
-        public event EventHandler<PositionChangedEventArgs> PositionChanged;
 
-        void Moved(int o, int n)
+        void Moved(int n)
         {
-            var items = Items.ToList();
-            var old = CurrentItem;
-            CurrentItem = n >= 0 && n < items.Count ? items[n] : null;
-            if (IndicatorView != null) { IndicatorView.Position = n; IndicatorView.Count = items.Count; }
-            PositionChanged?.Invoke(this, new PositionChangedEventArgs { PreviousPosition = o, CurrentPosition = n });
-            CurrentItemChanged?.Invoke(this, new CurrentItemChangedEventArgs { PreviousItem = old, CurrentItem = CurrentItem });
+            if (IndicatorView != null) { IndicatorView.Position = n; IndicatorView.Count = Items.Count(); }
             SendScrolled(new ItemsViewScrolledEventArgs { FirstVisibleItemIndex = n, CenterItemIndex = n, LastVisibleItemIndex = n });
             PhoneChanged();
         }
@@ -226,7 +173,7 @@ namespace Microsoft.Maui.Controls
         {
             var items = Items.ToList();
             if (Position >= items.Count) Position = Math.Max(0, items.Count - 1);
-            else Moved(Position, Position);
+            else Moved(Position);
             return base.Build();
         }
     }
@@ -281,6 +228,7 @@ namespace Microsoft.Maui.Controls
         {
             var source = GetItemsSource(layout);
             hooks.GetValue(layout, l => new SourceHook(() => Fill(l))).Watch(source);
+            foreach (var old in layout.Children.OfType<Element>()) old.Unbind();
             layout.Children.Clear();
             if (source == null) return;
             var template = (DataTemplate)GetItemTemplateSelector(layout) ?? GetItemTemplate(layout);

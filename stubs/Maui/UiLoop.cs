@@ -10,6 +10,7 @@ public sealed class UiLoop : SynchronizationContext
     static Thread thread;
     static volatile bool stopping;
     internal static event Action Idle;
+    static volatile int idles;
     internal static event Action<Exception> Crashed;
 
     /// <summary>True on the loop's thread, or anywhere while no loop runs (plain tests).</summary>
@@ -40,21 +41,33 @@ public sealed class UiLoop : SynchronizationContext
         if (first != null) Post(first);
         while (!stopping)
         {
-            if (!queue.TryTake(out var work, 120)) { Idle?.Invoke(); if (!queue.TryTake(out work, Timeout.Infinite)) break; }
-            try { work(); }
+            try
+            {
+                if (!queue.TryTake(out var work, 120)) { try { Idle?.Invoke(); } finally { idles++; } if (!queue.TryTake(out work, Timeout.Infinite)) break; }
+                work();
+            }
             catch (Exception e) { Crashed?.Invoke(e); }
         }
         thread = null;
         SetSynchronizationContext(null);
     }
 
-    /// <summary>Starts the loop on a thread of its own (for tests) and returns once it runs.</summary>
+    /// <summary>Starts the loop on a thread of its own (for tests) and returns once it runs; when it runs already, runs first on it.</summary>
     public static void Start(Action first = null)
     {
+        if (Running) { if (first != null) Invoke(first); return; }
         var started = new ManualResetEventSlim();
         var t = new Thread(() => Run(() => { started.Set(); first?.Invoke(); })) { IsBackground = true, Name = "phone UI" };
         t.Start();
         started.Wait();
+    }
+
+    /// <summary>Runs the action on the loop, then waits until the loop has had nothing to do for a moment.</summary>
+    public static void InvokeAndSettle(Action action)
+    {
+        int n = idles;
+        Invoke(action);
+        while (idles == n && Running) Thread.Sleep(10);
     }
 
     public static void Stop() { stopping = true; Post(() => { }); }

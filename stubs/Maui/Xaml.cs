@@ -158,7 +158,8 @@ namespace Microsoft.Maui.Controls.Xaml
                 return e.Name.LocalName == "StaticResource" ? FindStatic(key) : new DynamicResourceBinding { Key = key };
             }
             var t = ResolveType(e.Name.Namespace, e.Name.LocalName);
-            if (t == typeof(string) || t.IsPrimitive || t == typeof(TimeSpan)) return Conv.FromString(e.Value, t);
+            if (t == typeof(string) || t.IsPrimitive || t == typeof(TimeSpan)
+                || !e.HasElements && !string.IsNullOrWhiteSpace(e.Value) && t.GetCustomAttribute<ContentPropertyAttribute>(true) == null) return Conv.FromString(e.Value, t);
             object obj;
             var targetType = (string)e.Attribute("TargetType");
             if (t.GetConstructor(Type.EmptyTypes) == null && t.GetConstructor(new[] { typeof(Type) }) != null)
@@ -191,7 +192,7 @@ namespace Microsoft.Maui.Controls.Xaml
             if (name != null) { names[name] = obj; if (obj is Element el) el.StyleId ??= name; }
             parents.Add(obj);
             foreach (var c in e.Elements().Where(c => c.Name.LocalName.EndsWith(".Resources"))) PropertyElement(obj, t, c);
-            foreach (var a in e.Attributes().Where(a => !a.IsNamespaceDeclaration && a.Name.NamespaceName != X).OrderBy(a => a.Name.LocalName == "Value" ? 1 : 0))
+            foreach (var a in e.Attributes().Where(a => !a.IsNamespaceDeclaration && a.Name.NamespaceName != X && !(a.Name.LocalName == "TargetType" && obj is Style or TriggerBase)).OrderBy(a => a.Name.LocalName == "Value" ? 1 : 0))
                 SetMember(obj, t, a.Name.LocalName, a.Value, e, a.Name.Namespace == XNamespace.None ? e.GetDefaultNamespace() : a.Name.Namespace);
             foreach (var c in e.Elements().Where(c => !c.Name.LocalName.EndsWith(".Resources")))
             {
@@ -213,12 +214,15 @@ namespace Microsoft.Maui.Controls.Xaml
             if (bp == null && pi == null) throw new XamlParseException($"No property {prop} on {t.Name}");
             var type = bp?.ReturnType ?? pi.PropertyType;
             if (!c.HasElements) { SetValue(obj, bp, pi, Conv.To(c.Value, type)); return; }
-            var built = c.Elements().Select(v => (v, o: Build(v))).ToList();
+            var kids = c.Elements().ToList();
             var current = pi != null && pi.CanRead ? pi.GetValue(obj) : bp != null ? ((BindableObject)obj).GetValue(bp) : null;
-            bool single = built.Count == 1 && type.IsInstanceOfType(built[0].o) && !(current is ResourceDictionary && built[0].v.Attribute(XName.Get("Key", X)) != null);
-            if (current != null && !single && (current is ResourceDictionary || typeof(IEnumerable).IsAssignableFrom(type) && type != typeof(string)))
-                foreach (var (v, o) in built) AddTo(current, o, v);
-            else SetValue(obj, bp, pi, built[0].o);
+            if (current == null || !(current is ResourceDictionary || typeof(IEnumerable).IsAssignableFrom(type) && type != typeof(string))) { SetValue(obj, bp, pi, Build(kids[0])); return; }
+            foreach (var k in kids)
+            {
+                var o = Build(k);
+                if (kids.Count == 1 && type.IsInstanceOfType(o) && !(current is ResourceDictionary && k.Attribute(XName.Get("Key", X)) != null)) SetValue(obj, bp, pi, o);
+                else AddTo(current, o, k);
+            }
         }
 
         void AddContent(object obj, Type t, object value, XElement c)
@@ -405,7 +409,7 @@ namespace Microsoft.Maui.Controls.Xaml
         void LoadSource(ResourceDictionary rd, string path)
         {
             var norm = "." + path.TrimStart('/').Replace('/', '.').Replace('\\', '.');
-            var res = asm.GetManifestResourceNames().FirstOrDefault(n => ("." + n).EndsWith(norm, StringComparison.OrdinalIgnoreCase))
+            var res = asm.GetManifestResourceNames().FirstOrDefault(n => ("." + n.Replace('/', '.').Replace('\\', '.')).EndsWith(norm, StringComparison.OrdinalIgnoreCase))
                       ?? throw new XamlParseException($"ResourceDictionary Source {path}: no embedded resource");
             var doc = Read(asm, res);
             rd.Source = new Uri(path, UriKind.Relative);
