@@ -4,7 +4,6 @@ using Android.Content.PM;
 using Android.OS;
 using Microsoft.Identity.Client;
 using System;
-using static Android.Webkit.WebStorage;
 
 namespace Telbevex.MobileMAUI;
 
@@ -13,7 +12,6 @@ using Telbevex.MobileMAUI.AppWorkflows;
 using Telbevex.MobileMAUI.Pages;
 using Telbevex.MobileMAUI.Pages.Dashboard4;
 using Telbevex.MobileMAUI.Views.Search;
-using static Microsoft.Maui.Controls.VisualStateManager;
 
 
 [Activity(Theme = "@style/Maui.SplashTheme", MainLauncher = true,

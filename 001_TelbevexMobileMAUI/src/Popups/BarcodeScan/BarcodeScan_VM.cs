@@ -5,7 +5,7 @@ using Telbevex.MobileMAUI.Views;
 namespace Telbevex.MobileMAUI.Popups.BarcodeScan;
 
 /// <summary>
-/// The barcode scan popup: the camera runs once permission is granted; Result is the first barcode detected.
+/// The barcode scan popup: the camera runs while it is shown; Result is the first barcode detected.
 /// </summary>
 public class BarcodeScan_VM : BasePopupPage_VM
 {
@@ -21,11 +21,6 @@ public class BarcodeScan_VM : BasePopupPage_VM
 
     public async Task LoadAsync()
     {
-        var status = await Permissions.CheckStatusAsync<Permissions.Camera>();
-        if (status != PermissionStatus.Granted)
-            status = await Permissions.RequestAsync<Permissions.Camera>();
-        CameraEnabled = status == PermissionStatus.Granted;
-        if (!CameraEnabled && parentPage_vm != null)
-            await parentPage_vm.DisplayAlert("Camera", "Camera access is needed to scan barcodes.", "Ok");
+        CameraEnabled = true;
     }
 }

@@ -6,6 +6,11 @@ namespace Telbevex.MobileMAUI.Resources.Styles;
 // The cell templates of CellStyles: each loader builds the view of one kind of data cell (its header, then its value).
 public partial class CellStyles
 {
+    public CellStyles()
+    {
+        InitializeComponent();
+    }
+
     private sealed partial class hj { internal CellStyles root; internal object[] parentValues; }
 
     private sealed partial class hk { internal CellStyles root; internal object[] parentValues; }
@@ -41,8 +46,8 @@ public partial class CellStyles
 
         protected static View Entry()
         {
-            var entry = new Entry { Placeholder = "value" };
-            entry.SetBinding(InputView.TextProperty, new Binding("BindableValue", BindingMode.TwoWay));
+            var entry = new Microsoft.Maui.Controls.Entry();
+            entry.SetBinding(Microsoft.Maui.Controls.Entry.TextProperty, new Binding("BindableValue", BindingMode.TwoWay));
             return entry;
         }
     }

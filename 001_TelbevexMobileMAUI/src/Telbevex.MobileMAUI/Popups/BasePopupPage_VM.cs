@@ -32,8 +32,7 @@ public class BasePopupPage_VM : Base_VM
     public async Task PopupCallback(string reason)
     {
         Log(reason);
-        if (Module1.popupNavigation.PopupStack.Count > 0)
-            await Module1.popupNavigation.PopAsync();
+        await Module1.popupNavigation.PopAsync();
         if (parentView_vm != null)
             await parentView_vm.PopupCallback(this);
         else if (parentPage_vm != null)
