@@ -63,7 +63,8 @@ namespace Telbevex.Server
 
         static string LevelValue(ActDto a, int att_id) => Value(a.InstanceAtts, att_id) is string v && v != "" ? v : "(blank)";
 
-        /// <summary>The node at the path of level values; its children (when asked) are the next level's values, or at the last level its activities.</summary>
+        /// <summary>The node at the path of level values; its children (when asked) are the next level's values, or at the last level its activities;
+        /// else one empty child stands for them (the app takes a node without children for a leaf).</summary>
         static NodeDto Node(PivotTreeRecord pt, List<ActDto> acts, List<string> path, bool restrict, bool withChildren)
         {
             int level = path.Count;
@@ -84,6 +85,8 @@ namespace Telbevex.Server
                     }).ToList()
                     : acts.GroupBy(a => LevelValue(a, pt.Levels[level])).OrderBy(g => g.Key)
                         .Select(g => Node(pt, g.ToList(), path.Append(g.Key).ToList(), restrict, false)).ToList();
+            else if (acts.Count > 0)
+                node.ChildrenForJson = new List<NodeDto> { new() };
             return node;
         }
 
@@ -111,7 +114,7 @@ namespace Telbevex.Server
         {
             var a = Find(TeamActivities(TeamAE(c)), x => x.Id == c.Int("activity_id"), $"Activity {c.Int("activity_id")}");
             var link = RelsOf(RelTypes.ActivityInstance_ExternalObj).FirstOrDefault(r => r.IdP == a.Id);
-            var simObj = SimObjs.FirstOrDefault(s => s.Obj.Id == link?.IdC);
+            var simObj = SimObjs.FirstOrDefault(s => s.Obj.Id == link?.RtB); // rtB: the external object (Rel_ActivityInstance_ExternalObj.idE)
             var role = (TelbevexConstants.TelbevexRoles)c.Int("role");
             int state = (int)a.C;
             return new()
@@ -169,7 +172,7 @@ namespace Telbevex.Server
         Telbevex_Base_CompositeObjects_Tuples_Tuple2_TrafficRouterCallInfo_List_ActivityInstance SimObjectRelatedActivities(Call c)
         {
             var simObj = SimObjOfProject(c);
-            var related = TeamActivities(TeamAE(c)).Where(a => RelsOf(RelTypes.ActivityInstance_ExternalObj).Any(r => r.IdP == a.Id && r.IdC == simObj.Obj.Id)).ToList();
+            var related = TeamActivities(TeamAE(c)).Where(a => RelsOf(RelTypes.ActivityInstance_ExternalObj).Any(r => r.IdP == a.Id && r.RtB == simObj.Obj.Id)).ToList();
             return new() { Item1 = Info("SimObjectRelatedActivities", related.Count), Item2 = related };
         }
 
@@ -269,7 +272,7 @@ namespace Telbevex.Server
             Activities.Add(a);
             Rels.Add(new RelDto { Id = NextId(), IdP = user_id, IdC = a.Id, RtA = (Telbevex_Base_Rel_RelTypes)RelTypes.User_ActivityInstance, RtB = 0, RtC = 0, Seq = 0 });
             if (SimObjs.Any(s => s.Obj.Id == cs.Raising_SimObj_Manual_Id))
-                Rels.Add(new RelDto { Id = NextId(), IdP = a.Id, IdC = cs.Raising_SimObj_Manual_Id, RtA = (Telbevex_Base_Rel_RelTypes)RelTypes.ActivityInstance_ExternalObj, RtB = 0, RtC = 0, Seq = 0 });
+                Rels.Add(new RelDto { Id = NextId(), IdP = a.Id, IdC = cs.Raising_SimObj_Manual_Id, RtA = (Telbevex_Base_Rel_RelTypes)RelTypes.ActivityInstance_ExternalObj, RtB = cs.Raising_SimObj_Manual_Id, RtC = 0, Seq = 0 });
             return a;
         }
         #endregion
