@@ -58,13 +58,13 @@ namespace Telbevex.MSALInterop
                 .WithB2CAuthority(AuthB2C.Authority).WithParentActivityOrWindow(parentActivity).WithPrompt(Prompt.SelectAccount).ExecuteAsync();
         }
 
-        // Silent: the cached account of the previous sign-in (else the first cached one); otherwise interactive.
+        // Silent: the cached account of the previous sign-in (the first cached one when none is named); otherwise interactive.
         public async Task<bool> ConnectToAzure(bool isSilent, string previousSignInName)
         {
             if (isSilent)
             {
                 var accounts = (await pca.GetAccountsAsync()).ToList();
-                var account = accounts.FirstOrDefault(a => string.Equals(a.Username, previousSignInName, StringComparison.OrdinalIgnoreCase)) ?? accounts.FirstOrDefault();
+                var account = accounts.FirstOrDefault(a => string.Equals(a.Username, previousSignInName, StringComparison.OrdinalIgnoreCase)) ?? (string.IsNullOrEmpty(previousSignInName) ? accounts.FirstOrDefault() : null);
                 authResult = await pca.AcquireTokenSilent(scopes, account).ExecuteAsync();
             }
             else
