@@ -11,27 +11,15 @@ namespace Microsoft.Maui.Controls
     {
         public static readonly BindableProperty TitleProperty = P<Page>(nameof(Title), typeof(string));
         public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
-        public static readonly BindableProperty PaddingProperty = P<Page>(nameof(Padding), typeof(Thickness));
-        public Thickness Padding { get => (Thickness)GetValue(PaddingProperty); set => SetValue(PaddingProperty, value); }
-        public static readonly BindableProperty IsBusyProperty = P<Page>(nameof(IsBusy), typeof(bool));
-        public bool IsBusy { get => (bool)GetValue(IsBusyProperty); set => SetValue(IsBusyProperty, value); }
-        public event EventHandler Appearing, Disappearing;
         protected virtual void OnAppearing() { }
         protected virtual void OnDisappearing() { }
         protected virtual bool OnBackButtonPressed() => false;
         public bool SendBackButtonPressed() => OnBackButtonPressed();
-        internal void SendAppearing() { OnAppearing(); Appearing?.Invoke(this, EventArgs.Empty); }
-        internal void SendDisappearing() { OnDisappearing(); Disappearing?.Invoke(this, EventArgs.Empty); }
+        internal void SendAppearing() => OnAppearing();
+        internal void SendDisappearing() => OnDisappearing();
 
-        public Task DisplayAlert(string title, string message, string cancel) => PhoneScreen.Ask(title, message, false, cancel);
-        public async Task<bool> DisplayAlert(string title, string message, string accept, string cancel) => await PhoneScreen.Ask(title, message, false, accept, cancel) == accept;
-        public Task<string> DisplayActionSheet(string title, string cancel, string destruction, params string[] buttons)
-            => PhoneScreen.Ask(title, null, false, new[] { cancel, destruction }.Concat(buttons ?? Array.Empty<string>()).Where(b => b != null).ToArray());
-        public async Task<string> DisplayPromptAsync(string title, string message, string accept = "OK", string cancel = "Cancel", string placeholder = null, int maxLength = -1, Keyboard keyboard = null, string initialValue = "")
-        {
-            var a = await PhoneScreen.Ask(title, message, true, accept, cancel);
-            return a == cancel ? null : a;
-        }
+        public Task DisplayAlert(string title, string message, string cancel) => PhoneScreen.Ask(title, message, cancel);
+        public async Task<bool> DisplayAlert(string title, string message, string accept, string cancel) => await PhoneScreen.Ask(title, message, accept, cancel) == accept;
     }
 
     [ContentProperty(nameof(Content))]

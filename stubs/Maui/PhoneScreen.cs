@@ -12,9 +12,8 @@ public static class PhoneScreen
 {
     internal sealed class Alert
     {
-        public string Title, Message, Typed = "";
+        public string Title, Message;
         public string[] Buttons;
-        public bool Prompt;
         public TaskCompletionSource<string> Answer = new(TaskCreationOptions.RunContinuationsAsynchronously);
     }
 
@@ -39,9 +38,9 @@ public static class PhoneScreen
 
     internal static void Note(string text) => Output.WriteLine("  (device) " + text);
 
-    internal static Task<string> Ask(string title, string message, bool prompt, params string[] buttons)
+    internal static Task<string> Ask(string title, string message, params string[] buttons)
     {
-        var a = new Alert { Title = title, Message = message, Prompt = prompt, Buttons = buttons.Where(b => b != null).ToArray() };
+        var a = new Alert { Title = title, Message = message, Buttons = buttons.Where(b => b != null).ToArray() };
         lock (alerts) alerts.Add(a);
         Changed();
         return a.Answer.Task;
@@ -142,7 +141,7 @@ public static class PhoneScreen
                 if (button == null) return $"the alert has no button '{arg}' ({string.Join(", ", alert.Buttons)})";
                 lock (alerts) alerts.Remove(alert);
                 Changed();
-                alert.Answer.SetResult(alert.Prompt && button == alert.Buttons[0] ? alert.Typed : button);
+                alert.Answer.SetResult(button);
                 return "";
             case "back":
                 if (alert != null) return "answer the alert first";
@@ -153,7 +152,7 @@ public static class PhoneScreen
                 if (shell?.Depth > 1) { shell.GoToAsync(".."); return ""; }
                 return "nothing to go back to";
             case "tap": return alert != null ? "answer the alert first" : Tap(Locate(arg) ?? Locate(arg, true), arg);
-            case "type": return alert != null ? TypeInAlert(alert, arg) : TypeInto(arg);
+            case "type": return alert != null ? "answer the alert first" : TypeInto(arg);
             case "scan":
                 var cam = Walked().OfType<BarcodeScanning.CameraView>().FirstOrDefault(c => c.CameraEnabled);
                 if (cam == null) return "no camera is shown";
@@ -171,14 +170,6 @@ public static class PhoneScreen
     }
 
     static Alert Top() { lock (alerts) return alerts.LastOrDefault(); }
-
-    static string TypeInAlert(Alert alert, string text)
-    {
-        if (!alert.Prompt) return "the alert takes no text";
-        alert.Typed = text;
-        Changed();
-        return "";
-    }
 
     // ---- touch ----
 
@@ -299,7 +290,6 @@ public static class PhoneScreen
         {
             sb.AppendLine("ALERT: " + alert.Title);
             if (!string.IsNullOrEmpty(alert.Message)) sb.AppendLine("  " + alert.Message.Replace("\n", "\n  "));
-            if (alert.Prompt) sb.AppendLine($"  text: [{alert.Typed}]   (type <text>)");
             sb.AppendLine("  " + string.Join("  ", alert.Buttons.Select(b => $"< {b} >")) + "   (answer <button>)");
             return sb.ToString().TrimEnd();
         }
