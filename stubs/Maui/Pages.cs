@@ -1,5 +1,5 @@
 // Stands in for Microsoft.Maui.Controls' pages, Shell navigation and Application: Page (alerts, appearing),
-// ContentPage, ToolbarItem, Shell (routes, //route?query, relative and "..", QueryProperty, IQueryAttributable,
+// ContentPage, Shell (routes, //route?query, relative and "..", QueryProperty, IQueryAttributable,
 // OnNavigating/OnNavigated, TitleView), Routing, Application (resources, themes, MainPage) and Window.
 using System.Reflection;
 using Microsoft.Maui.ApplicationModel;

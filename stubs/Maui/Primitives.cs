@@ -62,45 +62,20 @@ namespace Microsoft.Maui
     public enum Aspect { AspectFit, AspectFill, Fill, Center }
     public enum ScrollOrientation { Vertical, Horizontal, Both, Neither }
     public enum ScrollBarVisibility { Default, Always, Never }
-    public enum FlowDirection { MatchParent, LeftToRight, RightToLeft }
 
     public class Keyboard
     {
-        public string Name { get; private init; }
-        public static Keyboard Default { get; } = new() { Name = nameof(Default) };
-        public static Keyboard Numeric { get; } = new() { Name = nameof(Numeric) };
-        public static Keyboard Text { get; } = new() { Name = nameof(Text) };
-        public static Keyboard Email { get; } = new() { Name = nameof(Email) };
-        public static Keyboard Telephone { get; } = new() { Name = nameof(Telephone) };
-        public static Keyboard Url { get; } = new() { Name = nameof(Url) };
-        public static Keyboard Plain { get; } = new() { Name = nameof(Plain) };
-        public override string ToString() => Name;
+        public static Keyboard Default { get; } = new();
+        public static Keyboard Numeric { get; } = new();
     }
 
     public class Easing
     {
-        readonly Func<double, double> f;
-        public Easing(Func<double, double> easingFunc) => f = easingFunc;
-        public double Ease(double v) => f(v);
-        public static readonly Easing Linear = new(x => x);
-        public static readonly Easing SinIn = new(x => 1 - Math.Cos(x * Math.PI / 2));
-        public static readonly Easing SinOut = new(x => Math.Sin(x * Math.PI / 2));
-        public static readonly Easing CubicIn = new(x => x * x * x);
-        public static readonly Easing CubicOut = new(x => 1 - Math.Pow(1 - x, 3));
-        public static readonly Easing BounceIn = new(x => x);
-        public static readonly Easing BounceOut = new(x => x);
-        public static readonly Easing SpringIn = new(x => x);
-        public static readonly Easing SpringOut = new(x => x);
+        public static readonly Easing BounceOut = new();
     }
 
-    public readonly struct Font
-    {
-        public string Family { get; private init; }
-        public double Size { get; private init; }
-        public static Font Default => default;
-        public static Font OfSize(string name, double size) => new() { Family = name, Size = size };
-        public static Font SystemFontOfSize(double size) => new() { Size = size };
-    }
+    /// <summary>Named by the app only through a using alias.</summary>
+    public readonly struct Font { }
 }
 
 namespace Microsoft.Maui.Controls
