@@ -31,12 +31,12 @@ public class SplashPage_VM : BasePage_VM
             if (!string.IsNullOrWhiteSpace(apiValue))
                 pipe.AuthApi = apiValue;
 
+            app.pipeTelbevex = pipe; // also the way to send a failed sign-in to support
             var auth = new MauiAuth(MSALInterop.Auth.AppContext.mobileApp, FileSystem.AppDataDirectory, false, Platform.CurrentActivity);
             await pipe.Step1to4_SignIn(auth);
             if (!pipe.IsSignedIn)
                 throw new Exception(app.IsTravelModeEnabled ? "No user has signed in on this device yet; sign in online first." : "Sign-in did not complete.");
 
-            app.pipeTelbevex = pipe;
             Update_Busy_Status(false);
             await Navigate.TeamSelection();
         }
