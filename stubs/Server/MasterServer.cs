@@ -10,7 +10,7 @@ namespace Telbevex.Server
         public object Answer(string operation, Call c) => operation switch
         {
             "AuthenticatedUser" => AuthenticatedUser(c),
-            "ProjectSelection" => ProjectSelection(c.Int("user_id"), c.Bool("onlyApproved")),
+            "ProjectSelection" => ProjectSelection(c.Int("user_id"), c.Bool("includePending")),
             "ApplyForTeam" => ApplyForTeam(c.Int("user_id"), c.Str("activation_code")),
             "AccessProject" => AccessProject(c),
             "DeleteMyAccount" => DeleteMyAccount(c.Int("user_id")),
@@ -48,11 +48,11 @@ namespace Telbevex.Server
             return user;
         }
 
-        /// <summary>One client/asset/project/team row for each team the user belongs to (only approved ones when asked).</summary>
-        Telbevex_Base_CompositeObjects_Tuples_Tuple3_TrafficRouterCallInfo_Root_ListCAPTU ProjectSelection(int user_id, bool onlyApproved)
+        /// <summary>One client/asset/project/team row for each team the user belongs to (pending requests too when asked).</summary>
+        Telbevex_Base_CompositeObjects_Tuples_Tuple3_TrafficRouterCallInfo_Root_ListCAPTU ProjectSelection(int user_id, bool includePending)
         {
             var user = UserById(user_id);
-            var rows = RelsOf(RelTypes.Team_User).Where(r => r.IdC == user_id && (!onlyApproved || r.RtB == (int)Rel_Parent_User.enStatus.Approved)).Select(team_user =>
+            var rows = RelsOf(RelTypes.Team_User).Where(r => r.IdC == user_id && (includePending || r.RtB == (int)Rel_Parent_User.enStatus.Approved)).Select(team_user =>
             {
                 var project_team = RelsOf(RelTypes.Project_Team).First(r => r.IdC == team_user.IdP);
                 var asset_project = RelsOf(RelTypes.Asset_Project).First(r => r.IdC == project_team.IdP);

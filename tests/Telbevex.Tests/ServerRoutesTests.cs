@@ -77,10 +77,12 @@ namespace Telbevex.Tests
         }
 
         [Fact]
-        public async Task ProjectSelection_ListsTheUsersApprovedTeams()
+        public async Task ProjectSelection_ListsTheUsersTeamsWithPendingRequests()
         {
             var route = new ProjectSelectionRoute(await SignIn(FieldUser));
-            var captu = Assert.Single((await route.Go()).Item2);
+            var captus = (await route.Go()).Item2;
+            Assert.Equal(Rel_Parent_User.enStatus.RequestPending, captus.Single(c => c.team.id == 42).team_user.rtB);
+            var captu = captus.Single(c => c.team_user.rtB == Rel_Parent_User.enStatus.Approved);
             Assert.False(route.callinfo.exceptionEncountered);
             Assert.Equal(("Northwind Utilities", "Harbour Substation", "Substation Upgrade", "Electrical Crew", "ELC"),
                 (captu.client.D, captu.asset.D, captu.project.D, captu.team.D, captu.team.SystemAtts[(int)Team.AttIdx.Abbreviation].DataRec.vString()));

@@ -19,8 +19,8 @@ namespace Telbevex.TrafficRouter.MobileTelbevex
         public Task<Telbevex_Base_Objects_User> AuthenticatedUser_GETAsync(string oid, string iss, string display_name, string email, string family_name, string given_name)
             => GetAsync<Telbevex_Base_Objects_User>("AuthenticatedUser", ("oid", oid), ("iss", iss), ("display_name", display_name), ("email", email), ("family_name", family_name), ("given_name", given_name));
 
-        public Task<Telbevex_Base_CompositeObjects_Tuples_Tuple3_TrafficRouterCallInfo_Root_ListCAPTU> ProjectSelection_GETAsync(int user_id, bool onlyApproved)
-            => GetAsync<Telbevex_Base_CompositeObjects_Tuples_Tuple3_TrafficRouterCallInfo_Root_ListCAPTU>("ProjectSelection", ("user_id", user_id), ("onlyApproved", onlyApproved));
+        public Task<Telbevex_Base_CompositeObjects_Tuples_Tuple3_TrafficRouterCallInfo_Root_ListCAPTU> ProjectSelection_GETAsync(int user_id, bool includePending)
+            => GetAsync<Telbevex_Base_CompositeObjects_Tuples_Tuple3_TrafficRouterCallInfo_Root_ListCAPTU>("ProjectSelection", ("user_id", user_id), ("includePending", includePending));
 
         /// <summary>Answers the Rel_Parent_User.enStatus of the user's membership of the team with that activation code.</summary>
         public Task<int> ApplyForTeam_GETAsync(int user_id, string activation_code, string message)
