@@ -1,42 +1,22 @@
-using Android.App;
-using Android.Content;
-using Android.Runtime;
 using Microsoft.Maui.StandIn;
-using Microsoft.Maui.Storage;
-using Telbevex.MobileMAUI;
 using Telbevex.MobileMAUI.Resources.Converters;
-using Telbevex.Server;
 using Xunit;
 
 namespace Telbevex.Tests
 {
     /// <summary>The app started as the example program starts it, against the server replacement.</summary>
+    [Collection("app")]
     public class AppTests
     {
         [Fact]
         public async Task SignInLeadsToTheUsersTeams()
         {
-            var (server, baseUrl) = await ServerHost.StartAsync();
-            try
-            {
-                Environment.SetEnvironmentVariable("TELBEVEX_APPDATA", Directory.CreateTempSubdirectory("telbevex-app-").FullName);
-                PhoneScreen.Start(() =>
-                {
-                    SecureStorage.SetAsync(Module1.SecureStorage_ApiValue, baseUrl).Wait();
-                    new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer).OnCreate();
-                    new Instrumentation().CallActivityOnCreate(new MainActivity { Intent = new Intent(Intent.ActionMain) }, null);
-                });
-                Assert.True(PhoneScreen.WaitFor("Electrical Crew", 30000), PhoneScreen.Text);
-                var screen = PhoneScreen.Text;
-                Assert.Contains("Select Team", screen);
-                Assert.Contains("Field User", screen);
-                Assert.Contains("Substation Upgrade", screen);
-            }
-            finally
-            {
-                PhoneScreen.Stop();
-                await server.StopAsync();
-            }
+            await using var app = await AppSession.StartAsync();
+            var screen = PhoneScreen.Text;
+            Assert.Contains("Select Team", screen);
+            Assert.Contains("Field User", screen);
+            Assert.Contains("Substation Upgrade", screen);
+            Assert.Contains("Survey Team (pending approval)", screen);
         }
 
         [Fact]

@@ -30,12 +30,15 @@ public class SplashPage_VM : BasePage_VM
             var apiValue = await SecureStorage.GetAsync(Module1.SecureStorage_ApiValue);
             if (!string.IsNullOrWhiteSpace(apiValue))
                 pipe.AuthApi = apiValue;
+            pipe.MSALpreviousSignInName = await SecureStorage.GetAsync(Module1.SecureStorage_MSALpreviousSignInName);
 
             app.pipeTelbevex = pipe; // also the way to send a failed sign-in to support
             var auth = new MauiAuth(MSALInterop.Auth.AppContext.mobileApp, FileSystem.AppDataDirectory, false, Platform.CurrentActivity);
             await pipe.Step1to4_SignIn(auth);
             if (!pipe.IsSignedIn)
                 throw new Exception(app.IsTravelModeEnabled ? "No user has signed in on this device yet; sign in online first." : "Sign-in did not complete.");
+            if (auth.userFromClaims != null)
+                await SecureStorage.SetAsync(Module1.SecureStorage_MSALpreviousSignInName, pipe.MSALpreviousSignInName = auth.userFromClaims.email_str);
 
             Update_Busy_Status(false);
             await Navigate.TeamSelection();

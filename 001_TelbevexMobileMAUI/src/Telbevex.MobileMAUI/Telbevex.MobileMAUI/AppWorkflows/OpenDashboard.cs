@@ -37,6 +37,7 @@ namespace Telbevex.MobileMAUI.AppWorkflows
                 callingPage.Update_Busy_Status(true, stage);
 
                 app.pipeAE = new PipelineMobileAE(app.pipeTelbevex.AuthMethod, app.pipeTelbevex.ConnMethod, app.pipeTelbevex.currentUser, app.pipeTelbevex.appMajor, app.pipeTelbevex.appMinor, accessConfirmed, FileSystem.AppDataDirectory);
+                app.pipeAE.MSALpreviousSignInName = app.pipeTelbevex.MSALpreviousSignInName;
 
                 stage = "Initialising local database...";
                 callingPage.Update_Busy_Status(true, stage);
