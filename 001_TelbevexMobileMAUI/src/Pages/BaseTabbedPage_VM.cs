@@ -38,8 +38,9 @@ public class BaseTabbedPage_VM : BasePage_VM
     {
         if (tab == null)
             return;
+        var load = SelectAndLoadTab(tab, false); // marks the tab selected before the tab strip hears of it
         SelectedItem = tab;
-        await SelectAndLoadTab(tab, false);
+        await load;
     }
 
     public void DeselectAllTabs()

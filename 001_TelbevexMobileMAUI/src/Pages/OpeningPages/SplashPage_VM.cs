@@ -23,6 +23,8 @@ public class SplashPage_VM : BasePage_VM
             var app = (App)Application.Current;
             app.IsTravelModeEnabled = await SecureStorage.GetAsync(Module1.SecureStorage_TravelMode) == "1";
             app.ShowCompletedActivities = await SecureStorage.GetAsync(Module1.SecureStorage_ShowCompletedActivities) == "1";
+            if (Enum.TryParse(await SecureStorage.GetAsync(Module1.SecureStorage_CurrentAppTheme), out AppTheme theme))
+                app.UserAppTheme = theme;
 
             var pipe = app.IsTravelModeEnabled
                 ? new PipelineMobileTelbevex(AuthMethods.Offline, ConnMethods.Offline, AppInfo.Version.Major, AppInfo.Version.Minor, FileSystem.AppDataDirectory)

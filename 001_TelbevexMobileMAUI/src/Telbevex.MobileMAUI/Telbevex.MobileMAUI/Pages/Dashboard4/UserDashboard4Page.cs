@@ -1,15 +1,25 @@
 using Telbevex.MobileMAUI.Views;
+using Telbevex.MobileMAUI.Views.Adhocs;
+using Telbevex.MobileMAUI.Views.Search;
 
 namespace Telbevex.MobileMAUI.Pages.Dashboard4;
 
 /// <summary>
-/// The team's dashboard (route "dashboard") over UserDashboard4_VM: the project, team and user, then the dashboard's tabs.
+/// The team's dashboard (route "dashboard") over UserDashboard4_VM: the project, team and user, the tab strip, then the selected tab's view.
 /// </summary>
 public class UserDashboard4Page : BaseContentPage
 {
+    /// <summary>The view that shows each tab's view model; a view model not named here shows nothing.</summary>
+    public static readonly Dictionary<Type, Func<View>> TabViews = new()
+    {
+        [typeof(SearchView_VM)] = () => new SearchView(),
+        [typeof(AdhocsView_VM)] = () => new AdhocsView(),
+    };
+
     public UserDashboard4Page()
     {
-        BindingContext = new UserDashboard4_VM(false);
+        var vm = new UserDashboard4_VM(false);
+        BindingContext = vm;
         var stack = new VerticalStackLayout { Padding = new Thickness(5) };
         foreach (var path in new[] { "ClientAssetProjectText", "TeamText", "UserText" })
         {
@@ -17,10 +27,24 @@ public class UserDashboard4Page : BaseContentPage
             label.SetBinding(Label.TextProperty, path);
             stack.Children.Add(label);
         }
-        var tabs = new CollectionView { SelectionMode = SelectionMode.Single, ItemTemplate = new DataTemplate(() => { var l = new Label(); l.SetBinding(Label.TextProperty, "Text"); return l; }) };
-        tabs.SetBinding(ItemsView.ItemsSourceProperty, "TabPages");
-        tabs.SelectionChanged += async (s, e) => { if (e.CurrentSelection.FirstOrDefault() is BaseTabItem_VM tab) await ((UserDashboard4_VM)BindingContext).SelectAndLoadTab(tab, false); };
+        var tabs = new PageTabsView();
+        ((CollectionView)tabs.Content).SelectionChanged += async (s, e) =>
+        {
+            if (e.CurrentSelection.FirstOrDefault() is not BaseTabItem_VM tab || tab.IsSelected) return;
+            try { await vm.SelectAndLoadTab(tab, false); }
+            catch (Exception ex) { await vm.UnhandledPageExceptionEncountered_X(ex); }
+        };
         stack.Children.Add(tabs);
+        var tabView = new ContentView();
+        vm.PropertyChanged += (s, e) =>
+        {
+            if (e.PropertyName != nameof(UserDashboard4_VM.SelectedView)) return;
+            var view = vm.SelectedView != null && TabViews.TryGetValue(vm.SelectedView.GetType(), out var create) ? create() : null;
+            if (view != null) view.BindingContext = vm.SelectedView;
+            tabView.Content = view;
+            vm.SelectedItem = vm.TabPages.FirstOrDefault(x => x.IsSelected); // the strip follows a tab selected in code (refresh, links)
+        };
+        stack.Children.Add(tabView);
         var grid = new Grid();
         grid.Children.Add(stack);
         grid.Children.Add(new PageLoadingView());

@@ -111,6 +111,10 @@ namespace Telbevex.MobileMAUI.Pages.Dashboard4
         public SearchView_VM vm_Search { get; set; }
         public TravelMode_VM vm_TravelMode { get; set; }
 
+        private BaseView_VM _SelectedView;
+        /// <summary>The selected tab's view model, which the page shows in its view.</summary>
+        public BaseView_VM SelectedView { get { return _SelectedView; } set { _SelectedView = value; RaisePropertyChanged(nameof(SelectedView)); } }
+
         public async Task Menu_Refresh()
         {
             var sel = (BaseTabItem_VM)SelectedItem;
@@ -287,6 +291,7 @@ namespace Telbevex.MobileMAUI.Pages.Dashboard4
                     view_vm = vm_TravelMode;
                     break;
             }
+            SelectedView = view_vm;
 
             if (view_vm != null)
             {
