@@ -20,11 +20,12 @@ namespace Telbevex.Tests
         public WebApplication Server { get; private set; }
         public string BaseUrl { get; private set; }
 
-        public static async Task<AppSession> StartAsync(string link = null, bool signedIn = true)
+        /// <param name="appData">the app's data folder (SecureStorage, SQLite) of an earlier start, to start again on it; a new one when null</param>
+        public static async Task<AppSession> StartAsync(string link = null, bool signedIn = true, string appData = null)
         {
             var s = new AppSession();
             (s.Server, s.BaseUrl) = await ServerHost.StartAsync();
-            Environment.SetEnvironmentVariable("TELBEVEX_APPDATA", Directory.CreateTempSubdirectory("telbevex-app-").FullName);
+            Environment.SetEnvironmentVariable("TELBEVEX_APPDATA", appData ?? Directory.CreateTempSubdirectory("telbevex-app-").FullName);
             PhoneScreen.Start(() =>
             {
                 SecureStorage.SetAsync(Module1.SecureStorage_ApiValue, s.BaseUrl).Wait();

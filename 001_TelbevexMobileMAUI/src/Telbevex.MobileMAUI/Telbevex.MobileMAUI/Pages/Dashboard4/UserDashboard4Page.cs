@@ -1,6 +1,8 @@
 using Telbevex.MobileMAUI.Views;
 using Telbevex.MobileMAUI.Views.Adhocs;
+using Telbevex.MobileMAUI.Views.PivotTop;
 using Telbevex.MobileMAUI.Views.Search;
+using Telbevex.MobileMAUI.Views.TravelMode;
 
 namespace Telbevex.MobileMAUI.Pages.Dashboard4;
 

@@ -1,0 +1,36 @@
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Maui.StandIn;
+using Telbevex.Server;
+using Xunit;
+
+namespace Telbevex.Tests
+{
+    /// <summary>A failed call shows the error page, whose report reaches support.</summary>
+    [Collection("app")]
+    public class ErrorPageTests
+    {
+        [Fact]
+        public async Task ServerStoppedDuringTeamRefreshShowsTheErrorAndTheReportReachesTheServer()
+        {
+            await using var app = await AppSession.StartAsync();
+            PhoneScreen.Tap("Electrical Crew TM");
+            Assert.True(PhoneScreen.WaitFor("Travel Mode", 30000), PhoneScreen.Text);
+            await app.Server.StopAsync();
+            PhoneScreen.Tap("pageButton_Menu");
+            PhoneScreen.Tap("Switch project/team");
+            Assert.True(PhoneScreen.WaitFor("Network error.", 30000), PhoneScreen.Text);
+            Assert.Contains("Send Details To Support", PhoneScreen.Text);
+
+            var (server, _) = await ServerHost.StartAsync(port: new Uri(app.BaseUrl).Port);
+            await using var restarted = server;
+            PhoneScreen.Tap("Send Details To Support");
+            Assert.True(PhoneScreen.WaitFor("Support has been successfully notified.", 30000), PhoneScreen.Text);
+            PhoneScreen.Answer("OK");
+            Assert.True(PhoneScreen.WaitFor("Electrical Crew", 30000), PhoneScreen.Text);
+            var report = Assert.Single(server.Services.GetRequiredService<Store>().Reports);
+            Assert.Contains("field.user@telbevex.test", report);
+            Assert.Contains("ProjectSelection", report);
+            Assert.Contains("HttpRequestException", report);
+        }
+    }
+}
