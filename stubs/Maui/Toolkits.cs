@@ -1,6 +1,6 @@
 // Stands in for the toolkits the app uses on top of MAUI: Mopups (PopupPage, the popup stack, ScaleAnimation),
 // CommunityToolkit.Maui (UseMauiCommunityToolkit), UraniumUI (material fields, StyleResource), InputKit's
-// validations and BarcodeScanning.Native.Maui (CameraView, its detection event).
+// validations and BarcodeScanning.Native.Maui (CameraView, its detection event, the camera permission).
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Hosting;
@@ -213,6 +213,12 @@ namespace BarcodeScanning
             e.BarcodeResults.Add(new BarcodeResult { RawValue = value });
             OnDetectionFinished?.Invoke(this, e);
         }
+    }
+
+    public static class Methods
+    {
+        /// <summary>The camera permission: granted when the device has a camera.</summary>
+        public static Task<bool> AskForRequiredPermissionAsync() => Task.FromResult(Microsoft.Maui.StandIn.DeviceStandIn.CameraAvailable);
     }
 
     public static class AppBuilderExtensions

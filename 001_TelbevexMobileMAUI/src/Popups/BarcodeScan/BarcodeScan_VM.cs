@@ -5,7 +5,7 @@ using Telbevex.MobileMAUI.Views;
 namespace Telbevex.MobileMAUI.Popups.BarcodeScan;
 
 /// <summary>
-/// The barcode scan popup: the camera runs while it is shown; Result is the first barcode detected.
+/// The barcode scan popup: the camera runs while it is shown (once the camera permission is granted); Result is the first barcode detected.
 /// </summary>
 public class BarcodeScan_VM : BasePopupPage_VM
 {
@@ -21,6 +21,6 @@ public class BarcodeScan_VM : BasePopupPage_VM
 
     public async Task LoadAsync()
     {
-        CameraEnabled = true;
+        CameraEnabled = await Methods.AskForRequiredPermissionAsync();
     }
 }
