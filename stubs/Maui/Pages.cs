@@ -1,5 +1,5 @@
-// Stands in for Microsoft.Maui.Controls' pages, Shell navigation and Application: Page (alerts, appearing),
-// ContentPage, Shell (routes, //route?query, relative and "..", QueryProperty, IQueryAttributable,
+// Stands in for Microsoft.Maui.Controls' pages, Shell navigation and Application: Page (alerts, appearing, toolbar
+// items), ContentPage, ToolbarItem, Shell (routes, //route?query, relative and "..", QueryProperty, IQueryAttributable,
 // OnNavigating/OnNavigated, TitleView), Routing, Application (resources, themes, MainPage) and Window.
 using System.Reflection;
 using Microsoft.Maui.ApplicationModel;
@@ -11,6 +11,9 @@ namespace Microsoft.Maui.Controls
     {
         public static readonly BindableProperty TitleProperty = P<Page>(nameof(Title), typeof(string));
         public string Title { get => (string)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
+        public IList<ToolbarItem> ToolbarItems { get; }
+        public Page() => ToolbarItems = new ElementCollection<ToolbarItem>(this);
+        protected internal override IEnumerable<Element> Kids => base.Kids.Concat(ToolbarItems);
         protected virtual void OnAppearing() { }
         protected virtual void OnDisappearing() { }
         protected virtual bool OnBackButtonPressed() => false;
@@ -27,6 +30,14 @@ namespace Microsoft.Maui.Controls
     {
         public static readonly BindableProperty ContentProperty = BindableProperty.Child(nameof(Content), typeof(View), typeof(ContentPage));
         public View Content { get => (View)GetValue(ContentProperty); set => SetValue(ContentProperty, value); }
+    }
+
+    public class ToolbarItem : Element
+    {
+        public string Text { get; set; }
+        public ToolbarItemOrder Order { get; set; }
+        public event EventHandler Clicked;
+        internal void SendClicked() => Clicked?.Invoke(this, EventArgs.Empty);
     }
 
     public interface IQueryAttributable { void ApplyQueryAttributes(IDictionary<string, object> query); }

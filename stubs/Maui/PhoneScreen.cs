@@ -1,5 +1,5 @@
 // Stands in for the phone's screen and touch: prints what is shown (a pending alert, else the top popup, else the
-// Shell's current page) as text whenever it changes, and takes plain commands (tap, type, answer, back, scan, swipe,
+// Shell's current page, its toolbar items under the title) as text whenever it changes, and takes plain commands (tap, type, answer, back, scan, swipe,
 // pick, gps, offline, show, wait, quit, plus any the host adds) from a TextReader or from code; the renderer walks any
 // element tree generically.
 using System.Text;
@@ -204,6 +204,7 @@ public static class PhoneScreen
         switch (t.Element)
         {
             case Button b: b.SendClicked(); break;
+            case ToolbarItem ti: ti.SendClicked(); break;
             case CheckBox c: c.IsChecked = !c.IsChecked; break;
             case Switch s: s.IsToggled = !s.IsToggled; break;
             case View v when v.GestureRecognizers.OfType<TapGestureRecognizer>().Any():
@@ -292,6 +293,11 @@ public static class PhoneScreen
             if (!string.IsNullOrEmpty(alert.Message)) sb.AppendLine("  " + alert.Message.Replace("\n", "\n  "));
             sb.AppendLine("  " + string.Join("  ", alert.Buttons.Select(b => $"< {b} >")) + "   (answer <button>)");
             return sb.ToString().TrimEnd();
+        }
+        if (page is Page { ToolbarItems.Count: > 0 } p)
+        {
+            foreach (var t in p.ToolbarItems) targets.Add(new Target(t, t.Text ?? "", t.StyleId));
+            sb.AppendLine("toolbar: " + string.Join("  ", p.ToolbarItems.Select(t => $"[ {t.Text} ]")));
         }
         if (page != null) foreach (var l in Walk(page, 0)) sb.AppendLine(l);
         return sb.ToString().TrimEnd();

@@ -87,6 +87,7 @@ namespace Microsoft.Maui.Controls
     public enum ItemSizingStrategy { MeasureAllItems, MeasureFirstItem }
     public enum ItemsLayoutOrientation { Vertical, Horizontal }
     public enum SwipeDirection { Right = 1, Left = 2, Up = 4, Down = 8 }
+    public enum ToolbarItemOrder { Default, Primary, Secondary }
     public enum FlyoutBehavior { Disabled, Flyout, Locked }
 
     public readonly struct LayoutOptions
