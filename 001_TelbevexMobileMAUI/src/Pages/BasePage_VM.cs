@@ -137,12 +137,19 @@ public class BasePage_VM : Base_VM
                 await DisplayAlert("App Information", $"{AppInfo.Current.Name} {AppInfo.Current.VersionString} (build {app.BuildNumber}){Environment.NewLine}User: {app.pipeTelbevex?.currentUser?.D}{Environment.NewLine}{OpenDashboard.GetDeviceInfo()}", "Ok");
                 break;
             case FUNC_SignOut:
-                if (app.pipeTelbevex != null)
-                    await app.pipeTelbevex.SignOut();
-                app.pipeTelbevex = null;
-                await Navigate.Splash();
+                await SignOut();
                 break;
         }
+    }
+
+    /// <summary>Signs the user out and goes back to splash, which signs in again.</summary>
+    public async Task SignOut()
+    {
+        var app = (App)Application.Current;
+        if (app.pipeTelbevex != null)
+            await app.pipeTelbevex.SignOut();
+        app.pipeTelbevex = null;
+        await Navigate.Splash();
     }
     #endregion
 }

@@ -35,6 +35,7 @@ public partial class SelectTeamPage : global::Microsoft.Maui.Controls.ContentPag
 
 	async void Tool_ApplyToTeam_Clicked(object sender, EventArgs e)
 	{
+		await AppWorkflows.OpenPopup.ApplyToTeam((SelectTeam_VM)this.BindingContext);
 	}
 
 	async void Tool_Refresh_Clicked(object sender, EventArgs e)
@@ -45,10 +46,24 @@ public partial class SelectTeamPage : global::Microsoft.Maui.Controls.ContentPag
 
 	async void Tool_RemoveAccount_Clicked(object sender, EventArgs e)
 	{
+		var vm = (SelectTeam_VM)this.BindingContext;
+		if (!await DisplayAlert("Remove Account", "Remove your account and leave all your teams? This cannot be undone.", "Remove", "Cancel")) return;
+		try
+		{
+			vm.Update_Busy_Status(true, "Removing account...");
+			await TrafficRouter.MobileTelbevex.DeleteMyAccount.Go(((App)App.Current).pipeTelbevex);
+			vm.Update_Busy_Status(false);
+			await vm.SignOut();
+		}
+		catch (Exception ex)
+		{
+			await vm.UnhandledPageExceptionEncountered_X(ex);
+		}
 	}
 
 	async void Tool_SignOut_Clicked(object sender, EventArgs e)
 	{
+		await ((SelectTeam_VM)this.BindingContext).SignOut();
 	}
 
 	async void Tool_TravelMode_Clicked(object sender, EventArgs e)

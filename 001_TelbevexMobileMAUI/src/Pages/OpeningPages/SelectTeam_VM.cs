@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using Telbevex.MobileMAUI.Popups;
 using Telbevex.TrafficRouter.MobileTelbevex;
 
 namespace Telbevex.MobileMAUI.Pages.OpeningPages;
@@ -32,6 +33,14 @@ public class SelectTeam_VM : BasePage_VM, IQueryAttributable
     public async void ApplyQueryAttributes(IDictionary<string, object> query)
     {
         await Refresh();
+    }
+
+    /// <summary>After applying to a team the list shows the new membership.</summary>
+    public override async Task PopupCallback(BasePopupPage_VM popupPage_VM)
+    {
+        await base.PopupCallback(popupPage_VM);
+        if (popupPage_VM is Popups.ApplyToTeam.ApplyToTeamPopup_VM && popupPage_VM.WasOkTapped)
+            await Refresh();
     }
 
     public async Task Refresh()

@@ -35,7 +35,9 @@ public partial class ApplyToTeamPopup_VM : BasePopupPage_VM
     {
         var code = this.Code;
         Update_Busy_Status(true);
-        var result = await TrafficRouter.MobileTelbevex.ApplyForTeamAccess.Go(((App)App.Current).pipeTelbevex, code);
+        var result = Base.Objects.Team.IsActivationCodeValid(code)
+            ? await TrafficRouter.MobileTelbevex.ApplyForTeamAccess.Go(((App)App.Current).pipeTelbevex, code)
+            : Rel_Parent_User.enStatus.CodeIsInvalid;
         Update_Busy_Status(false);
 
         // create results popup
