@@ -1,7 +1,8 @@
 // Stands in for Microsoft.Identity.Client's public client application (the Azure AD B2C sign-in service can't be
 // reached here). Signing in takes the account named by the login hint, or else by the environment variable
 // TELBEVEX_SIGNIN_ACCOUNT, and hands back an unsigned JWT carrying that account's claims. Signed-in accounts are
-// kept in memory for the process (as the device's token cache would be), so a silent acquire finds them.
+// kept in memory for the process (as the device's token cache would be), so a silent acquire finds them. The
+// interactive sign-in takes a moment, as the person picking the account on the sign-in page would.
 using System.Buffers.Text;
 using System.Security.Cryptography;
 using System.Text;
@@ -151,7 +152,11 @@ namespace Microsoft.Identity.Client
         public AcquireTokenInteractiveParameterBuilder WithParentActivityOrWindow(object parent) => this;
         public AcquireTokenInteractiveParameterBuilder WithPrompt(Prompt prompt) => this;
 
-        public Task<AuthenticationResult> ExecuteAsync() => Task.FromResult(application.SignIn(loginHint, authority));
+        public async Task<AuthenticationResult> ExecuteAsync()
+        {
+            await Task.Delay(500);
+            return application.SignIn(loginHint, authority);
+        }
     }
 
     public class AcquireTokenSilentParameterBuilder
