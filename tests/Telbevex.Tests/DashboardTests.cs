@@ -14,7 +14,7 @@ namespace Telbevex.Tests
         static void OpenDashboard()
         {
             PhoneScreen.Tap("Electrical Crew TM");
-            Assert.True(PhoneScreen.WaitFor("Travel Mode", 30000), PhoneScreen.Text);
+            Assert.True(PhoneScreen.WaitFor("[ Raise ]", 30000), PhoneScreen.Text);
         }
 
         static void RunMenuItem(string item)
@@ -54,7 +54,7 @@ namespace Telbevex.Tests
                 PhoneScreen.Tap("Hidden (default)");
                 Assert.True(PhoneScreen.WaitFor("Visible"), PhoneScreen.Text);
                 PhoneScreen.Tap("Ok");
-                Assert.True(PhoneScreen.WaitFor("Travel Mode"), PhoneScreen.Text);
+                Assert.True(PhoneScreen.WaitFor("[ Raise ]"), PhoneScreen.Text);
                 Assert.Equal("1", await SecureStorage.GetAsync(Module1.SecureStorage_ShowCompletedActivities));
             }
             await using (var again = await AppSession.StartAsync(appData: appData))
@@ -72,7 +72,7 @@ namespace Telbevex.Tests
                 RunMenuItem("Toggle light/dark mode");
                 Assert.True(PhoneScreen.WaitFor("Dark Mode"), PhoneScreen.Text);
                 PhoneScreen.Tap("Dark Mode");
-                Assert.True(PhoneScreen.WaitFor("Travel Mode"), PhoneScreen.Text);
+                Assert.True(PhoneScreen.WaitFor("[ Raise ]"), PhoneScreen.Text);
                 Assert.Equal(AppTheme.Dark, Application.Current.UserAppTheme);
                 Assert.Equal("Dark", await SecureStorage.GetAsync(Module1.SecureStorage_CurrentAppTheme));
             }

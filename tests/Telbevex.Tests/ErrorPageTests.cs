@@ -13,11 +13,8 @@ namespace Telbevex.Tests
         public async Task ServerStoppedDuringTeamRefreshShowsTheErrorAndTheReportReachesTheServer()
         {
             await using var app = await AppSession.StartAsync();
-            PhoneScreen.Tap("Electrical Crew TM");
-            Assert.True(PhoneScreen.WaitFor("Travel Mode", 30000), PhoneScreen.Text);
             await app.Server.StopAsync();
-            PhoneScreen.Tap("pageButton_Menu");
-            PhoneScreen.Tap("Switch project/team");
+            PhoneScreen.Tap("Refresh");
             Assert.True(PhoneScreen.WaitFor("Network error.", 30000), PhoneScreen.Text);
             Assert.Contains("Send Details To Support", PhoneScreen.Text);
 

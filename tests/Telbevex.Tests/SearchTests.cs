@@ -15,7 +15,7 @@ namespace Telbevex.Tests
         static void OpenSearchTab()
         {
             PhoneScreen.Tap("Electrical Crew TM");
-            Assert.True(PhoneScreen.WaitFor("Travel Mode", 30000), PhoneScreen.Text);
+            Assert.True(PhoneScreen.WaitFor("[ Raise ]", 30000), PhoneScreen.Text);
             PhoneScreen.Tap("Search");
             if (!PhoneScreen.WaitFor("Begin Search", 1000))
                 UiLoop.Invoke(() =>
