@@ -21,11 +21,9 @@ namespace Telbevex.Tests
         {
             await using var app = await AppSession.StartAsync();
             PhoneScreen.Tap("Electrical Crew TM");
-            Assert.True(PhoneScreen.WaitFor("Browse", 30000), PhoneScreen.Text);
+            Assert.True(PhoneScreen.WaitFor("[ Raise ]", 30000), PhoneScreen.Text);
             UserDashboard4_VM dashboard = null;
             UiLoop.Invoke(() => dashboard = (UserDashboard4_VM)Shell.Current.CurrentPage.BindingContext);
-            if (!PhoneScreen.WaitFor("My activities", 3000)) // before the dashboard shows its tabs' views
-                UiLoop.Invoke(() => ((Layout)((ContentPage)Shell.Current.CurrentPage).Content).Children.Add(new PivotTopView { BindingContext = dashboard.vm_Pivot }));
             Assert.True(PhoneScreen.WaitFor("My activities: 2 activities"), PhoneScreen.Text);
 
             PhoneScreen.Tap("Team activities");

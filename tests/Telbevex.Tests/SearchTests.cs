@@ -17,12 +17,6 @@ namespace Telbevex.Tests
             PhoneScreen.Tap("Electrical Crew TM");
             Assert.True(PhoneScreen.WaitFor("[ Raise ]", 30000), PhoneScreen.Text);
             PhoneScreen.Tap("Search");
-            if (!PhoneScreen.WaitFor("Begin Search", 1000))
-                UiLoop.Invoke(() =>
-                {
-                    var page = (ContentPage)Shell.Current.CurrentPage;
-                    ((Layout)page.Content).Children.Add(new SearchView { BindingContext = ((UserDashboard4_VM)page.BindingContext).vm_Search });
-                });
             Assert.True(PhoneScreen.WaitFor("Begin Search"), PhoneScreen.Text);
         }
 

@@ -16,6 +16,7 @@ public class UserDashboard4Page : BaseContentPage
     {
         [typeof(SearchView_VM)] = () => new SearchView(),
         [typeof(AdhocsView_VM)] = () => new AdhocsView(),
+        [typeof(PivotTop_VM)] = () => new PivotTopView(),
     };
 
     public UserDashboard4Page()
