@@ -39,6 +39,8 @@ public class SplashPage_VM : BasePage_VM
             await pipe.Step1to4_SignIn(auth);
             if (!pipe.IsSignedIn)
                 throw new Exception(app.IsTravelModeEnabled ? "No user has signed in on this device yet; sign in online first." : "Sign-in did not complete.");
+            await pipe.SQLite_Init1_WithUser(pipe.currentUser); // the user's local database (team list copy, travel mode syncs)
+            pipe.LocalDbEnabled = app.IsTravelModeEnabled; // in travel mode the team list comes from it
             if (auth.userFromClaims != null)
                 await SecureStorage.SetAsync(Module1.SecureStorage_MSALpreviousSignInName, pipe.MSALpreviousSignInName = auth.userFromClaims.email_str);
 

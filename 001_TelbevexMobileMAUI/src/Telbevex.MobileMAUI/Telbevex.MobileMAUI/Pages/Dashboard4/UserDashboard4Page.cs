@@ -17,6 +17,7 @@ public class UserDashboard4Page : BaseContentPage
         [typeof(SearchView_VM)] = () => new SearchView(),
         [typeof(AdhocsView_VM)] = () => new AdhocsView(),
         [typeof(PivotTop_VM)] = () => new PivotTopView(),
+        [typeof(TravelMode_VM)] = () => new TravelModeView(),
     };
 
     public UserDashboard4Page()
