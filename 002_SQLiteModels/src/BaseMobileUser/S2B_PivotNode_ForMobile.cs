@@ -19,6 +19,7 @@ namespace Telbevex.TrafficRouter.BaseSQLite.BaseMobileUser
 
             PivotNode_ForMobile tgt = new PivotNode_ForMobile {
                 Obj = obj,
+                Description = obj.D,
                 RawAttribValue = sqlitePivotTopNode.rawValue,
                 StateCount =  sqlitePivotTopNode.stateCount.Split(',').Select(int.Parse).ToList(),
                 pt_id = sqlitePivotTopNode.pt_id

@@ -43,7 +43,7 @@ namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary
                 if (sResult.obj_id == 0 || sResult.a == 606)
                 {
                     //it's a virtual folder ... 
-                    M vfNode = new M();
+                    M vfNode = new M { Description = sResult.d };
                     vfNode.RawAttribValue = sResult.rawValue;
                     vfNode.RestrictToJustThisUser = limit_to_user;
                     vfNode.Obj = new Folder() { D = sResult.d };
