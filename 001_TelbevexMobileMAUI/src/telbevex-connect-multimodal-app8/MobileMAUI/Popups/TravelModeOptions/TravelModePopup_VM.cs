@@ -22,9 +22,12 @@ public class TravelModePopup_VM : BasePopupPage_VM
 
     public async Task SaveToDevice()
     {
+        var changed = ((App)Application.Current).IsTravelModeEnabled != IsTravelModeEnabled;
         ((App)Application.Current).IsTravelModeEnabled = IsTravelModeEnabled;
         await SecureStorage.SetAsync(Module1.SecureStorage_TravelMode, IsTravelModeEnabled ? "1" : "0");
         (Shell.Current as AppShell)?.UpdateTitleView();
         Update_Busy_Status(false);
+        if (changed)
+            await AppWorkflows.Navigate.Splash(); // the sign-in again, offline or online
     }
 }
