@@ -42,7 +42,8 @@ namespace Microsoft.Maui.Controls
     {
         public ColumnDefinition() { }
         public ColumnDefinition(GridLength width) => Width = width;
-        public GridLength Width { get; set; } = GridLength.Star;
+        public static readonly BindableProperty WidthProperty = P<ColumnDefinition>(nameof(Width), typeof(GridLength), GridLength.Star);
+        public GridLength Width { get => (GridLength)GetValue(WidthProperty); set => SetValue(WidthProperty, value); }
     }
     public class RowDefinitionCollection : List<RowDefinition>
     {
@@ -243,7 +244,8 @@ namespace Microsoft.Maui.Controls.Shapes
     public class Shape : View, IShape
     {
         public Brush Fill { get; set; }
-        public Brush Stroke { get; set; }
+        public static readonly BindableProperty StrokeProperty = P<Shape>(nameof(Stroke), typeof(Brush));
+        public Brush Stroke { get => (Brush)GetValue(StrokeProperty); set => SetValue(StrokeProperty, value); }
         public double StrokeThickness { get; set; } = 1;
     }
     public class Rectangle : Shape { }

@@ -122,7 +122,8 @@ namespace Telbevex.Server
                 Item1 = Info("ActivityFetch", a.Id.Value),
                 Item2 = new Telbevex_Base_CompositeObjects_ActivityFullyLoaded
                 {
-                    Activity = a, ExternalMatch = link, SimWrapper = simObj == null ? null : Wrapper(simObj), LastModifiedTicks = a.LastModifiedDateTicks,
+                    Activity = a, ActivityRuleset = new() { A = (ObjTypesDto)ObjTypes.ActivityRuleset, Id = a.E, B = a.B }, // e: the ruleset, b: its category
+                    ExternalMatch = link, SimWrapper = simObj == null ? null : Wrapper(simObj), LastModifiedTicks = a.LastModifiedDateTicks,
                     AssignedTeamMembers = RelsOf(RelTypes.User_ActivityInstance).Where(r => r.IdC == a.Id).Select(r => Users.FirstOrDefault(u => u.Id == r.IdP)).Where(u => u != null).ToList(),
                     DataSignoffs = Signoffs.Where(s => s.Activity_id == a.Id).ToList<Telbevex_Base_ViewModels_DataSignoff_VM>(),
                     IsActivityDataEntryEnabled = role == Roles.TM ? state is 2 or 9 : (role is Roles.TL or Roles.TLA or Roles.PC or Roles.PCA or Roles.PE) && state is not (7 or 16),

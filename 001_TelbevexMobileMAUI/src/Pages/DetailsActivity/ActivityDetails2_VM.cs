@@ -650,14 +650,8 @@ namespace Telbevex.MobileMAUI.Pages.DetailsActivity
                 return;
             }
 
-            if (indexOfCurrentTab > 0 && TabPages.Count > 0)
-            {
-                PreviousTabEnabled = true;
-            }
-            if (TabPages.Count > 0 && indexOfCurrentTab < TabPages.Count - 1)
-            {
-                NextTabEnabled = true;
-            }
+            PreviousTabEnabled = indexOfCurrentTab > 0;
+            NextTabEnabled = indexOfCurrentTab < TabPages.Count - 1;
 
             RaisePropertyChanged("NextTabEnabled");
             RaisePropertyChanged("PreviousTabEnabled");
