@@ -1,5 +1,5 @@
 // Stands in for the toolkits the app uses on top of MAUI: Mopups (PopupPage, the popup stack, ScaleAnimation),
-// CommunityToolkit.Maui (UseMauiCommunityToolkit), UraniumUI (material fields, StyleResource), InputKit's
+// CommunityToolkit.Maui (UseMauiCommunityToolkit), UraniumUI (material fields incl. date and drop-down, StyleResource), InputKit's
 // validations and BarcodeScanning.Native.Maui (CameraView, its detection event).
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
@@ -144,6 +144,18 @@ namespace UraniumUI.Material.Controls
         public static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(EditorField), null, BindingMode.TwoWay);
         public string Text { get => (string)GetValue(TextProperty); set => SetValue(TextProperty, value); }
         internal override string Value { get => Text; set => Text = value; }
+    }
+
+    public class DatePickerField : InputField
+    {
+        public static readonly BindableProperty DateProperty = BindableProperty.Create(nameof(Date), typeof(DateTime?), typeof(DatePickerField), null, BindingMode.TwoWay);
+        public DateTime? Date { get => (DateTime?)GetValue(DateProperty); set => SetValue(DateProperty, value); }
+        /// <summary>Typing a date (yyyy-MM-dd) picks it.</summary>
+        internal override string Value
+        {
+            get => Date?.ToString("yyyy-MM-dd");
+            set => Date = DateTime.TryParse(value, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out var d) ? d : null;
+        }
     }
 
     public class DropdownField : InputField

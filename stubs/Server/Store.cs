@@ -82,13 +82,13 @@ namespace Telbevex.Server
             return s;
         }
 
-        /// <summary>The attributes as the app reads them: type code DataAtt, and each value naming its attribute and owner.</summary>
+        /// <summary>The attributes as the app reads them: type code DataAtt, and each value naming its attribute (also its record id, as sign-offs name it) and owner.</summary>
         static void Fill(int? owner, IList<AttDto> atts)
         {
             foreach (var a in atts ?? new List<AttDto>())
             {
                 a.A = (ObjTypesDto)501;
-                if (a.DataRec != null) { a.DataRec.IdA = a.Id; a.DataRec.IdO = owner; a.DataRec.Dt ??= a.C ?? 1; }
+                if (a.DataRec != null) { a.DataRec.IdA = a.Id; a.DataRec.IdD ??= a.Id; a.DataRec.IdO = owner; a.DataRec.Dt ??= a.C ?? 1; }
                 Fill(a.Id, a.SystemAtts);
             }
         }

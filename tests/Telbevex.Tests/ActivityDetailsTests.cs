@@ -1,4 +1,8 @@
+using System.Reflection;
 using Microsoft.Maui.Controls;
+using Telbevex.Base.CompositeObjects;
+using Telbevex.Base.Objects;
+using Telbevex.MobileMAUI.Views.DataCarousel;
 using Microsoft.Maui.StandIn;
 using Telbevex.MobileMAUI.AppWorkflows;
 using Telbevex.MobileMAUI.Pages.DetailsActivity;
@@ -59,6 +63,79 @@ namespace Telbevex.Tests
             while (PhoneScreen.Find("Previous") is VisualElement { IsEnabled: true }) { TapAndLoad("Previous"); seen.Insert(0, SelectedTab()); }
             Assert.Equal(tabs.SkipLast(1), seen);
             Assert.Empty(PhoneScreen.Errors);
+        }
+    
+        static MobileData_VM Data() => (MobileData_VM)typeof(ActivityDetails2_VM).GetField("vm_ActivityData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Page());
+
+        [Fact]
+        public async Task EachKindOfCellTakesItsValueThroughTheCarousel()
+        {
+            await using var app = await OpenActivity(301);
+            TapAndLoad("Next");
+            Assert.Contains("< 1/1 >", PhoneScreen.Text);
+            PhoneScreen.Type("Area", "South Yard");
+            PhoneScreen.Type("Discipline", "Mechanical");
+            PhoneScreen.Type("Oil level (%)", "80.5");
+            PhoneScreen.Type("Inspection date", "2025-07-01");
+            PhoneScreen.Tap("Earthing OK");
+            PhoneScreen.Tap("Scan");
+            Assert.True(PhoneScreen.WaitFor("camera on"), PhoneScreen.Text);
+            Assert.Equal("", PhoneScreen.Do("scan HSS-T1-0002"));
+            Assert.True(PhoneScreen.WaitFor("[HSS-T1-0002]"), PhoneScreen.Text);
+            Assert.Equal("", PhoneScreen.Do("gps 51.6 -0.2"));
+            PhoneScreen.Tap("Update");
+            Assert.True(PhoneScreen.WaitFor("Latitude: 51.6, Longitude: -0.2"), PhoneScreen.Text);
+            PhoneScreen.Tap("Show On Map");
+            PhoneScreen.Tap("Maintenance manual");
+            Assert.True(PhoneScreen.WaitFor("Isolate and earth the transformer"), PhoneScreen.Text);
+            var screen = PhoneScreen.Text;
+            foreach (var s in new[] { "Area: [South Yard]", "Discipline: [Mechanical]", "Oil level (%): [80.5]", "Inspection date: [2025-07-01]", "[ ]", "[ Test certificate" })
+                Assert.Contains(s, screen);
+            Assert.Contains(DeviceStandIn.Opened, o => o.StartsWith("map: 51.6,-0.2 Inspect transformer T1"));
+            Assert.Contains("open: https://docs.telbevex.test/t1-manual", DeviceStandIn.Opened);
+            Dictionary<int, string> changes = null;
+            UiLoop.Invoke(() => changes = Data().GetDataChanges().ToDictionary(c => c.DataAtt_id, c => c.v));
+            Assert.Equal(new[] { 2001, 2002, 2003, 2004, 2005, 2006, 2007 }, changes.Keys.Order());
+            Assert.Equal(("South Yard", "Mechanical", "80.5", new DateTime(2025, 7, 1).Ticks.ToString(), "0", "HSS-T1-0002"), (changes[2001], changes[2002], changes[2003], changes[2004], changes[2005], changes[2006]));
+            Assert.StartsWith("Latitude: 51.6, Longitude: -0.2", changes[2007]);
+            Assert.Empty(PhoneScreen.Errors);
+        }
+
+        [Fact]
+        public async Task NumericCellsTakeNumbersOnly()
+        {
+            await using var app = await OpenActivity(301);
+            TapAndLoad("Next");
+            PhoneScreen.Type("Oil level (%)", "full");
+            Assert.Contains("Oil level (%): [full] (invalid)", PhoneScreen.Text);
+            PhoneScreen.Type("Oil level (%)", "-3.25");
+            Assert.Contains("Oil level (%): [-3.25]\n", PhoneScreen.Text);
+            PhoneScreen.Type("Area", "12 full");
+            Assert.DoesNotContain("Area: [12 full] (invalid)", PhoneScreen.Text);
+        }
+
+        [Fact]
+        public async Task OnlyTheCurrentTeamSignsOff()
+        {
+            await using var app = await OpenActivity(302);
+            UiLoop.Invoke(() =>
+            {
+                var afl = Page().afl;
+                afl.isDataSignoffsEnabled = true;
+                var civil = new Team { id = 141, D = "Civil Crew" };
+                civil.SystemAtts[3].DataRec = new DataRec { v = "CIV" };
+                afl.Activity.Assignments.Add(new ActivityAssignmentAndPlan { Parent = civil });
+                var data = new MobileData_VM(Page());
+                data.Init(afl, afl.Activity.InstanceAtts, true, null);
+                Assert.Equal(new[] { "ELC", "CIV" }, data.TeamAbbrevs);
+                var oil = data.Sections.Single().Atts.Single(a => a.da.id == 2003);
+                Assert.Equal((true, true, false, false), (oil.signoffs[0].IsEnabled, oil.signoffs[0].IsApproved, oil.signoffs[1].IsEnabled, oil.signoffs[1].IsApproved));
+                Assert.Empty(data.GetSignoffs());
+                oil.signoffs[0].IsApproved = false;
+                oil.signoffs[1].IsApproved = true;
+                var signoff = Assert.Single(data.GetSignoffs());
+                Assert.Equal((2003, false), (signoff.DataAtt_id, signoff.SignOffValue));
+            });
         }
     }
 }

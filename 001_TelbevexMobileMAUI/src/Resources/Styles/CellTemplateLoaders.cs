@@ -1,9 +1,14 @@
+using InputKit.Shared.Validations;
 using Telbevex.MobileMAUI.AppWorkflows;
+using Telbevex.MobileMAUI.Views.Barcodes;
 using Telbevex.MobileMAUI.Views.DataCarousel;
+using Telbevex.MobileMAUI.Views.GeoCoords;
+using Telbevex.MobileMAUI.Views.Signoffs;
+using UraniumUI.Material.Controls;
 
 namespace Telbevex.MobileMAUI.Resources.Styles;
 
-// The cell templates of CellStyles: each loader builds the view of one kind of data cell (its header, then its value).
+// The cell templates of CellStyles: each loader builds the view of one kind of data cell (its header, its value, its sign-offs).
 public partial class CellStyles
 {
     public CellStyles()
@@ -13,7 +18,7 @@ public partial class CellStyles
 
     private sealed partial class hj { internal CellStyles root; internal object[] parentValues; }
 
-    private sealed partial class hk { internal CellStyles root; internal object[] parentValues; }
+    private sealed partial class hh { internal CellStyles root; internal object[] parentValues; }
 
     /// <summary>A file cell was tapped: opens the file's popup.</summary>
     internal async void OnFileCellTapGestureRecognizerTapped(object sender, TappedEventArgs e)
@@ -27,62 +32,76 @@ public partial class CellStyles
         internal CellStyles root;
         internal object[] parentValues;
 
-        internal object LoadDataTemplate()
+        internal virtual object LoadDataTemplate()
         {
             var header = new Label { FontAttributes = FontAttributes.Bold };
             header.SetBinding(Label.TextProperty, "MobileHeader");
             var cell = new VerticalStackLayout { Padding = new Thickness(5) };
             cell.Children.Add(header);
             cell.Children.Add(Value());
+            cell.Children.Add(new SignoffsView { HorizontalOptions = LayoutOptions.End });
             return cell;
         }
 
-        protected virtual View Value()
-        {
-            var value = new Label();
-            value.SetBinding(Label.TextProperty, "ReadOnlyStringValue");
-            return value;
-        }
+        protected virtual View Value() => Bound(new Label(), Label.TextProperty, "ReadOnlyStringValue");
 
-        protected static View Entry()
+        protected static View Bound(View view, BindableProperty property, string path = "BindableValue")
         {
-            var entry = new Microsoft.Maui.Controls.Entry();
-            entry.SetBinding(Microsoft.Maui.Controls.Entry.TextProperty, new Binding("BindableValue", BindingMode.TwoWay));
-            return entry;
+            view.SetBinding(property, path);
+            if (view is InputField) view.SetBinding(InputField.TitleProperty, "MobileHeader");
+            return view;
         }
     }
 
-    private sealed class BarcodeCellTemplateLoader : CellTemplateLoader
+    private sealed class BarcodeCellTemplateLoader : CellTemplateLoader { protected override View Value() => new BarcodeScanView(); }
+    private sealed class GeoCellTemplateLoader : CellTemplateLoader { protected override View Value() => new GeoCoordsView(); }
+    private sealed class BooleanCellTemplateLoader : CellTemplateLoader { protected override View Value() => Bound(new CheckBox { HorizontalOptions = LayoutOptions.Start }, CheckBox.IsCheckedProperty); }
+    private sealed class EditableDateCellTemplateLoader : CellTemplateLoader { protected override View Value() => Bound(new DatePickerField(), DatePickerField.DateProperty); }
+
+    /// <summary>Text, and numbers: a numeric cell's field takes numbers only.</summary>
+    private sealed class EditableTextCellTemplateLoader : CellTemplateLoader
     {
         protected override View Value()
         {
-            var scan = new Button { Text = "Scan" };
-            scan.Clicked += async (s, e) => await ((BarcodeCell_VM)scan.BindingContext).GoScanBarcode();
-            var row = new HorizontalStackLayout();
-            row.Children.Add(Entry());
-            row.Children.Add(scan);
-            return row;
+            var field = (TextField)Bound(new TextField(), TextField.TextProperty);
+            field.BindingContextChanged += (s, e) =>
+            {
+                field.Validations.Clear();
+                if (field.BindingContext is not EditableNumericCell_VM) return;
+                field.Keyboard = Keyboard.Numeric;
+                field.Validations.Add(new MinValueValidation { MinValue = double.MinValue, Message = "Enter a number." });
+                field.Validations.Add(new MaxValueValidation { MaxValue = double.MaxValue, Message = "Enter a number." });
+            };
+            return field;
         }
     }
 
-    private sealed class BooleanCellTemplateLoader : CellTemplateLoader
+    /// <summary>The pick-list cell (hh), titled by its attribute.</summary>
+    private sealed class EditablePicklistCellTemplateLoader : CellTemplateLoader
+    {
+        internal override object LoadDataTemplate()
+        {
+            var cell = (StackLayout)new hh { root = root, parentValues = parentValues }.LoadDataTemplate();
+            cell.Children.OfType<DropdownField>().First().SetBinding(InputField.TitleProperty, "MobileHeader");
+            return cell;
+        }
+    }
+
+    private sealed class FileCellTemplateLoader : CellTemplateLoader { protected override View Value() => (View)new hj { root = root, parentValues = parentValues }.LoadDataTemplate(); }
+    private sealed class ImageCellTemplateLoader : CellTemplateLoader { protected override View Value() => Bound(new Image(), Image.SourceProperty); }
+
+    private sealed class HyperlinkCellTemplateLoader : CellTemplateLoader
     {
         protected override View Value()
         {
-            var check = new CheckBox();
-            check.SetBinding(CheckBox.IsCheckedProperty, new Binding("BindableValue", BindingMode.TwoWay));
-            return check;
+            var link = new Button();
+            link.SetBinding(Button.TextProperty, "DisplayText");
+            link.SetBinding(Button.CommandProperty, "LinkClickedCommand");
+            return link;
         }
     }
 
-    private sealed class EditableTextCellTemplateLoader : CellTemplateLoader { protected override View Value() => Entry(); }
-    private sealed class EditableDateCellTemplateLoader : CellTemplateLoader { }
-    private sealed class EditablePicklistCellTemplateLoader : CellTemplateLoader { }
-    private sealed class GeoCellTemplateLoader : CellTemplateLoader { }
-    private sealed class FileCellTemplateLoader : CellTemplateLoader { }
-    private sealed class ImageCellTemplateLoader : CellTemplateLoader { }
-    private sealed class HyperlinkCellTemplateLoader : CellTemplateLoader { }
     private sealed class ReadOnlyDateCellTemplateLoader : CellTemplateLoader { }
     private sealed class ReadOnlyStringCellTemplateLoader : CellTemplateLoader { }
-    private sealed class TextBlockCellTemplateLoader : CellTemplateLoader { }
+    private sealed class TextBlockCellTemplateLoader : CellTemplateLoader { protected override View Value() => Bound(new Label(), Label.TextProperty); }
 }

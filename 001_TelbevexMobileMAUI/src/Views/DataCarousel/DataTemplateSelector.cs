@@ -69,6 +69,7 @@ public class CellDataTemplateSelector : DataTemplateSelector
         switch (da.da.C)
         {
             case DataTypes.Decimal:
+            case DataTypes.Numeric:
             case DataTypes.String:
                 if (!da.isReadOnly)
                     return EditableTextCellTemplate;

@@ -33,6 +33,7 @@ namespace Telbevex.MobileMAUI.Views.DataCarousel
                 if (_signoffs != null && _signoffs.Count > 0)
                 {
                     signoffsVisible = true;
+                    OriginalSignOffValue = _signoffs.FirstOrDefault(s => s.IsEnabled)?.IsApproved ?? false;
                 }
             }
         }

@@ -24,7 +24,7 @@ namespace Telbevex.MobileMAUI.Resources.Styles {
                 global::UraniumUI.Material.Controls.DropdownField dropdown = new global::UraniumUI.Material.Controls.DropdownField();
                 dropdown.SetBinding(global::UraniumUI.Material.Controls.DropdownField.ItemsSourceProperty, new global::Microsoft.Maui.Controls.Binding("PicklistItems"));
                 dropdown.SetBinding(global::UraniumUI.Material.Controls.DropdownField.SelectedItemProperty, new global::Microsoft.Maui.Controls.Binding("BindableValue") {
-                    Mode = global::Microsoft.Maui.Controls.BindingMode.OneWay
+                    Mode = global::Microsoft.Maui.Controls.BindingMode.TwoWay
                 });
                 global::Microsoft.Maui.Controls.FontImageSource expandIcon = new global::Microsoft.Maui.Controls.FontImageSource();
                 expandIcon.SetValue(global::Microsoft.Maui.Controls.FontImageSource.FontFamilyProperty, "MaterialIcons");
