@@ -123,6 +123,7 @@ namespace Telbevex.Server
                 Item2 = new Telbevex_Base_CompositeObjects_ActivityFullyLoaded
                 {
                     Activity = a, ActivityRuleset = new() { A = (ObjTypesDto)ObjTypes.ActivityRuleset, Id = a.E, B = a.B }, // e: the ruleset, b: its category
+                    Rs_ai = RulesetLink(a),
                     ExternalMatch = link, SimWrapper = simObj == null ? null : Wrapper(simObj), LastModifiedTicks = a.LastModifiedDateTicks,
                     AssignedTeamMembers = RelsOf(RelTypes.User_ActivityInstance).Where(r => r.IdC == a.Id).Select(r => Users.FirstOrDefault(u => u.Id == r.IdP)).Where(u => u != null).ToList(),
                     DataSignoffs = Signoffs.Where(s => s.Activity_id == a.Id).ToList<Telbevex_Base_ViewModels_DataSignoff_VM>(),
@@ -275,6 +276,14 @@ namespace Telbevex.Server
             if (SimObjs.Any(s => s.Obj.Id == cs.Raising_SimObj_Manual_Id))
                 Rels.Add(new RelDto { Id = NextId(), IdP = a.Id, IdC = cs.Raising_SimObj_Manual_Id, RtA = (Telbevex_Base_Rel_RelTypes)RelTypes.ActivityInstance_ExternalObj, RtB = cs.Raising_SimObj_Manual_Id, RtC = 0, Seq = 0 });
             return a;
+        }
+
+        /// <summary>The activity's link to its ruleset (e), made once so that its id stays the same.</summary>
+        RelDto RulesetLink(ActDto a)
+        {
+            var link = RelsOf(RelTypes.ActivityRuleset_ActivityInstance).FirstOrDefault(r => r.IdC == a.Id);
+            if (link == null) Rels.Add(link = new RelDto { Id = NextId(), IdP = a.E, IdC = a.Id, RtA = (Telbevex_Base_Rel_RelTypes)RelTypes.ActivityRuleset_ActivityInstance, RtB = 0, RtC = 0, Seq = 0 });
+            return link;
         }
         #endregion
     }

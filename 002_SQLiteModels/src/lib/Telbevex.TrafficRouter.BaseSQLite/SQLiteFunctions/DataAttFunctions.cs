@@ -22,7 +22,7 @@ namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary
             List<SQLiteModels.Dat> resultsM = new List<SQLiteModels.Dat>();
 
 
-            await db.Table<SQLiteModels.Dat>().Where(v => v.idO == parent_id && v.E == (int)e).ToListAsync()
+            await db.Table<SQLiteModels.Dat>().Where(v => v.idO == parent_id && v.E == (int)e).OrderBy(v => v.Seq).ToListAsync()
             .ContinueWith(t =>
             {
                 foreach (var item in t.Result)
@@ -41,6 +41,7 @@ namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary
                     List<DataAtt> q = await GetAsync(db, a.id, DataAtt.Category.SystemAttribute);
                     if (q != null)
                     {
+                        if (a.SystemAtts.Count == 0) { a.SystemAtts = q; } // stored under the activity's category, the att has no template list of its own
                         foreach (var rs in a.SystemAtts)
                         {
                             foreach (var rq in q)
@@ -105,7 +106,7 @@ namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary
             if (new_Dats == null) { return; }
 
             //establish what is currently in the database
-            var current_Atts = await db.Table<SQLiteModels.Dat>().Where(v => v.idO == parent_id && v.E == (int)e).ToListAsync();
+            var current_Atts = await db.Table<SQLiteModels.Dat>().Where(v => v.idO == parent_id && v.E == (int)e).OrderBy(v => v.Seq).ToListAsync();
 
             //process the update and creates from the passed list
             List<int> processed = new List<int>();
