@@ -539,7 +539,7 @@ namespace Telbevex.MobileMAUI.Views.TravelMode
         {
             App app = Application.Current as App;
             var t = new TravelModeRoutes(app.pipeTelbevex, app.telbevexCaptu.project.id, app.telbevexCaptu.team.id);
-            t.InsertNewRecord(ai_count, $"Adhocs: {adhocs_count}, Attachments: {ae_blobs_Count}, External Files: {external_blobs_Count}");
+            await t.InsertNewRecord(ai_count, $"Adhocs: {adhocs_count}, Attachments: {ae_blobs_Count}, External Files: {external_blobs_Count}");
             var newest = await t.GetLastRecordAsync();
             this.LastSync = newest;
             UpdateLastSyncMessage();

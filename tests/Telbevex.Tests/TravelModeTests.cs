@@ -1,0 +1,67 @@
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.StandIn;
+using Microsoft.Maui.Storage;
+using Telbevex.MobileMAUI;
+using Telbevex.MobileMAUI.AppWorkflows;
+using Telbevex.Server;
+using Telbevex.TrafficRouter.Base;
+using Xunit;
+
+namespace Telbevex.Tests
+{
+    /// <summary>Travel mode: prepared online, used with the server stopped, ended with the server back.</summary>
+    [Collection("app")]
+    public class TravelModeTests
+    {
+        static void OpenTab(string tab, string shows)
+        {
+            Assert.True(PhoneScreen.WaitFor("Electrical Crew TM", 30000), PhoneScreen.Text);
+            PhoneScreen.Tap("Electrical Crew TM");
+            Assert.True(PhoneScreen.WaitFor("[ Raise ]", 30000), PhoneScreen.Text); // the team list's toolbar says Travel mode too
+            PhoneScreen.Tap(tab);
+            Assert.True(PhoneScreen.WaitFor(shows, 30000), PhoneScreen.Text);
+        }
+
+        [Fact]
+        public async Task PrepareStartUseOfflineAndEnd()
+        {
+            await using var app = await AppSession.StartAsync();
+            OpenTab("Travel Mode", "This team has never been sync'd for offline use.");
+            PhoneScreen.Tap("Prepare for Travel");
+            Assert.True(PhoneScreen.WaitFor("Success!", 60000), PhoneScreen.Text);
+            PhoneScreen.Tap("Ok");
+            Assert.True(PhoneScreen.WaitFor("Last sync'd a total of 2 activities"), PhoneScreen.Text);
+
+            // Offline: the sign-in, the team list, the dashboard and the tree come from the device.
+            await app.Server.StopAsync();
+            PhoneScreen.Tap("Start Travel Mode");
+            Assert.True(PhoneScreen.WaitFor("icon Hiking", 30000) && PhoneScreen.WaitFor("Electrical Crew TM", 30000), PhoneScreen.Text);
+            Assert.Equal("1", await SecureStorage.GetAsync(Module1.SecureStorage_TravelMode));
+            var app_ = (App)Application.Current;
+            Assert.Equal(PipelineBase.ConnMethods.Offline, app_.pipeTelbevex.ConnMethod);
+            Assert.DoesNotContain("Survey Team", PhoneScreen.Text); // a pending membership is not kept for travel
+            OpenTab("North Yard", "[ Electrical ]");
+            Assert.DoesNotContain("[ Search ]", PhoneScreen.Text);
+            PhoneScreen.Tap("Electrical");
+            Assert.True(PhoneScreen.WaitFor("Replace breaker CB-4"), PhoneScreen.Text);
+            Assert.Contains("Inspect transformer T1", PhoneScreen.Text);
+            UiLoop.Invoke(() => Navigate.ActivityDetails(301));
+            Assert.True(PhoneScreen.WaitFor("Ref: 301", 30000), PhoneScreen.Text);
+            Assert.Contains("Inspect transformer T1", PhoneScreen.Text);
+
+            // The hiking icon opens the travel mode options; the server back, ending travel mode signs in online.
+            PhoneScreen.Tap("grid_TravelMode");
+            Assert.True(PhoneScreen.WaitFor("Travel Mode Options"), PhoneScreen.Text);
+            PhoneScreen.Tap("Cancel");
+            var (server, _) = await ServerHost.StartAsync(port: new Uri(app.BaseUrl).Port);
+            await using var restarted = server;
+            UiLoop.Invoke(() => Navigate.TeamSelection());
+            OpenTab("Travel Mode", "End Travel Mode");
+            PhoneScreen.Tap("End Travel Mode");
+            Assert.True(PhoneScreen.WaitFor("Survey Team", 30000), PhoneScreen.Text);
+            Assert.DoesNotContain("icon Hiking", PhoneScreen.Text);
+            Assert.Equal("0", await SecureStorage.GetAsync(Module1.SecureStorage_TravelMode));
+            Assert.Equal(PipelineBase.ConnMethods.API, app_.pipeTelbevex.ConnMethod);
+        }
+    }
+}
