@@ -31,6 +31,7 @@ namespace Telbevex.Tests
             Assert.True(PhoneScreen.WaitFor("Success!", 60000), PhoneScreen.Text);
             PhoneScreen.Tap("Ok");
             Assert.True(PhoneScreen.WaitFor("Last sync'd a total of 2 activities"), PhoneScreen.Text);
+            Assert.Equal(3, Directory.GetFiles(FileSystem.CacheDirectory, "30_60?.*").Length); // the activities' files
 
             // Offline: the sign-in, the team list, the dashboard and the tree come from the device.
             await app.Server.StopAsync();
@@ -62,6 +63,22 @@ namespace Telbevex.Tests
             Assert.DoesNotContain("icon Hiking", PhoneScreen.Text);
             Assert.Equal("0", await SecureStorage.GetAsync(Module1.SecureStorage_TravelMode));
             Assert.Equal(PipelineBase.ConnMethods.API, app_.pipeTelbevex.ConnMethod);
+        }
+
+        [Fact]
+        public async Task TheTeamListsTravelModeToolSwitchesItAndSignsInAgain()
+        {
+            await using var app = await AppSession.StartAsync();
+            foreach (var travel in new[] { true, false })
+            {
+                PhoneScreen.Tap(travel ? "Travel mode" : "grid_TravelMode");
+                Assert.True(PhoneScreen.WaitFor("Travel Mode Options"), PhoneScreen.Text);
+                PhoneScreen.Tap("Disabled"); // the switch
+                PhoneScreen.Tap("Ok");
+                Assert.True(PhoneScreen.WaitFor(travel ? "No available teams" : "Survey Team", 30000), PhoneScreen.Text); // nothing prepared yet
+                Assert.Equal(travel, PhoneScreen.Text.Contains("icon Hiking"));
+                Assert.Equal(travel ? PipelineBase.ConnMethods.Offline : PipelineBase.ConnMethods.API, ((App)Application.Current).pipeTelbevex.ConnMethod);
+            }
         }
     }
 }
