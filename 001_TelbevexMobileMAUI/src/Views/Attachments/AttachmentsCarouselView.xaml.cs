@@ -37,7 +37,11 @@ namespace Telbevex.MobileMAUI.Views.Attachments
         {
             if (sender is Grid SelectedGrid)
             {
-                if (SelectedGrid.BindingContext is CarouselItemBase_VM ICarouselItemChangeSet_VM)
+                if (SelectedGrid.BindingContext is CarouselItemObj_VM ICarouselItemObj_VM)
+                {
+                    await AppWorkflows.OpenPopup.FileAttachment(ICarouselItemObj_VM.parentPage_vm, new FileAttachment_VM(ICarouselItemObj_VM.parentPage_vm, ICarouselItemObj_VM._file));
+                }
+                else if (SelectedGrid.BindingContext is CarouselItemBase_VM ICarouselItemChangeSet_VM)
                 {
                     await ICarouselItemChangeSet_VM.OpenFile();
                 }

@@ -200,7 +200,7 @@ namespace Telbevex.MobileMAUI.Views.Attachments
             Update_Busy_Status(false);
         }
 
-        public async void OpenFile()
+        public override async Task OpenFile()
         {
             try
             {
