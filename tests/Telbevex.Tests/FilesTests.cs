@@ -7,6 +7,8 @@ using Telbevex.MobileMAUI.Views.Attachments;
 using Telbevex.MobileMAUI.Views.SubmitActivity;
 using Telbevex.Base.Objects;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
+using Microsoft.Extensions.DependencyInjection;
+using Telbevex.MobileMAUI.Views.DetailsFlyout;
 using Xunit;
 
 namespace Telbevex.Tests
@@ -66,6 +68,33 @@ namespace Telbevex.Tests
             OpenFromCarousel("inspection-notes.txt 175 B", "Open", "open file", 602, "Oil level 72.5; no leaks found on T1.");
             ShowTab("Reference Materials");
             OpenFromCarousel("T1-datasheet.txt 45 B", "Share", "share file", 603, "Transformer T1 datasheet: 11kV/400V, 1000kVA.");
+            Assert.Empty(PhoneScreen.Errors);
+        }
+
+        [Fact]
+        public async Task AddedFilesGoWithTheSubmit()
+        {
+            await using var app = await OpenActivity301();
+            var dir = Directory.CreateTempSubdirectory("telbevex-pick-").FullName;
+            File.WriteAllText(Path.Combine(dir, "site-notes.txt"), "Gland replaced.");
+            File.WriteAllBytes(Path.Combine(dir, "gland.jpg"), new byte[] { 0xFF, 0xD8 }.Concat(new byte[40]).Concat(new byte[] { 0xFF, 0xD9 }).ToArray());
+            AttachmentsCarousel_VM added = null;
+            UiLoop.Invoke(() => added = Page().TabPages.Select(t => ((DetailsTabItem_VM)t).vm_View).OfType<SubmitActivity_VM>().Single().vm_Attachments);
+            Assert.Equal("", PhoneScreen.Do("pick " + Path.Combine(dir, "site-notes.txt")));
+            UiLoop.Invoke(() => added.AttachFile());
+            Assert.Equal("", PhoneScreen.Do("pick " + Path.Combine(dir, "gland.jpg")));
+            UiLoop.Invoke(() => added.TakePhoto());
+            WaitUntil(() => added.Attachments.Count == 2 && !added.IsBusy, "two files added");
+            UiLoop.Invoke(() => ((CarouselItemChangeSet_VM)added.Attachments[0]).OpenFile());
+            WaitUntil(() => DeviceStandIn.Opened.Contains($"open file: {Path.Combine(FileSystem.CacheDirectory, "site-notes.txt")} (15 bytes)"), "added file opened");
+            UiLoop.Invoke(() => Page().SaveChangeSet(new DestinationStatus_MAUI { destState = ActivityInstance.State.TM_DoneAndAwaitingCheckBy_TL }));
+            var store = app.Server.Services.GetRequiredService<Telbevex.Server.Store>();
+            WaitUntil(() => store.Activities.Single(a => a.Id == 301).UserDrivenEvents.Any(u => u.Files?.Count == 2), "uploaded");
+            var files = store.Activities.Single(a => a.Id == 301).UserDrivenEvents.Last().Files.Select(f => store.Files.Single(x => x.Id == f.Id)).ToList();
+            Assert.Equal(new[] { "site-notes.txt", "gland.jpg" }, files.Select(f => f.D));
+            Assert.Equal(new[] { ".txt", ".jpg" }, files.Select(f => f.SystemAtts.Single(a => a.Id == 1104).DataRec.V));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(dir, "site-notes.txt")), files[0].Contents);
+            Assert.Equal(File.ReadAllBytes(Path.Combine(dir, "gland.jpg")), files[1].Contents);
             Assert.Empty(PhoneScreen.Errors);
         }
     }

@@ -148,9 +148,11 @@ namespace Telbevex.MobileMAUI.Views.Attachments
                     image = Microsoft.Maui.Graphics.Platform.PlatformImage.FromStream(sourceStream).Downsize(1680, true);
                 }
             }
-            catch (Exception)
+            catch (PlatformNotSupportedException)
             {
-                throw;
+                // no image processing on this platform: the photo is attached as taken
+                await this.AddFileResult(new List<FileResult> { photo });
+                return;
             }
 
             photo = new FileResult(Path.Combine(FileSystem.CacheDirectory, DateTime.Now.Ticks.ToString() + ".jpg"));
@@ -180,7 +182,7 @@ namespace Telbevex.MobileMAUI.Views.Attachments
                         cs.Contents = File.ReadAllBytes(current.FullPath);
                         cs.BlobSize = cs.Contents.Length;
                         cs.OriginalName = current.FileName;
-                        cs.FileExtension = "jpg";
+                        cs.FileExtension = Path.GetExtension(current.FileName);
                         this.Attachments.Add(new CarouselItemChangeSet_VM(this.parentPage_vm, cs));
                     }
                 }
