@@ -6,7 +6,6 @@ using Telbevex.MobileMAUI.Pages.DetailsActivity;
 using Telbevex.MobileMAUI.Views.Attachments;
 using Telbevex.MobileMAUI.Views.SubmitActivity;
 using Telbevex.Base.Objects;
-using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
 using Microsoft.Extensions.DependencyInjection;
 using Telbevex.MobileMAUI.Views.DetailsFlyout;
 using Xunit;
