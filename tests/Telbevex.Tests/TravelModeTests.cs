@@ -1,10 +1,15 @@
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.StandIn;
 using Microsoft.Maui.Storage;
 using Telbevex.MobileMAUI;
+using Telbevex.Base.Objects;
 using Telbevex.MobileMAUI.AppWorkflows;
+using Telbevex.MobileMAUI.Pages.DetailsActivity;
+using Telbevex.MobileMAUI.Views.SubmitActivity;
 using Telbevex.Server;
 using Telbevex.TrafficRouter.Base;
+using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
 using Xunit;
 
 namespace Telbevex.Tests
@@ -13,6 +18,12 @@ namespace Telbevex.Tests
     [Collection("app")]
     public class TravelModeTests
     {
+        static bool WaitUntil(Func<bool> done)
+        {
+            for (int i = 0; i < 1500 && !done(); i++) Thread.Sleep(20);
+            return done();
+        }
+
         static void OpenTab(string tab, string shows)
         {
             Assert.True(PhoneScreen.WaitFor("Electrical Crew TM", 30000), PhoneScreen.Text);
@@ -49,6 +60,13 @@ namespace Telbevex.Tests
             UiLoop.Invoke(() => Navigate.ActivityDetails(301));
             Assert.True(PhoneScreen.WaitFor("Ref: 301", 30000), PhoneScreen.Text);
             Assert.Contains("Inspect transformer T1", PhoneScreen.Text);
+            // A change set saved offline waits in the upload queue.
+            ActivityDetails2_VM page = null;
+            UiLoop.Invoke(() => page = (ActivityDetails2_VM)Shell.Current.CurrentPage.BindingContext);
+            UiLoop.Invoke(() => page.SaveChangeSet(new DestinationStatus_MAUI { destState = ActivityInstance.State.TM_DoneAndAwaitingCheckBy_TL }));
+            Assert.True(WaitUntil(() => app_.Uploader.Items.Count == 1), PhoneScreen.Text);
+            Thread.Sleep(6000); // the upload timer's first tick: offline, nothing goes
+            Assert.Equal(ChangeSetForMobile.UploadStatuses.Default, Assert.Single(app_.Uploader.Items).ItemStatus);
 
             // The hiking icon opens the travel mode options; the server back, ending travel mode signs in online.
             PhoneScreen.Tap("grid_TravelMode");
@@ -63,6 +81,9 @@ namespace Telbevex.Tests
             Assert.DoesNotContain("icon Hiking", PhoneScreen.Text);
             Assert.Equal("0", await SecureStorage.GetAsync(Module1.SecureStorage_TravelMode));
             Assert.Equal(PipelineBase.ConnMethods.API, app_.pipeTelbevex.ConnMethod);
+            OpenTab("Browse", "My activities");
+            var store = server.Services.GetRequiredService<Store>();
+            Assert.True(WaitUntil(() => (int?)store.Activities.Single(a => a.Id == 301).C == (int)ActivityInstance.State.TM_DoneAndAwaitingCheckBy_TL), "the queued change set is uploaded");
         }
 
         [Fact]
