@@ -39,7 +39,7 @@ namespace Telbevex.MobileMAUI
                 label_UploadQueueCount.Text = app.Uploader.Items.Count.ToString();
 
                 var NumberOfRunningItems = app.Uploader.Items.Where(x => x.ItemStatus == TrafficRouter.BaseSQLite.SQLiteModels.ChangeSetForMobile.UploadStatuses.Uploading).Count();
-                progress_Uploading.IsRunning = NumberOfRunningItems > 0;
+                progress_Uploading.IsVisible = progress_Uploading.IsRunning = NumberOfRunningItems > 0;
             }
             else
             {

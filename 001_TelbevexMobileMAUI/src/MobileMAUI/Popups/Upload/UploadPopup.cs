@@ -25,7 +25,7 @@ public class UploadPopup : PopupPage
         close.Clicked += async (s, e) => await ((Upload_VM)BindingContext).PopupCallback(GetType().Name + " close tapped");
 
         var stack = new VerticalStackLayout { Padding = new Thickness(10) };
-        foreach (var view in new View[] { queueCaption, queue, historyCaption, history, close })
+        foreach (var view in new View[] { new Label { Text = "Upload queue" }, queueCaption, queue, new Label { Text = "Upload history" }, historyCaption, history, close })
             stack.Children.Add(view);
         Content = new Border { Content = stack, Margin = new Thickness(20) };
     }

@@ -3,6 +3,7 @@ using Telbevex.Base.Objects;
 using Telbevex.MobileMAUI.Pages;
 using Telbevex.MobileMAUI.Views.Attachments;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
+using Telbevex.TrafficRouter.MobileAE;
 using Obj = Telbevex.Base.Objects.Obj;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -198,6 +199,11 @@ namespace Telbevex.MobileMAUI.Views.SubmitActivity
                 }
                 Task.Delay(100);
             }
+
+            // e-mail rows from the team's subscriptions
+            foreach (var sub in app.CurrentTeamOptions?.EmailSubs ?? new())
+                EmailRows.Add(new SubmitActivityEmailRow_VM(new DashboardAndTeamsEmailSetting { User = sub.Item1, EmailRel = sub.Item2 }));
+            IsEmailsVisible = EmailRows.Count > 0;
 
             vm_Attachments.ResetOnMainThread();
         }
