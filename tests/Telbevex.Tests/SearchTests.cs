@@ -69,7 +69,7 @@ namespace Telbevex.Tests
                 PhoneScreen.Tap("icon Cancel");
             }
             PhoneScreen.Tap("Previous Searches");
-            Assert.True(PhoneScreen.WaitFor("Previous values:"), PhoneScreen.Text);
+            Assert.True(PhoneScreen.WaitFor("[ yard ]"), PhoneScreen.Text); // the values come after the popup
             var offered = PhoneScreen.Text;
             Assert.True(offered.IndexOf("[ cable ]") < offered.IndexOf("[ yard ]"), offered);
             Assert.DoesNotContain("[ ab ]", offered);
