@@ -177,7 +177,7 @@ namespace Telbevex.Server
             return new() { Item1 = Info("SimObjectRelatedActivities", related.Count), Item2 = related };
         }
 
-        /// <summary>The asset with its connection points, reference files, connections, contents, place in the containment tree and layer.</summary>
+        /// <summary>The asset with its connection points, reference files, connections (a cable's: both ends' rows), contents, place in the containment tree and layer.</summary>
         Telbevex_Base_CompositeObjects_SimObjectWrapper Wrapper(SimObj simObj)
         {
             ItemDto Item(SimObj s, int depth, ItemDto child) => new ItemDto
@@ -193,7 +193,8 @@ namespace Telbevex.Server
             return new Telbevex_Base_CompositeObjects_SimObjectWrapper
             {
                 Obj = simObj.Obj, GeoCoords = simObj.GeoCoords, ConnPnts = simObj.ConnPnts.Select(X).ToList(), RefFiles = simObj.RefFiles.Select(X).ToList(),
-                Block = Block.Where(b => b.Component_id == simObj.Obj.Id).ToList(), Wiring = Wiring.Where(w => w.Component_id == simObj.Obj.Id).ToList(),
+                Block = Block.Where(b => (simObj.Obj.B == 10 ? b.Connector_id : b.Component_id) == simObj.Obj.Id).ToList(),
+                Wiring = Wiring.Where(w => (simObj.Obj.B == 10 ? w.Connector_id : w.Component_id) == simObj.Obj.Id).ToList(),
                 Relationships = new Telbevex_Base_Objects_Sim_Relationships
                 {
                     ContainedChildren = SimObjs.Where(s => s.Parent == simObj.Obj.Id).Select(s => s.Obj).ToList(),

@@ -76,6 +76,7 @@ namespace Telbevex.Server
             foreach (var x in s.SimObjs.Select(so => so.Obj))
             {
                 Fill(x.Id, x.SystemAtts);
+                Fill(x.Id, x.SummaryAtts);
                 x.B ??= 0; x.C ??= 0; x.E ??= 0; x.Project ??= 0;
             }
             foreach (var r in s.Rels) { r.RtB ??= 0; r.RtC ??= 0; r.Seq ??= 0; }
