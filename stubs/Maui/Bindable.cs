@@ -128,7 +128,7 @@ public class BindableObject : INotifyPropertyChanged
             values[p] = value;
             bindings.TryGetValue(p, out b);
         }
-        if (from == From.Local && b != null && b.EffectiveMode is BindingMode.OneWay or BindingMode.OneTime && p != BindingContextProperty) RemoveBinding(p);
+        if (from == From.Local && b != null && b.EffectiveMode is BindingMode.OneWay or BindingMode.OneTime) RemoveBinding(p);
         if (p == BindingContextProperty && from != From.Inherit) contextLocal = true;
         if (!Equals(old, value)) Changed(p, old, value);
         if (from != From.Binding && b != null && b.EffectiveMode is BindingMode.TwoWay or BindingMode.OneWayToSource) b.Push(value);
