@@ -753,9 +753,9 @@ namespace Telbevex.MobileMAUI.Pages.DetailsActivity
         {
 
             var vm_data = tabItem.vm_View as GeoCell_VM;
-            if (_afl != null && _afl.SimWrapper != null)
+            if (_simWrapper != null)
             {
-                vm_data.Refresh(_afl.Activity.D, _afl.SimWrapper.GeoCoords);
+                vm_data.Refresh(_afl?.Activity?.D ?? _simWrapper.Obj.D, _simWrapper.GeoCoords);
             }
 
         }

@@ -30,7 +30,7 @@ public class SimContainedChildren_VM : BaseView_VM
     {
         Items.Clear();
         var b = Context == Contexts.Components ? 9 : 10;
-        foreach (var xo in sw?.ConnPnts?.Where(x => x.B == b) ?? Enumerable.Empty<Telbevex.Base.External.XObj>())
+        foreach (var xo in sw?.Relationships?.ContainedChildren?.Where(x => x.B == b) ?? Enumerable.Empty<Telbevex.Base.External.XObj>())
             Items.Add(new CollItem_VM(parentPage_vm, BrowseContexts.Unknown, xo));
         IsValid = Items.Count > 0;
         Update_Busy_Status(false);
