@@ -18,10 +18,21 @@ namespace Telbevex.Tests
             var app = await AppSession.StartAsync();
             PhoneScreen.Tap("Electrical Crew TM");
             Assert.True(PhoneScreen.WaitFor("Browse", 30000), PhoneScreen.Text);
-            UiLoop.Invoke(() => Navigate.ActivityDetails_XObj(id));
-            Assert.True(PhoneScreen.WaitFor("==== " + name, 30000), PhoneScreen.Text);
-            for (bool busy = true; busy; Thread.Sleep(20)) UiLoop.Invoke(() => busy = Page().IsBusy || Page().TabPages.Count == 0);
+            Open(id, name);
             return app;
+        }
+
+        static void Open(int id, string name)
+        {
+            UiLoop.Invoke(() => Navigate.ActivityDetails_XObj(id));
+            Loaded(id, name);
+        }
+
+        /// <summary>Waits until the page shows the asset with its tabs.</summary>
+        static void Loaded(int id, string name)
+        {
+            Assert.True(PhoneScreen.WaitFor("==== " + name, 30000), PhoneScreen.Text);
+            for (bool busy = true; busy; Thread.Sleep(20)) UiLoop.Invoke(() => busy = Page()._xo_id != id || Page().IsBusy || Page().TabPages.Count == 0);
         }
 
         /// <summary>Selects the tab from the page's side menu items (as a tap on its menu entry does) and answers the screen once it shows text.</summary>
@@ -37,7 +48,16 @@ namespace Telbevex.Tests
         [Fact]
         public async Task AComponentShowsItsSummaryDataFilesRelationshipsConnectionsAndActivities()
         {
-            await using var app = await OpenAsset(503, "Switchgear SG-2");
+            await using var app = await AppSession.StartAsync();
+            PhoneScreen.Tap("Electrical Crew TM");
+            Assert.True(PhoneScreen.WaitFor("[ Raise ]", 30000), PhoneScreen.Text);
+            PhoneScreen.Tap("Search");
+            PhoneScreen.Type("Enter", "yard");
+            PhoneScreen.Tap("Begin Search");
+            Assert.True(PhoneScreen.WaitFor("Search Complete 'yard'"), PhoneScreen.Text);
+            PhoneScreen.Tap("Components");
+            PhoneScreen.Tap("Switchgear SG-2");
+            Loaded(503, "Switchgear SG-2");
             Assert.Contains("51.5069,-0.1281,11", PhoneScreen.Text);
             var summary = Tab("Summary", "Source id");
             foreach (var s in new[] { "field: [Switchgear SG-2]", "field: [503]", "field: [South Yard]", "field: [Component]" })
@@ -55,6 +75,29 @@ namespace Telbevex.Tests
             Tab("Related Activities", "[ Replace breaker CB-4");
             Assert.DoesNotContain("Inspect transformer T1", PhoneScreen.Text);
             Assert.DoesNotContain(Tabs(), t => t.StartsWith("Contained"));
+            Assert.Empty(PhoneScreen.Errors);
+        }
+
+        [Fact]
+        public async Task ACableShowsTheComponentsItJoinsAndASavedLayoutItsContents()
+        {
+            await using var app = await OpenAsset(502, "Cable C-12");
+            var summary = Tab("Summary", "Connected Between");
+            Assert.Contains("[ Transformer T1 ]\n  and\n  [ Switchgear SG-2 ]", summary);
+            Assert.Contains("4 x 240 mm2", Tab("Data", "Cores"));
+            var conns = Tab("Connections", "Block Connections");
+            Assert.Contains("Switchgear SG-2  * Cable C-12", conns);
+            Assert.Contains("Cable C-12  Transformer T1", conns);
+            Tab("Related Activities", "[ Pull cable C-12");
+            Assert.DoesNotContain(Tabs(), t => t.StartsWith("Contained"));
+
+            Open(500, "Harbour Substation Layout");
+            Assert.DoesNotContain("Connections", Tabs());
+            var components = Tab("Contained Components", "Switchgear SG-2");
+            Assert.Contains("Transformer T1", components);
+            Assert.DoesNotContain("Cable C-12", components);
+            var connectors = Tab("Contained Connectors", "Cable C-12");
+            Assert.DoesNotContain("Transformer T1", connectors);
             Assert.Empty(PhoneScreen.Errors);
         }
     }
