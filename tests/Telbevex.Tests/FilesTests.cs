@@ -1,0 +1,100 @@
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.StandIn;
+using Microsoft.Maui.Storage;
+using Telbevex.MobileMAUI.AppWorkflows;
+using Telbevex.MobileMAUI.Pages.DetailsActivity;
+using Telbevex.MobileMAUI.Views.Attachments;
+using Telbevex.MobileMAUI.Views.SubmitActivity;
+using Telbevex.Base.Objects;
+using Microsoft.Extensions.DependencyInjection;
+using Telbevex.MobileMAUI.Views.DetailsFlyout;
+using Xunit;
+
+namespace Telbevex.Tests
+{
+    /// <summary>An activity's files: opened and shared from the attachments carousels through the file popup; added to the change set and submitted.</summary>
+    [Collection("app")]
+    public class FilesTests
+    {
+        static ActivityDetails2_VM Page() { ActivityDetails2_VM vm = null; UiLoop.Invoke(() => vm = (ActivityDetails2_VM)Shell.Current.CurrentPage.BindingContext); return vm; }
+
+        static async Task<AppSession> OpenActivity301()
+        {
+            var app = await AppSession.StartAsync();
+            PhoneScreen.Tap("Electrical Crew TM");
+            Assert.True(PhoneScreen.WaitFor("Browse", 30000), PhoneScreen.Text);
+            UiLoop.Invoke(() => Navigate.ActivityDetails(301));
+            Assert.True(PhoneScreen.WaitFor("Ref: 301", 30000), PhoneScreen.Text);
+            return app;
+        }
+
+        static void ShowTab(string text)
+        {
+            while (true)
+            {
+                string tab = null;
+                UiLoop.Invoke(() => tab = Page().SelectedTabText);
+                if (tab == text) return;
+                PhoneScreen.Tap("Next");
+                for (bool busy = true; busy; Thread.Sleep(20)) UiLoop.Invoke(() => busy = Page().IsBusy);
+            }
+        }
+
+        static void WaitUntil(Func<bool> done, string why)
+        {
+            for (int i = 0; i < 500 && !done(); i++) Thread.Sleep(20);
+            Assert.True(done(), why + "\n" + PhoneScreen.Text);
+        }
+
+        /// <summary>Taps the carousel item, then the popup's button; the device was handed the file, kept in the cache folder (unzipped when compressed).</summary>
+        static void OpenFromCarousel(string item, string button, string device, int fileId, string contents)
+        {
+            Assert.True(PhoneScreen.WaitFor($"[ {item} ]", 30000), PhoneScreen.Text);
+            PhoneScreen.Tap(item);
+            Assert.True(PhoneScreen.WaitFor("File Options"), PhoneScreen.Text);
+            PhoneScreen.Tap(button);
+            var path = Path.Combine(FileSystem.CacheDirectory, $"30_{fileId}.txt");
+            WaitUntil(() => DeviceStandIn.Opened.Any(o => o.StartsWith($"{device}: {path}")), device);
+            Assert.Equal(contents, File.ReadAllText(path));
+            WaitUntil(() => !PhoneScreen.Text.Contains("File Options"), "popup closed");
+        }
+
+        [Fact]
+        public async Task OpeningAFileFromACarouselPutsItsBytesInTheCache()
+        {
+            await using var app = await OpenActivity301();
+            ShowTab("Change Log");
+            OpenFromCarousel("inspection-notes.txt 175 B", "Open", "open file", 602, "Oil level 72.5; no leaks found on T1.");
+            ShowTab("Reference Materials");
+            OpenFromCarousel("T1-datasheet.txt 45 B", "Share", "share file", 603, "Transformer T1 datasheet: 11kV/400V, 1000kVA.");
+            Assert.Empty(PhoneScreen.Errors);
+        }
+
+        [Fact]
+        public async Task AddedFilesGoWithTheSubmit()
+        {
+            await using var app = await OpenActivity301();
+            var dir = Directory.CreateTempSubdirectory("telbevex-pick-").FullName;
+            File.WriteAllText(Path.Combine(dir, "site-notes.txt"), "Gland replaced.");
+            File.WriteAllBytes(Path.Combine(dir, "gland.jpg"), new byte[] { 0xFF, 0xD8 }.Concat(new byte[40]).Concat(new byte[] { 0xFF, 0xD9 }).ToArray());
+            AttachmentsCarousel_VM added = null;
+            UiLoop.Invoke(() => added = Page().TabPages.Select(t => ((DetailsTabItem_VM)t).vm_View).OfType<SubmitActivity_VM>().Single().vm_Attachments);
+            Assert.Equal("", PhoneScreen.Do("pick " + Path.Combine(dir, "site-notes.txt")));
+            UiLoop.Invoke(() => added.AttachFile());
+            Assert.Equal("", PhoneScreen.Do("pick " + Path.Combine(dir, "gland.jpg")));
+            UiLoop.Invoke(() => added.TakePhoto());
+            WaitUntil(() => added.Attachments.Count == 2 && !added.IsBusy, "two files added");
+            UiLoop.Invoke(() => ((CarouselItemChangeSet_VM)added.Attachments[0]).OpenFile());
+            WaitUntil(() => DeviceStandIn.Opened.Contains($"open file: {Path.Combine(FileSystem.CacheDirectory, "site-notes.txt")} (15 bytes)"), "added file opened");
+            UiLoop.Invoke(() => Page().SaveChangeSet(new DestinationStatus_MAUI { destState = ActivityInstance.State.TM_DoneAndAwaitingCheckBy_TL }));
+            var store = app.Server.Services.GetRequiredService<Telbevex.Server.Store>();
+            WaitUntil(() => store.Activities.Single(a => a.Id == 301).UserDrivenEvents.Any(u => u.Files?.Count == 2), "uploaded");
+            var files = store.Activities.Single(a => a.Id == 301).UserDrivenEvents.Last().Files.Select(f => store.Files.Single(x => x.Id == f.Id)).ToList();
+            Assert.Equal(new[] { "site-notes.txt", "gland.jpg" }, files.Select(f => f.D));
+            Assert.Equal(new[] { ".txt", ".jpg" }, files.Select(f => f.SystemAtts.Single(a => a.Id == 1104).DataRec.V));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(dir, "site-notes.txt")), files[0].Contents);
+            Assert.Equal(File.ReadAllBytes(Path.Combine(dir, "gland.jpg")), files[1].Contents);
+            Assert.Empty(PhoneScreen.Errors);
+        }
+    }
+}
