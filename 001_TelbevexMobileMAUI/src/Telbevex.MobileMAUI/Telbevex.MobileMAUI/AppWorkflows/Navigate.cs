@@ -55,7 +55,8 @@ namespace Telbevex.MobileMAUI.AppWorkflows
                 if (MainThread.IsMainThread) { callingVM.ResetOnMainThread(); } else { MainThread.BeginInvokeOnMainThread(callingVM.ResetOnMainThread); }
             }
 
-            NavStack.Push(page);
+            if (NavStack.Count == 0 || NavStack.Peek().GetNavString() != page.GetNavString()) // the same page again (a search's single hit opened, then tapped) is one step back
+                NavStack.Push(page);
             await Microsoft.Maui.Controls.Shell.Current.GoToAsync(page.GetNavString());
 
             var appShell = (Microsoft.Maui.Controls.Shell.Current as AppShell);
