@@ -1,5 +1,5 @@
 // Starts the Telbevex app as Android would: MainApplication creates the app, MainActivity is created with the launch
-// intent (an ae:// link when one is given), then the phone's screen is shown on the console and read commands from it.
+// intent (an ae:// link when one is given; `link <url>` at the prompt hands one to OnNewIntent), then the phone's screen is shown on the console and read commands from it.
 // Settings: --appdata <folder> or TELBEVEX_APPDATA (the app's data folder), --api <address> or TELBEVEX_API (the master server).
 using Android.App;
 using Android.Content;
@@ -33,4 +33,6 @@ PhoneScreen.Run(() =>
         Intent = link != null ? new Intent(Intent.ActionView, Android.Net.Uri.Parse(link)) : new Intent(Intent.ActionMain)
     };
     new Instrumentation().CallActivityOnCreate(activity, null);
+    // a link typed at the prompt ("link ae://...") reaches the running activity as Android hands it: OnNewIntent
+    PhoneScreen.Commands["link"] = url => new Instrumentation().CallActivityOnNewIntent(activity, new Intent(Intent.ActionView, Android.Net.Uri.Parse(url)));
 });

@@ -71,6 +71,7 @@ public class MainActivity : MauiAppCompatActivity
                     switch (lnk.context)
                     {               
                         case AELink.Contexts.ActivityDetails: // the id will be an actid
+                        case AELink.Contexts.edit:
                             await Navigate.ActivityDetails(lnk.id);
                             break;
 

@@ -25,6 +25,7 @@ namespace Telbevex.Base
 			ExternalObjectDetails = 2,
 			Search = 3,
 			RaiseAdhoc = 4,
+			edit = Unspecified,
 			xobj_view = ExternalObjectDetails,
 			search = Search,
 			adhoc = RaiseAdhoc,
@@ -40,7 +41,7 @@ namespace Telbevex.Base
 			this.id = int.Parse(parts[3]);
 
 			if (parts.Length > 4)
-				this.context = (Contexts)int.Parse(parts[4]);
+				this.context = Enum.Parse<Contexts>(parts[4]);
 
 			if (parts.Length > 5)
 				this.stringparam = parts[5];
