@@ -14,7 +14,7 @@ namespace Telbevex.Tests
     [CollectionDefinition("app", DisableParallelization = true)]
     public class AppCollection { }
 
-    /// <summary>The server replacement and the app, started as the example program starts them (a link may be handed at launch).</summary>
+    /// <summary>The server replacement and the app, started as the example program starts them (a link may be handed at launch, and later by the command `link <url>`).</summary>
     public sealed class AppSession : IAsyncDisposable
     {
         public WebApplication Server { get; private set; }
@@ -32,7 +32,9 @@ namespace Telbevex.Tests
                 SecureStorage.SetAsync(Module1.SecureStorage_MSALpreviousSignInName, "field.user@telbevex.test").Wait();
                 new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer).OnCreate();
                 var intent = link == null ? new Intent(Intent.ActionMain) : new Intent(Intent.ActionView, Android.Net.Uri.Parse(link));
-                new Instrumentation().CallActivityOnCreate(new MainActivity { Intent = intent }, null);
+                var activity = new MainActivity { Intent = intent };
+                new Instrumentation().CallActivityOnCreate(activity, null);
+                PhoneScreen.Commands["link"] = url => new Instrumentation().CallActivityOnNewIntent(activity, new Intent(Intent.ActionView, Android.Net.Uri.Parse(url)));
             });
             if (signedIn) Assert.True(PhoneScreen.WaitFor("Electrical Crew", 30000), PhoneScreen.Text);
             return s;
