@@ -28,6 +28,7 @@ public static class TeamOptionsFunctions
                 {
                     var b_recip_rel = (Base.Rel.Rel_Email_Parent_User)S2B_Rel.Go(m_recip);
                     var b_recip_item = (Base.Objects.User)await ObjFunctions.GetAsync(db, m_recip.idC);
+                    await ObjFunctions.GetDataValuesForObj(db, b_recip_item);
                     resultsB.EmailSubs.Add(new(b_recip_item, b_recip_rel));
                 }
             }
@@ -73,6 +74,9 @@ public static class TeamOptionsFunctions
                 {
                     var mReff = S2B_Rel.GoReverse(tuple2.Item2);
                     await db.InsertAsync(mReff);
+                    // the recipient and its e-mail, for travel mode
+                    await ObjFunctions.CreateOrUpdateAsync(db, tuple2.Item1);
+                    await DataAttFunctions.CreateOrUpdateOrDeleteAsync(db, tuple2.Item1?.SystemAtts, tuple2.Item1?.id ?? 0, DataAtt.Category.System);
                 }
             }
         }
