@@ -6,7 +6,6 @@ using Telbevex.MobileMAUI;
 using Telbevex.Base.Objects;
 using Telbevex.MobileMAUI.AppWorkflows;
 using Telbevex.MobileMAUI.Pages.DetailsActivity;
-using Telbevex.MobileMAUI.Views.SubmitActivity;
 using Telbevex.Server;
 using Telbevex.TrafficRouter.Base;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
@@ -22,6 +21,17 @@ namespace Telbevex.Tests
         {
             for (int i = 0; i < 1500 && !done(); i++) Thread.Sleep(20);
             return done();
+        }
+
+        /// <summary>Taps Next until the activity page shows the tab (each tap waits until the page has loaded it).</summary>
+        static void NextUntil(string tab)
+        {
+            ActivityDetails2_VM page() { ActivityDetails2_VM vm = null; UiLoop.Invoke(() => vm = (ActivityDetails2_VM)Shell.Current.CurrentPage.BindingContext); return vm; }
+            for (string t = null; t != tab; UiLoop.Invoke(() => t = page().SelectedTabText))
+            {
+                PhoneScreen.Tap("Next");
+                for (bool busy = true; busy; Thread.Sleep(20)) UiLoop.Invoke(() => busy = page().IsBusy);
+            }
         }
 
         static void OpenTab(string tab, string shows)
@@ -42,7 +52,7 @@ namespace Telbevex.Tests
             Assert.True(PhoneScreen.WaitFor("Success!", 60000), PhoneScreen.Text);
             PhoneScreen.Tap("Ok");
             Assert.True(PhoneScreen.WaitFor("Last sync'd a total of 2 activities"), PhoneScreen.Text);
-            Assert.Equal(3, Directory.GetFiles(FileSystem.CacheDirectory, "30_60?.*").Length); // the activities' files
+            Assert.All(new[] { 601, 602, 603 }, id => Assert.Single(Directory.GetFiles(FileSystem.CacheDirectory, $"30_{id}.*"))); // the files of the activities and their asset
 
             // Offline: the sign-in, the team list, the dashboard and the tree come from the device.
             await app.Server.StopAsync();
@@ -60,11 +70,12 @@ namespace Telbevex.Tests
             UiLoop.Invoke(() => Navigate.ActivityDetails(301));
             Assert.True(PhoneScreen.WaitFor("Ref: 301", 30000), PhoneScreen.Text);
             Assert.Contains("Inspect transformer T1", PhoneScreen.Text);
-            // A change set saved offline waits in the upload queue.
-            ActivityDetails2_VM page = null;
-            UiLoop.Invoke(() => page = (ActivityDetails2_VM)Shell.Current.CurrentPage.BindingContext);
-            UiLoop.Invoke(() => page.SaveChangeSet(new DestinationStatus_MAUI { destState = ActivityInstance.State.TM_DoneAndAwaitingCheckBy_TL }));
-            Assert.True(WaitUntil(() => app_.Uploader.Items.Count == 1), PhoneScreen.Text);
+            // A submit offline waits in the upload queue.
+            NextUntil("Finalise");
+            Assert.Contains("[x]  lead.user@telbevex.test", PhoneScreen.Text);
+            PhoneScreen.Type("Comments", "Checked while away");
+            PhoneScreen.Tap("Submit");
+            Assert.True(PhoneScreen.WaitFor("[ icon Cloud_upload ]  1", 10000) && PhoneScreen.WaitFor("My activities", 10000), PhoneScreen.Text);
             Thread.Sleep(6000); // the upload timer's first tick: offline, nothing goes
             Assert.Equal(ChangeSetForMobile.UploadStatuses.Default, Assert.Single(app_.Uploader.Items).ItemStatus);
 
@@ -83,7 +94,10 @@ namespace Telbevex.Tests
             Assert.Equal(PipelineBase.ConnMethods.API, app_.pipeTelbevex.ConnMethod);
             OpenTab("Browse", "My activities");
             var store = server.Services.GetRequiredService<Store>();
-            Assert.True(WaitUntil(() => (int?)store.Activities.Single(a => a.Id == 301).C == (int)ActivityInstance.State.TM_DoneAndAwaitingCheckBy_TL), "the queued change set is uploaded");
+            Assert.True(WaitUntil(() => !PhoneScreen.Text.Contains("Cloud_upload")), PhoneScreen.Text); // the queued change set is uploaded
+            var activity = store.Activities.Single(a => a.Id == 301);
+            Assert.Equal(ActivityInstance.State.TM_DoneAndAwaitingCheckBy_TL, (ActivityInstance.State)(int)activity.C);
+            Assert.Equal("Checked while away", activity.UserDrivenEvents.Last().SystemAtts.Single(a => a.Id == 1121).DataRec.V);
         }
 
         [Fact]
