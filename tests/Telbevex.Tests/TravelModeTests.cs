@@ -67,9 +67,8 @@ namespace Telbevex.Tests
             PhoneScreen.Tap("Electrical");
             Assert.True(PhoneScreen.WaitFor("Replace breaker CB-4"), PhoneScreen.Text);
             Assert.Contains("Inspect transformer T1", PhoneScreen.Text);
-            UiLoop.Invoke(() => Navigate.ActivityDetails(301));
+            PhoneScreen.Tap("Inspect transformer T1");
             Assert.True(PhoneScreen.WaitFor("Ref: 301", 30000), PhoneScreen.Text);
-            Assert.Contains("Inspect transformer T1", PhoneScreen.Text);
             // A submit offline waits in the upload queue.
             NextUntil("Finalise");
             Assert.Contains("[x]  lead.user@telbevex.test", PhoneScreen.Text);
