@@ -56,8 +56,10 @@ namespace Microsoft.Maui.Controls
 
     public class Grid : Layout
     {
+        public Grid() => ColumnDefinitions = new();
         public RowDefinitionCollection RowDefinitions { get; set; } = new();
-        public ColumnDefinitionCollection ColumnDefinitions { get; set; } = new();
+        public static readonly BindableProperty ColumnDefinitionsProperty = P<Grid>(nameof(ColumnDefinitions), typeof(ColumnDefinitionCollection));
+        public ColumnDefinitionCollection ColumnDefinitions { get => (ColumnDefinitionCollection)GetValue(ColumnDefinitionsProperty); set => SetValue(ColumnDefinitionsProperty, value); }
         public double RowSpacing { get; set; }
         public double ColumnSpacing { get; set; }
         public static readonly BindableProperty RowProperty = BindableProperty.CreateAttached("Row", typeof(int), typeof(Grid), 0);
