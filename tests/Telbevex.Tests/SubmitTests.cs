@@ -18,9 +18,9 @@ namespace Telbevex.Tests
     [Collection("app")]
     public class SubmitTests
     {
-        static App App() { App app = null; UiLoop.Invoke(() => app = (App)Application.Current); return app; }
+        internal static App App() { App app = null; UiLoop.Invoke(() => app = (App)Application.Current); return app; }
 
-        static ActivityDetails2_VM Page() { ActivityDetails2_VM vm = null; UiLoop.Invoke(() => vm = (ActivityDetails2_VM)Shell.Current.CurrentPage.BindingContext); return vm; }
+        internal static ActivityDetails2_VM Page() { ActivityDetails2_VM vm = null; UiLoop.Invoke(() => vm = (ActivityDetails2_VM)Shell.Current.CurrentPage.BindingContext); return vm; }
 
         static void OpenActivity(int id)
         {
@@ -29,7 +29,7 @@ namespace Telbevex.Tests
         }
 
         /// <summary>Taps Next until the tab shows (each tap waits until the page has loaded its tab).</summary>
-        static void NextUntil(string tab)
+        internal static void NextUntil(string tab)
         {
             for (string t = null; t != tab; UiLoop.Invoke(() => t = Page().SelectedTabText))
             {
@@ -38,7 +38,7 @@ namespace Telbevex.Tests
             }
         }
 
-        static bool Until(Func<bool> done, int ms = 20000)
+        internal static bool Until(Func<bool> done, int ms = 20000)
         {
             var end = DateTime.UtcNow.AddMilliseconds(ms);
             while (!done() && DateTime.UtcNow < end) Thread.Sleep(50);
