@@ -67,7 +67,7 @@ namespace Telbevex.Tests
             PhoneScreen.Tap("Electrical");
             Assert.True(PhoneScreen.WaitFor("Replace breaker CB-4"), PhoneScreen.Text);
             Assert.Contains("Inspect transformer T1", PhoneScreen.Text);
-            PhoneScreen.Tap("Inspect transformer T1");
+            PhoneScreen.Do("link ae://30/301/edit"); // the tree opens no activity: a link does, from the device's copy
             Assert.True(PhoneScreen.WaitFor("Ref: 301", 30000), PhoneScreen.Text);
             // A submit offline waits in the upload queue.
             NextUntil("Finalise");

@@ -7,13 +7,11 @@ namespace Telbevex.MobileMAUI.Views.PivotTop
             InitializeComponent();
         }
 
-        /// <summary>A node with children expands, loading them through the list's command (mine or the team's); tapped again it folds.
-        /// An activity opens its page.</summary>
-        private async void Node_Tapped(object sender, TappedEventArgs e)
+        /// <summary>A node with children expands, loading them through the list's command (mine or the team's); tapped again it folds.</summary>
+        private void Node_Tapped(object sender, TappedEventArgs e)
         {
             var node = (PivotNode_VM)((BindableObject)sender).BindingContext;
             var vm = (PivotTop_VM)BindingContext;
-            if (node.n.Obj is Telbevex.Base.Objects.ActivityInstance ai) await AppWorkflows.Navigate.ActivityDetails(ai.id);
             if (node.IsLeaf) return;
             node.IsExpanded = !node.IsExpanded;
             if (node.IsExpanded)
