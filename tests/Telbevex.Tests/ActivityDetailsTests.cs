@@ -1,3 +1,4 @@
+using static Telbevex.Tests.AppSession;
 using System.Reflection;
 using Microsoft.Maui.Controls;
 using Telbevex.Base.CompositeObjects;
@@ -14,35 +15,14 @@ namespace Telbevex.Tests
     [Collection("app")]
     public class ActivityDetailsTests
     {
-        static async Task<AppSession> OpenActivity(int id)
-        {
-            var app = await AppSession.StartAsync();
-            PhoneScreen.Tap("Electrical Crew TM");
-            Assert.True(PhoneScreen.WaitFor("Browse", 30000), PhoneScreen.Text);
-            UiLoop.Invoke(() => Navigate.ActivityDetails(id));
-            Assert.True(PhoneScreen.WaitFor("Ref: " + id, 30000), PhoneScreen.Text);
-            return app;
-        }
-
-        static ActivityDetails2_VM Page() { ActivityDetails2_VM vm = null; UiLoop.Invoke(() => vm = (ActivityDetails2_VM)Shell.Current.CurrentPage.BindingContext); return vm; }
-
-        /// <summary>Taps, then waits until the page has loaded the tab.</summary>
-        static void TapAndLoad(string button)
-        {
-            PhoneScreen.Tap(button);
-            for (bool busy = true; busy; Thread.Sleep(20)) UiLoop.Invoke(() => busy = Page().IsBusy);
-        }
-
-        static string SelectedTab() { string t = null; UiLoop.Invoke(() => t = Page().SelectedTabText); return t; }
-
         [Fact]
         public async Task OpeningAnActivityShowsItsSummaryAndChangeLog()
         {
-            await using var app = await OpenActivity(301);
+            await using var app = await AppSession.StartOnActivityAsync(301);
             var summary = PhoneScreen.Text;
             foreach (var s in new[] { "Inspect transformer T1", "Summary", "Assigned", "Last Modified", "Execution:  Electrical Crew", "Final Approval:  Project Control", "Field User (field.user@telbevex.test)" })
                 Assert.Contains(s, summary);
-            while (SelectedTab() != "Change Log") TapAndLoad("Next");
+            NextUntil("Change Log");
             Assert.True(PhoneScreen.WaitFor("Notes from the last visit attached."), PhoneScreen.Text);
             Assert.Contains("Lead User", PhoneScreen.Text);
         }
@@ -50,7 +30,7 @@ namespace Telbevex.Tests
         [Fact]
         public async Task NextAndPreviousFollowTheTabOrder()
         {
-            await using var app = await OpenActivity(301);
+            await using var app = await AppSession.StartOnActivityAsync(301);
             List<string> tabs = null;
             UiLoop.Invoke(() => tabs = Page().TabPages.Select(t => t.Text).ToList());
             Assert.Equal(new[] { "Summary", "...", "Change Log", "Location" }, tabs.Take(4));
@@ -70,7 +50,7 @@ namespace Telbevex.Tests
         [Fact]
         public async Task EachKindOfCellTakesItsValueThroughTheCarousel()
         {
-            await using var app = await OpenActivity(301);
+            await using var app = await AppSession.StartOnActivityAsync(301);
             TapAndLoad("Next");
             Assert.Contains("< 1/1 >", PhoneScreen.Text);
             PhoneScreen.Type("Area", "South Yard");
@@ -104,7 +84,7 @@ namespace Telbevex.Tests
         [Fact]
         public async Task NumericCellsTakeNumbersOnly()
         {
-            await using var app = await OpenActivity(301);
+            await using var app = await AppSession.StartOnActivityAsync(301);
             TapAndLoad("Next");
             PhoneScreen.Type("Oil level (%)", "full");
             Assert.Contains("Oil level (%): [full] (invalid)", PhoneScreen.Text);
@@ -117,7 +97,7 @@ namespace Telbevex.Tests
         [Fact]
         public async Task OnlyTheCurrentTeamSignsOff()
         {
-            await using var app = await OpenActivity(302);
+            await using var app = await AppSession.StartOnActivityAsync(302);
             UiLoop.Invoke(() =>
             {
                 var afl = Page().afl;

@@ -2,9 +2,12 @@ using Android.App;
 using Android.Content;
 using Android.Runtime;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.Maui.Controls;
 using Microsoft.Maui.StandIn;
 using Microsoft.Maui.Storage;
 using Telbevex.MobileMAUI;
+using Telbevex.MobileMAUI.AppWorkflows;
+using Telbevex.MobileMAUI.Pages.DetailsActivity;
 using Telbevex.Server;
 using Xunit;
 
@@ -38,6 +41,49 @@ namespace Telbevex.Tests
             });
             if (signedIn) Assert.True(PhoneScreen.WaitFor("Electrical Crew", 30000), PhoneScreen.Text);
             return s;
+        }
+
+        /// <summary>The app started with its team open and the activity's page shown.</summary>
+        public static async Task<AppSession> StartOnActivityAsync(int id)
+        {
+            var app = await StartAsync();
+            PhoneScreen.Tap("Electrical Crew TM");
+            Assert.True(PhoneScreen.WaitFor("Browse", 30000), PhoneScreen.Text);
+            OpenActivity(id);
+            return app;
+        }
+
+        public static void OpenActivity(int id)
+        {
+            UiLoop.Invoke(() => Navigate.ActivityDetails(id));
+            Assert.True(PhoneScreen.WaitFor("Ref: " + id, 30000), PhoneScreen.Text);
+        }
+
+        public static App App() { App app = null; UiLoop.Invoke(() => app = (App)Microsoft.Maui.Controls.Application.Current); return app; }
+
+        /// <summary>The shown activity page's view model.</summary>
+        public static ActivityDetails2_VM Page() { ActivityDetails2_VM vm = null; UiLoop.Invoke(() => vm = (ActivityDetails2_VM)Shell.Current.CurrentPage.BindingContext); return vm; }
+
+        /// <summary>Taps, then waits until the page has loaded the tab.</summary>
+        public static void TapAndLoad(string button)
+        {
+            PhoneScreen.Tap(button);
+            for (bool busy = true; busy; Thread.Sleep(20)) UiLoop.Invoke(() => busy = Page().IsBusy);
+        }
+
+        public static string SelectedTab() { string t = null; UiLoop.Invoke(() => t = Page().SelectedTabText); return t; }
+
+        /// <summary>Taps Next until the activity page shows the tab.</summary>
+        public static void NextUntil(string tab)
+        {
+            while (SelectedTab() != tab) TapAndLoad("Next");
+        }
+
+        public static bool Until(Func<bool> done, int ms = 20000)
+        {
+            var end = DateTime.UtcNow.AddMilliseconds(ms);
+            while (!done() && DateTime.UtcNow < end) Thread.Sleep(50);
+            return done();
         }
 
         public async ValueTask DisposeAsync()

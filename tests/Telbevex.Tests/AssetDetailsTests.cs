@@ -1,3 +1,4 @@
+using static Telbevex.Tests.AppSession;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.StandIn;
 using Telbevex.MobileMAUI.AppWorkflows;
@@ -11,8 +12,6 @@ namespace Telbevex.Tests
     [Collection("app")]
     public class AssetDetailsTests
     {
-        static ActivityDetails2_VM Page() { ActivityDetails2_VM vm = null; UiLoop.Invoke(() => vm = (ActivityDetails2_VM)Shell.Current.CurrentPage.BindingContext); return vm; }
-
         static async Task<AppSession> OpenAsset(int id, string name)
         {
             var app = await AppSession.StartAsync();

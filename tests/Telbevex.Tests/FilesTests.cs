@@ -1,3 +1,4 @@
+using static Telbevex.Tests.AppSession;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.StandIn;
 using Microsoft.Maui.Storage;
@@ -16,35 +17,7 @@ namespace Telbevex.Tests
     [Collection("app")]
     public class FilesTests
     {
-        static ActivityDetails2_VM Page() { ActivityDetails2_VM vm = null; UiLoop.Invoke(() => vm = (ActivityDetails2_VM)Shell.Current.CurrentPage.BindingContext); return vm; }
-
-        static async Task<AppSession> OpenActivity301()
-        {
-            var app = await AppSession.StartAsync();
-            PhoneScreen.Tap("Electrical Crew TM");
-            Assert.True(PhoneScreen.WaitFor("Browse", 30000), PhoneScreen.Text);
-            UiLoop.Invoke(() => Navigate.ActivityDetails(301));
-            Assert.True(PhoneScreen.WaitFor("Ref: 301", 30000), PhoneScreen.Text);
-            return app;
-        }
-
-        static void ShowTab(string text)
-        {
-            while (true)
-            {
-                string tab = null;
-                UiLoop.Invoke(() => tab = Page().SelectedTabText);
-                if (tab == text) return;
-                PhoneScreen.Tap("Next");
-                for (bool busy = true; busy; Thread.Sleep(20)) UiLoop.Invoke(() => busy = Page().IsBusy);
-            }
-        }
-
-        static void WaitUntil(Func<bool> done, string why)
-        {
-            for (int i = 0; i < 500 && !done(); i++) Thread.Sleep(20);
-            Assert.True(done(), why + "\n" + PhoneScreen.Text);
-        }
+        static void WaitUntil(Func<bool> done, string why) => Assert.True(Until(done, 10000), why + "\n" + PhoneScreen.Text);
 
         /// <summary>Taps the carousel item, then the popup's button; the device was handed the file, kept in the cache folder (unzipped when compressed).</summary>
         static void OpenFromCarousel(string item, string button, string device, int fileId, string contents)
@@ -62,10 +35,10 @@ namespace Telbevex.Tests
         [Fact]
         public async Task OpeningAFileFromACarouselPutsItsBytesInTheCache()
         {
-            await using var app = await OpenActivity301();
-            ShowTab("Change Log");
+            await using var app = await AppSession.StartOnActivityAsync(301);
+            NextUntil("Change Log");
             OpenFromCarousel("inspection-notes.txt 175 B", "Open", "open file", 602, "Oil level 72.5; no leaks found on T1.");
-            ShowTab("Reference Materials");
+            NextUntil("Reference Materials");
             OpenFromCarousel("T1-datasheet.txt 45 B", "Share", "share file", 603, "Transformer T1 datasheet: 11kV/400V, 1000kVA.");
             Assert.Empty(PhoneScreen.Errors);
         }
@@ -73,11 +46,11 @@ namespace Telbevex.Tests
         [Fact]
         public async Task AddedFilesGoWithTheSubmit()
         {
-            await using var app = await OpenActivity301();
+            await using var app = await AppSession.StartOnActivityAsync(301);
             var dir = Directory.CreateTempSubdirectory("telbevex-pick-").FullName;
             File.WriteAllText(Path.Combine(dir, "site-notes.txt"), "Gland replaced.");
             File.WriteAllBytes(Path.Combine(dir, "gland.jpg"), new byte[] { 0xFF, 0xD8 }.Concat(new byte[40]).Concat(new byte[] { 0xFF, 0xD9 }).ToArray());
-            ShowTab("Finalise");
+            NextUntil("Finalise");
             AttachmentsCarousel_VM added = null;
             UiLoop.Invoke(() => added = Page().TabPages.Select(t => ((DetailsTabItem_VM)t).vm_View).OfType<SubmitActivity_VM>().Single().vm_Attachments);
             Assert.Equal("", PhoneScreen.Do("pick " + Path.Combine(dir, "site-notes.txt")));

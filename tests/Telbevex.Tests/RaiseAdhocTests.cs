@@ -1,3 +1,4 @@
+using static Telbevex.Tests.AppSession;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.StandIn;
 using Telbevex.Base.Objects;

@@ -1,3 +1,4 @@
+using static Telbevex.Tests.AppSession;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.StandIn;
@@ -18,33 +19,6 @@ namespace Telbevex.Tests
     [Collection("app")]
     public class SubmitTests
     {
-        internal static App App() { App app = null; UiLoop.Invoke(() => app = (App)Application.Current); return app; }
-
-        internal static ActivityDetails2_VM Page() { ActivityDetails2_VM vm = null; UiLoop.Invoke(() => vm = (ActivityDetails2_VM)Shell.Current.CurrentPage.BindingContext); return vm; }
-
-        static void OpenActivity(int id)
-        {
-            UiLoop.Invoke(() => Navigate.ActivityDetails(id));
-            Assert.True(PhoneScreen.WaitFor("Ref: " + id, 30000), PhoneScreen.Text);
-        }
-
-        /// <summary>Taps Next until the tab shows (each tap waits until the page has loaded its tab).</summary>
-        internal static void NextUntil(string tab)
-        {
-            for (string t = null; t != tab; UiLoop.Invoke(() => t = Page().SelectedTabText))
-            {
-                PhoneScreen.Tap("Next");
-                for (bool busy = true; busy; Thread.Sleep(20)) UiLoop.Invoke(() => busy = Page().IsBusy);
-            }
-        }
-
-        internal static bool Until(Func<bool> done, int ms = 20000)
-        {
-            var end = DateTime.UtcNow.AddMilliseconds(ms);
-            while (!done() && DateTime.UtcNow < end) Thread.Sleep(50);
-            return done();
-        }
-
         [Fact]
         public async Task FinalisingUploadsTheChangeSet_AndTheActivityOpensInItsNewState()
         {

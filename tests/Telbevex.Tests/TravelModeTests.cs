@@ -1,3 +1,4 @@
+using static Telbevex.Tests.AppSession;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.StandIn;
@@ -17,23 +18,6 @@ namespace Telbevex.Tests
     [Collection("app")]
     public class TravelModeTests
     {
-        static bool WaitUntil(Func<bool> done)
-        {
-            for (int i = 0; i < 1500 && !done(); i++) Thread.Sleep(20);
-            return done();
-        }
-
-        /// <summary>Taps Next until the activity page shows the tab (each tap waits until the page has loaded it).</summary>
-        static void NextUntil(string tab)
-        {
-            ActivityDetails2_VM page() { ActivityDetails2_VM vm = null; UiLoop.Invoke(() => vm = (ActivityDetails2_VM)Shell.Current.CurrentPage.BindingContext); return vm; }
-            for (string t = null; t != tab; UiLoop.Invoke(() => t = page().SelectedTabText))
-            {
-                PhoneScreen.Tap("Next");
-                for (bool busy = true; busy; Thread.Sleep(20)) UiLoop.Invoke(() => busy = page().IsBusy);
-            }
-        }
-
         static void OpenTab(string tab, string shows)
         {
             Assert.True(PhoneScreen.WaitFor("Electrical Crew TM", 30000), PhoneScreen.Text);
@@ -93,7 +77,7 @@ namespace Telbevex.Tests
             Assert.Equal(PipelineBase.ConnMethods.API, app_.pipeTelbevex.ConnMethod);
             OpenTab("Browse", "My activities");
             var store = server.Services.GetRequiredService<Store>();
-            Assert.True(WaitUntil(() => !PhoneScreen.Text.Contains("Cloud_upload")), PhoneScreen.Text); // the queued change set is uploaded
+            Assert.True(Until(() => !PhoneScreen.Text.Contains("Cloud_upload"), 30000), PhoneScreen.Text); // the queued change set is uploaded
             var activity = store.Activities.Single(a => a.Id == 301);
             Assert.Equal(ActivityInstance.State.TM_DoneAndAwaitingCheckBy_TL, (ActivityInstance.State)(int)activity.C);
             Assert.Equal("Checked while away", activity.UserDrivenEvents.Last().SystemAtts.Single(a => a.Id == 1121).DataRec.V);
