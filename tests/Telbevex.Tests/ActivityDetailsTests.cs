@@ -37,7 +37,6 @@ namespace Telbevex.Tests
             Assert.Equal("Finalise", tabs.Last());
             var seen = new List<string> { SelectedTab() };
             while (PhoneScreen.Find("Next") is VisualElement { IsEnabled: true }) { TapAndLoad("Next"); seen.Add(SelectedTab()); }
-            File.WriteAllText("/tmp/dt/next.txt", PhoneScreen.Text + string.Join("\n", PhoneScreen.Errors));
             Assert.Equal(tabs, seen);
             seen.Clear();
             while (PhoneScreen.Find("Previous") is VisualElement { IsEnabled: true }) { TapAndLoad("Previous"); seen.Insert(0, SelectedTab()); }
