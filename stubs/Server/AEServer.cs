@@ -249,7 +249,7 @@ namespace Telbevex.Server
                     D = $"{ActivityInstance.GetStateDescription(before)} -> {ActivityInstance.GetStateDescription((ActivityInstance.State)(int)a.C)}", Files = files,
                 };
                 SetAtt(ude, 1121, payload.ude_userComments ?? ""); SetAtt(ude, 1124, (long)(teamAE?.Id ?? 0)); SetAtt(ude, 1125, payload.ude_systemComments ?? "");
-                (a.UserDrivenEvents ??= new List<UdeDto>()).Add(ude);
+                a.UserDrivenEvents.Add(ude);
                 a.LastUserDrivenEvent_id = ude.Id;
                 a.LastModifiedDateTicks = now;
                 files = new();

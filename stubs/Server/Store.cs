@@ -65,7 +65,7 @@ namespace Telbevex.Server
             foreach (var a in s.Activities)
             {
                 Fill(a.Id, a.InstanceAtts);
-                foreach (var e in a.UserDrivenEvents ?? new List<Telbevex_Base_Objects_UserDrivenEvent>())
+                foreach (var e in a.UserDrivenEvents ??= new List<Telbevex_Base_Objects_UserDrivenEvent>())
                 {
                     Fill(e.Id, e.SystemAtts);
                     e.Files = e.Files?.Select(f => s.FileMeta(f.Id ?? 0)).ToList();

@@ -25,6 +25,14 @@ namespace Telbevex.Tests
             NextUntil("Change Log");
             Assert.True(PhoneScreen.WaitFor("Notes from the last visit attached."), PhoneScreen.Text);
             Assert.Contains("Lead User", PhoneScreen.Text);
+            OpenActivity(303);
+            var approved = new DateTime(638860104000000000).ToLocalTime().Date.ToShortDateString();
+            Assert.True(PhoneScreen.WaitFor(approved), PhoneScreen.Text);
+            Assert.Contains("Final Approval:  Project Control", PhoneScreen.Text);
+            Assert.Contains("Lead User", PhoneScreen.Text);
+            NextUntil("Change Log");
+            Assert.True(PhoneScreen.WaitFor("Cable pulled and tested."), PhoneScreen.Text);
+            Assert.Empty(PhoneScreen.Errors);
         }
 
         [Fact]
