@@ -53,6 +53,8 @@ namespace Telbevex.Tests
             Assert.Contains("Inspect transformer T1", PhoneScreen.Text);
             PhoneScreen.Do("link ae://30/301/edit"); // the tree opens no activity: a link does, from the device's copy
             Assert.True(PhoneScreen.WaitFor("Ref: 301", 30000), PhoneScreen.Text);
+            NextUntil("Change Log");
+            Assert.True(PhoneScreen.WaitFor("Notes from the last visit attached."), PhoneScreen.Text);
             // A submit offline waits in the upload queue.
             NextUntil("Finalise");
             Assert.Contains("[x]  lead.user@telbevex.test", PhoneScreen.Text);

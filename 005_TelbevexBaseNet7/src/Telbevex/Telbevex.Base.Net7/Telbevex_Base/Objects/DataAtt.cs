@@ -17,7 +17,7 @@ namespace Telbevex.Base.Objects
 			ExternalSummary = 5,
 			ExternalSystem = 6,
 			SystemAttribute = System,
-			Primary = User,
+			Primary = System,
 			Template = ActivityTemplate,
 			Summary = ExternalSummary,
 			MainSummaryAtts = ExternalSummary,
