@@ -248,8 +248,8 @@ namespace Microsoft.Maui.Controls
             var w = CreateWindow(null);
             if (w.Page != null && mainPage == null) mainPage = w.Page;
             windows.Add(w);
-            OnStart();
             (w.Page as Shell)?.Start();
+            OnStart();
             PhoneChanged();
             return w;
         }

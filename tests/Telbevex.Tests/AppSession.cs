@@ -24,10 +24,12 @@ namespace Telbevex.Tests
         public string BaseUrl { get; private set; }
 
         /// <param name="appData">the app's data folder (SecureStorage, SQLite) of an earlier start, to start again on it; a new one when null</param>
-        public static async Task<AppSession> StartAsync(string link = null, bool signedIn = true, string appData = null)
+        /// <param name="serverDown">the server stopped before the app starts (its address stays the app's setting)</param>
+        public static async Task<AppSession> StartAsync(string link = null, bool signedIn = true, string appData = null, bool serverDown = false)
         {
             var s = new AppSession();
             (s.Server, s.BaseUrl) = await ServerHost.StartAsync();
+            if (serverDown) await s.Server.StopAsync();
             Environment.SetEnvironmentVariable("TELBEVEX_APPDATA", appData ?? Directory.CreateTempSubdirectory("telbevex-app-").FullName);
             PhoneScreen.Start(() =>
             {

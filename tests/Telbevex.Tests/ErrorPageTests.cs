@@ -29,5 +29,16 @@ namespace Telbevex.Tests
             Assert.Contains("ProjectSelection", report);
             Assert.Contains("HttpRequestException", report);
         }
+
+        [Fact]
+        public async Task AfterAFailedSignInBackSignsInOnceTheServerIsBack()
+        {
+            await using var app = await AppSession.StartAsync(signedIn: false, serverDown: true);
+            Assert.True(PhoneScreen.WaitFor("Error during cloud sign-in.", 30000), PhoneScreen.Text);
+            var (server, _) = await ServerHost.StartAsync(port: new Uri(app.BaseUrl).Port);
+            await using var restarted = server;
+            PhoneScreen.Tap("Back");
+            Assert.True(PhoneScreen.WaitFor("Electrical Crew", 30000), PhoneScreen.Text);
+        }
     }
 }

@@ -88,6 +88,11 @@ namespace Telbevex.MobileMAUI
             MainPage = new AppShell();
         }
 
+        protected override async void OnStart()
+        {
+            await AppWorkflows.Navigate.Splash();
+        }
+
         private void GlobalExceptionHandler_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
             var ex = e.ExceptionObject;

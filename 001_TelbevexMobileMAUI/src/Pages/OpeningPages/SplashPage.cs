@@ -16,10 +16,4 @@ public class SplashPage : BaseContentPage
         grid.Children.Add(new PageErrorView());
         Content = grid;
     }
-
-    protected override async void OnAppearing()
-    {
-        base.OnAppearing();
-        await ((SplashPage_VM)BindingContext).SignIn();
-    }
 }

@@ -7,11 +7,16 @@ namespace Telbevex.MobileMAUI.Pages.OpeningPages;
 /// <summary>
 /// Signs in to the master server (or, in travel mode, offline as the most recent user) and opens team selection.
 /// </summary>
-public class SplashPage_VM : BasePage_VM
+public class SplashPage_VM : BasePage_VM, IQueryAttributable
 {
     public SplashPage_VM() : base(false)
     {
         Title = "Signing in";
+    }
+
+    public async void ApplyQueryAttributes(IDictionary<string, object> query)
+    {
+        await SignIn();
     }
 
     public async Task SignIn()
