@@ -14,7 +14,7 @@ namespace Telbevex.Tests
         {
             var app = await AppSession.StartAsync();
             PhoneScreen.Tap("Electrical Crew TM");
-            Assert.True(PhoneScreen.WaitFor("[ Raise ]", 30000), PhoneScreen.Text);
+            Assert.True(PhoneScreen.WaitFor("My activities: 2 activities", 30000), PhoneScreen.Text); // loaded: a page opened while it loads finds no tabs on the way back
             return app;
         }
 
@@ -43,13 +43,16 @@ namespace Telbevex.Tests
         }
 
         [Fact]
-        public async Task SearchLinkShowsTheResultsOnTheSearchTab()
+        public async Task SearchLinkFromAnActivityShowsTheResultsOnTheSearchTabAndOpensAnAsset()
         {
             await using var app = await OnDashboard();
+            Link("ae://30/301/edit", "//activity?ai=301", "==== Inspect transformer T1");
             Link("ae://30/0/search/Switchgear", "//dashboard?fromProjSelectionWindow=1&includeAdhocs=1", "Search Complete 'Switchgear'");
             Assert.Contains("Components 1", PhoneScreen.Text);
-            PhoneScreen.Tap("icon Cancel");
-            Assert.True(PhoneScreen.WaitFor("Begin Search"), PhoneScreen.Text);
+            PhoneScreen.Tap("Components");
+            PhoneScreen.Tap("Switchgear SG-2");
+            Assert.True(PhoneScreen.WaitFor("==== Switchgear SG-2", 30000), PhoneScreen.Text);
+            Assert.Empty(PhoneScreen.Errors);
         }
 
         [Fact]

@@ -90,11 +90,11 @@ public class MainActivity : MauiAppCompatActivity
                             SearchView_VM sr = dash_vm.vm_Search;
                             if (!(lnk.stringparam is null) && lnk.stringparam.Length > 3)
                             {
-                                await OpenPopup.SearchResults(page_vm, sr, lnk.stringparam, false);
+                                await OpenPopup.SearchResults(dash_vm, sr, lnk.stringparam, false);
                             }
                             else if (lnk.id.ToString().Length > 3)
                             {
-                                await OpenPopup.SearchResults(page_vm, sr, lnk.id.ToString(),false);
+                                await OpenPopup.SearchResults(dash_vm, sr, lnk.id.ToString(),false);
                             }
                             else
                                 await page_vm.DisplayAlert("Error", "Invalid search criteria.", "OK");
