@@ -188,7 +188,7 @@ public static class PhoneScreen
     }
 
     static bool Matches(Target t, string what, bool partly) =>
-        t.Name != null && t.Name.Equals(what, StringComparison.OrdinalIgnoreCase)
+        t.Name != null && t.Name.Equals(what.TrimStart('#'), StringComparison.OrdinalIgnoreCase)
         || (partly ? t.Text.Contains(what, StringComparison.OrdinalIgnoreCase) : t.Text.Equals(what, StringComparison.OrdinalIgnoreCase));
 
     static bool Enabled(Element e)
@@ -369,6 +369,9 @@ public static class PhoneScreen
                 var near = sibs.Skip(at + 1).Concat(sibs.Take(at).Reverse()).OfType<Label>().Select(TextOf).FirstOrDefault(t => t != "") ?? "";
                 targets.Add(new Target(e, near, e.StyleId));
                 lines.Add($"{pad}[{(on ? "x" : " ")}]{Named(e)}");
+                return lines;
+            case Image { Source: FileImageSource or StreamImageSource } img:
+                lines.Add($"{pad}image{(img.Source is FileImageSource file ? ": " + Path.GetFileName(file.File) : "")}{Named(e)}");
                 return lines;
             case ActivityIndicator { IsRunning: true }: lines.Add(pad + "(busy...)"); return lines;
             case BarcodeScanning.CameraView { CameraEnabled: true }: lines.Add(pad + "(camera on: scan <code>)"); return lines;

@@ -76,7 +76,7 @@ namespace Telbevex.Tests
             PhoneScreen.Tap("Maintenance manual");
             Assert.True(PhoneScreen.WaitFor("Isolate and earth the transformer"), PhoneScreen.Text);
             var screen = PhoneScreen.Text;
-            foreach (var s in new[] { "Area: [South Yard]", "Discipline: [Mechanical]", "Oil level (%): [80.5]", "Inspection date: [2025-07-01]", "[ ]", "[ Test certificate" })
+            foreach (var s in new[] { "Area: [South Yard]", "Discipline: [Mechanical]", "Oil level (%): [80.5]", "Inspection date: [2025-07-01]", "[ ]", "[ Test certificate", "image: t1-nameplate.png" })
                 Assert.Contains(s, screen);
             Assert.Contains(DeviceStandIn.Opened, o => o.StartsWith("map: 51.6,-0.2 Inspect transformer T1"));
             Assert.Contains("open: https://docs.telbevex.test/t1-manual", DeviceStandIn.Opened);

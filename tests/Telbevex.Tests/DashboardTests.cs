@@ -19,7 +19,7 @@ namespace Telbevex.Tests
 
         static void RunMenuItem(string item)
         {
-            PhoneScreen.Tap("pageButton_Menu");
+            PhoneScreen.Tap("#pageButton_Menu");
             Assert.True(PhoneScreen.WaitFor(item), PhoneScreen.Text);
             PhoneScreen.Tap(item);
         }
