@@ -316,8 +316,14 @@ namespace Telbevex.MobileMAUI.Views.Attachments
             {
                 string zipFile = fn + ".zip";
                 File.WriteAllBytes(zipFile, this._bf.Contents);
-                await this.UnzipFileAsync(zipFile, fn);
+                bool unzipped = await this.UnzipFileAsync(zipFile, fn);
                 File.Delete(zipFile);
+                if (!unzipped)
+                {
+                    File.Delete(fn);
+                    Update_Busy_Status(false, "");
+                    return;
+                }
             }
             else
             {
