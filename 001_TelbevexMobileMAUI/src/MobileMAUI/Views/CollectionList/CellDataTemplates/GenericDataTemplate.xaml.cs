@@ -20,15 +20,22 @@ namespace Telbevex.MobileMAUI.Views.CollectionList.CellDataTemplates
             // Access the item view model instance
             var vm = (CollItem_VM)iv.BindingContext;
             vm.parentPage_vm.Update_Busy_Status(true, "Loading...");
-            await VisualElementHelpers.AnimateTap((VisualElement)sender);
-
-            if ((int?)vm.o1?.A == 610)
+            try
             {
+                await VisualElementHelpers.AnimateTap((VisualElement)sender);
 
-                int xo_id = 0;
-                if (vm.parentPage_vm is ActivityDetails2_VM vm2)
-                    xo_id = vm2._xo_id;
-                await Navigate.ActivityDetails_Adhoc(vm.o1.id, xo_id);
+                if ((int?)vm.o1?.A == 610)
+                {
+
+                    int xo_id = 0;
+                    if (vm.parentPage_vm is ActivityDetails2_VM vm2)
+                        xo_id = vm2._xo_id;
+                    await Navigate.ActivityDetails_Adhoc(vm.o1.id, xo_id);
+                }
+            }
+            finally
+            {
+                vm.parentPage_vm.Update_Busy_Status(false, "");
             }
 
 
