@@ -67,6 +67,7 @@ public partial class CellStyles
             field.BindingContextChanged += (s, e) =>
             {
                 field.Validations.Clear();
+                field.Keyboard = Keyboard.Default;
                 if (field.BindingContext is not EditableNumericCell_VM) return;
                 field.Keyboard = Keyboard.Numeric;
                 field.Validations.Add(new MinValueValidation { MinValue = double.MinValue, Message = "Enter a number." });
