@@ -81,7 +81,8 @@ namespace Telbevex.MobileMAUI.AppWorkflows
 
                 stage = "Loading team - stage 4...";
 
-                app.telbevexCaptu.team.E = app.CurrentTeamOptions.teamAE.id;
+                if (app.CurrentTeamOptions.teamAE != null)
+                    app.telbevexCaptu.team.E = app.CurrentTeamOptions.teamAE.id;
                 app.teamAE = app.CurrentTeamOptions.teamAE;
 
                 stage = "Loading team - stage 5...";
