@@ -128,7 +128,9 @@ namespace Telbevex.MobileMAUI.Pages.Dashboard4
 
             if (sel != null)
             {
-                await SelectAndLoadTab(TabPages.First(x => x.Text == sel.Text), true);
+                var tab = TabPages.FirstOrDefault(x => x.Text == sel.Text);
+                if (tab != null)
+                    await SelectAndLoadTab(tab, true);
             }
         }
 
