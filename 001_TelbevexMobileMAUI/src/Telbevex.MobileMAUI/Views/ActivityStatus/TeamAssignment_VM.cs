@@ -66,6 +66,7 @@ namespace Telbevex.MobileMAUI.Views.ActivityStatus
             {
                 SuccessCheckbox = true;
                 // See if there was user event
+                if (ai.UserDrivenEvents != null)
                 foreach (var evt in ai.UserDrivenEvents)
                     if (evt.StateAfter == (int)ActivityInstance.State.COMPLETE)
                     {
