@@ -58,15 +58,20 @@ namespace Telbevex.MobileMAUI.Views.RaiseAdhoc
 		public async Task SetSelectedXObj(XObj xo)
 		{
 			Update_Busy_Status(true, "Loading " + xo.D + "...");
-			_selected_xo = xo;
-			Context = ContextTypes.AlreadySelected;
+			try
+			{
+				_selected_xo = xo;
+				Context = ContextTypes.AlreadySelected;
 
-			SimObjectWrapper sw = await new SimObjectWrapperRoute(((App)Application.Current).aeParams, xo.id).Go(false, false);
-			vm_SimSummary.Init(sw);
+				SimObjectWrapper sw = await new SimObjectWrapperRoute(((App)Application.Current).aeParams, xo.id).Go(false, false);
+				vm_SimSummary.Init(sw);
 
-			RaisePropertyChanged("SelectedItemTag");
-
-			Update_Busy_Status(false);
+				RaisePropertyChanged("SelectedItemTag");
+			}
+			finally
+			{
+				Update_Busy_Status(false);
+			}
 		}
 		public string TextDescription { get; set; }
 		public ColumnDefinitionCollection TabColDefs
