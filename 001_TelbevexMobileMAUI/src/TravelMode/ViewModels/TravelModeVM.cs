@@ -204,14 +204,23 @@ namespace Telbevex.MobileMAUI.Views.TravelMode
 
             App app = Application.Current as App;
             Update_Busy_Status(true, "Loading...");
-            this.IsOnlineAndHasCAPTU = app.IsOnline() && app.telbevexCaptu != null ? true : false;
-            var lastSync = await new TravelModeRoutes(app.pipeTelbevex, app.telbevexCaptu.project.id, app.telbevexCaptu.team.id).GetLastRecordAsync();
-            this.LastSync = lastSync;
-            UpdateLastSyncMessage();
-            var sist = await SecureStorage.GetAsync("TravelMode");
-            if (sist != null && sist == "1")
-                this.IsTravelModeEnabled = true;
-            Update_Busy_Status(false);
+            try
+            {
+                this.IsOnlineAndHasCAPTU = app.IsOnline() && app.telbevexCaptu != null ? true : false;
+                if (app.telbevexCaptu != null)
+                {
+                    var lastSync = await new TravelModeRoutes(app.pipeTelbevex, app.telbevexCaptu.project.id, app.telbevexCaptu.team.id).GetLastRecordAsync();
+                    this.LastSync = lastSync;
+                }
+                UpdateLastSyncMessage();
+                var sist = await SecureStorage.GetAsync("TravelMode");
+                if (sist != null && sist == "1")
+                    this.IsTravelModeEnabled = true;
+            }
+            finally
+            {
+                Update_Busy_Status(false);
+            }
         }
         private void UpdateLastSyncMessage()
         {
@@ -338,11 +347,17 @@ namespace Telbevex.MobileMAUI.Views.TravelMode
             if (!app.pipeTelbevex.LocalDbEnabled)
             {
                 app.pipeTelbevex.LocalDbEnabled = true;
+                try
+                {
                 StepText = $"Getting project selection...";
                 var project = new ProjectSelectionRoute(app.pipeTelbevex);
                 await project.Go(false);
                 Log(project.callinfo);
+                }
+                finally
+                {
                 app.pipeTelbevex.LocalDbEnabled = false;
+                }
             }
             Step1 = true;
 
@@ -352,6 +367,8 @@ namespace Telbevex.MobileMAUI.Views.TravelMode
             if (!app.pipeAE.LocalDbEnabled)
             {
                 app.pipeAE.LocalDbEnabled = true;
+                try
+                {
             
                 StepText = $"Storing team options...";
                 var team_options = new TeamOptionsRoute(app.aeParams, "", "");
@@ -394,8 +411,11 @@ namespace Telbevex.MobileMAUI.Views.TravelMode
                 StepText = $"Finishing up...";
                 await Step5_WriteLastSyncRecord(adhocs?.Count, ais.Count, ae_blobs_toLoad?.Count, external_blobs_toLoad?.Count);
                 Step8 = true;
-
+                }
+                finally
+                {
                 app.pipeAE.LocalDbEnabled = false;
+                }
             }
 
             
