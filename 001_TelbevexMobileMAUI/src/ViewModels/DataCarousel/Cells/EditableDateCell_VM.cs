@@ -24,11 +24,13 @@ public class EditableDateCell_VM : MobileDataAtt_VM
         DateTime? val = null;
         if (da != null && da.DataRec != null)
             val = da.DataRec.vDate();
-        if (existing_changeset_value != null)
+        if (existing_changeset_value == "")
+            val = null;
+        else if (existing_changeset_value != null)
         {
             Int64 val64 = Int64.Parse(existing_changeset_value);
             if (val64 > 0)
-                val = new DateTime(val64);
+                val = new DateTime(val64, DateTimeKind.Utc);
         }
         if (val != null)
             BindableValue = val.Value.ToLocalTime();
@@ -41,7 +43,8 @@ public class EditableDateCell_VM : MobileDataAtt_VM
     public override ChangeSet_DataChange GetChange()
     {
         string str = GetDateTicksValue();
-        if (OriginalStringValue == str)
+        DateTime? original = da.DataRec?.vDate();
+        if (str == (original == null ? "" : $"{original.Value.ToUniversalTime().Ticks}"))
             return null;
         return new ChangeSet_DataChange() { DataAtt_id = da.id, v = str};
     }
@@ -50,6 +53,6 @@ public class EditableDateCell_VM : MobileDataAtt_VM
     {
         if (BindableValue == null)
             return "";
-        return $"{BindableValue.Value.Ticks}";
+        return $"{BindableValue.Value.ToUniversalTime().Ticks}";
     }
 }
