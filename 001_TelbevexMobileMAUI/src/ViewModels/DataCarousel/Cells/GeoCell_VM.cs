@@ -3,6 +3,7 @@ using Telbevex.MobileMAUI.Pages;
 using Telbevex.MobileMAUI.Popups;
 using Telbevex.TrafficRouter.BaseSQLite.SQLiteModels;
 using Microsoft.Maui.Devices.Sensors;
+using System.Globalization;
 
 namespace Telbevex.MobileMAUI.Views.DataCarousel;
 
@@ -92,8 +93,8 @@ public class GeoCell_VM : MobileDataAtt_VM
             return;
         }
         Location location = new Location(
-            double.Parse(coords[0]),
-            double.Parse(coords[1]));
+            double.Parse(coords[0], CultureInfo.InvariantCulture),
+            double.Parse(coords[1], CultureInfo.InvariantCulture));
         if(find0_navigate1 == 0)
         {
             MapLaunchOptions launchOpts = new MapLaunchOptions
@@ -114,6 +115,8 @@ public class GeoCell_VM : MobileDataAtt_VM
     public async Task Update()
     {
         string rtnStr = "";
+        string previousValue = BindableValue;
+        bool gotLocation = false;
         LoadingGpsCoords gps = new LoadingGpsCoords();
         Mopups.Services.PopupNavigation pn = new();
         try
@@ -131,7 +134,8 @@ public class GeoCell_VM : MobileDataAtt_VM
                 rtnStr = "Unable to determine location";
                 return;
             }
-            rtnStr = $"Latitude: {location.Latitude}, Longitude: {location.Longitude}, Altitude: {location.Altitude}";
+            rtnStr = FormattableString.Invariant($"Latitude: {location.Latitude}, Longitude: {location.Longitude}, Altitude: {location.Altitude}");
+            gotLocation = true;
            
         }
         catch (Exception ex)
@@ -141,9 +145,16 @@ public class GeoCell_VM : MobileDataAtt_VM
         finally
         {
             this.IsBusy = false;
-            BindableValue = rtnStr;
-            HasValidValue = rtnStr != null && rtnStr.Length > 0;
+            if (gotLocation)
+            {
+                BindableValue = rtnStr;
+                HasValidValue = rtnStr != null && rtnStr.Length > 0;
+            }
+            else
+                Refresh(ActivityName, previousValue);
             await pn.PopAsync();
+            if (!gotLocation)
+                await parentPage_vm.DisplayAlert("GPS", rtnStr, "OK");
         }
     }
 
