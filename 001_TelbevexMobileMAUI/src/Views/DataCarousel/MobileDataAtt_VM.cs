@@ -109,7 +109,7 @@ namespace Telbevex.MobileMAUI.Views.DataCarousel
                 if (signoff.IsApproved == OriginalSignOffValue) { return null; }    //no change in value, do not record a changeset
                 return new ChangeSet_SignOff()
                 {
-                    DataAtt_id = da.DataRec.idD,
+                    DataAtt_id = da.id,
                     SignOffValue = signoff.IsApproved
                 };
             }

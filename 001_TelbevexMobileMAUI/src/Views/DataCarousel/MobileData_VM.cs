@@ -290,7 +290,7 @@ namespace Telbevex.MobileMAUI.Views.DataCarousel
 
                 if(all != null)
                 {
-                    dsvm_dbResult = all.FirstOrDefault(x => x.idD == da.DataRec?.idD  && x.TeamAE_id == plan.Parent.id);
+                    dsvm_dbResult = all.FirstOrDefault(x => x.idD == da.id  && x.TeamAE_id == plan.Parent.id);
                 }
 
                 if (dsvm_dbResult != null)
@@ -299,7 +299,7 @@ namespace Telbevex.MobileMAUI.Views.DataCarousel
                 }
 
                 //create new view model which represents the widget
-                DataSignoff_VM dsvm = new DataSignoff_VM(da, da.DataRec.idD, plan.Parent.id, isApproved, currentlyActiveTeamAE_id);
+                DataSignoff_VM dsvm = new DataSignoff_VM(da, da.id, plan.Parent.id, isApproved, currentlyActiveTeamAE_id);
                 if (dsvm.IsEnabled && existing_changeset_value != null)    //overwrite signoff with existing change value (no need to load old signoff when widget is disabled)
                 {
                     dsvm.IsApproved = (bool)existing_changeset_value;
