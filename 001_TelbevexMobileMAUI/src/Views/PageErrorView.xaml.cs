@@ -39,7 +39,7 @@ namespace Telbevex.MobileMAUI.Views
             {
                 await page_vm.DisplayAlert("Success", "Support has been successfully notified.", "OK");
             }
-            else
+            else if (page_vm != null)
             {
                 await page_vm.DisplayAlert("We Tried", "Unfortunately we couldn't automatically send details to Support at this time.", "OK");
             }
