@@ -233,6 +233,7 @@ namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary
                 {
                     case XRel.RelTypes.ConnPnts:
                     case XRel.RelTypes.RefFiles:
+                    case XRel.RelTypes.ContainedChildren:
                         XObj xObj = await XObjFunctions.GetAsync(db, rel.idC);
                         if (xObj != null) { results.Add(xObj); }
                         break;
