@@ -28,7 +28,8 @@ namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary
             
 
             List<SQLiteModels.PivotNode_ForSqlite> resultsM = await db.Table<SQLiteModels.PivotNode_ForSqlite>()
-                .Where(v => v.limit_to_user == limit_to_user &&
+                .Where(v => v.pt_id == pt_id &&
+                            v.limit_to_user == limit_to_user &&
                             v.parentValues.ToLower() == parentValues.ToLower() &&
                             v.userRole == (int)userRole &&
                             v.groupedStateIndexesForRole == states)
