@@ -83,7 +83,7 @@ namespace Telbevex.TrafficRouter.MobileTelbevex
             catch (Exception e)
             { 
                 this.callinfo.SetException(e);
-                return default;
+                return resultsOffline;
             }     
         } 
     }

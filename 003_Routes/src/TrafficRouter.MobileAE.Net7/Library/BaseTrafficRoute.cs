@@ -87,7 +87,7 @@ namespace Telbevex.TrafficRouter.MobileAE
             catch (Exception ex)
             {
                 this.callinfo.SetException(ex);
-                return default(T1);
+                return resultsOffline;
             }
         }
 
