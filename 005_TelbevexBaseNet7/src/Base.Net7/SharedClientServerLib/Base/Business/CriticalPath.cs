@@ -119,6 +119,8 @@ public static class CriticalPath
                     var predEF = ES[dep.PredecessorId]; // we store ES/EF per node
                     var predEFend = EF[dep.PredecessorId];
                     var constrained = GetForwardConstraint(predEF, predEFend, dep.Type, dep.LagDays);
+                    if (dep.Type == DependencyType.FinishToFinish || dep.Type == DependencyType.StartToFinish)
+                        constrained = SubtractWorkingDays(constrained, Math.Max(wp.PlannedDurationDays, 0));
                     if (constrained > earliestStart) earliestStart = constrained;
                 }
                 earliestStart = EnsureWorkingDay(earliestStart);
@@ -158,6 +160,8 @@ public static class CriticalPath
                     var succLS = LS[dep.SuccessorId];
                     var succLF = LF[dep.SuccessorId];
                     var constrained = GetBackwardConstraint(succLS, succLF, dep.Type, dep.LagDays);
+                    if (dep.Type == DependencyType.StartToStart || dep.Type == DependencyType.StartToFinish)
+                        constrained = AddWorkingDays(constrained, Math.Max(wp.PlannedDurationDays, 0));
                     if (constrained < latestFinish) latestFinish = constrained;
                 }
             }
