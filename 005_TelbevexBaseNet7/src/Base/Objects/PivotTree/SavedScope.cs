@@ -101,6 +101,8 @@ namespace Telbevex.Base.Objects.PivotTree
         public List<int> GetSavedScopeVisibleActivityStatesAsList()
         {
             var visibleActStates = new List<int>();
+            if (this.SystemAtts[(int)SysAttIdx.VisibleActivityStates].DataRec == null)
+                return visibleActStates;
 
             int i = 0;
             foreach (var item in this.SystemAtts[(int)SysAttIdx.VisibleActivityStates].DataRec.vString().Split(','))
