@@ -99,8 +99,10 @@ namespace Telbevex.Base.Objects
                 return null;
 
             string sHtmlColor = att.DataRec.vString();
-            if (sHtmlColor.Contains("#FF"))
-                sHtmlColor = sHtmlColor.Remove(0, 3);
+            if (sHtmlColor.StartsWith("#"))
+                sHtmlColor = sHtmlColor.Substring(1);
+            if (sHtmlColor.Length == 8)
+                sHtmlColor = sHtmlColor.Substring(2);
 
             byte[] iRGB = new byte[3];
             iRGB[0] = byte.Parse(sHtmlColor.Substring(0, 2), System.Globalization.NumberStyles.HexNumber);
