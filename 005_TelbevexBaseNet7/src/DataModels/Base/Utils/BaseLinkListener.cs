@@ -35,11 +35,14 @@ namespace Telbevex.Base.NamedPipesComms
         {
             bool bContinue = false;
 
-            m_Host = new NamedPipeServerStream(uri, PipeDirection.InOut, 1);
+            do
+            {
+            bContinue = false;
+            m_Host = new NamedPipeServerStream(uri, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
 
             try
             {
-                m_Host.WaitForConnection();
+                await m_Host.WaitForConnectionAsync();
 
                 try
                 {
@@ -65,8 +68,8 @@ namespace Telbevex.Base.NamedPipesComms
                 m_Host = null;
             }
 
-            if (bContinue)
-                await Listen();
+            }
+            while (bContinue);
         }
     }
 }
