@@ -13,7 +13,7 @@ namespace Telbevex.Base.Objects
         public string UserComment => SystemAtts[0].DataRec?.vString();
         public int StateBefore => B;
         public int StateAfter => C;
-        public int TeamAE_id => (int)SystemAtts[3].DataRec?.vDouble();
+        public int TeamAE_id => (int)(SystemAtts[3].DataRec?.vDouble()).GetValueOrDefault();
         public string SystemComment => SystemAtts[4].DataRec?.vString();
 
         #region SystemAtts
