@@ -48,7 +48,7 @@ namespace Telbevex.Base.Objects.Sim
         public string GetHierarchyOfFirstChildNodes_v14(ObservableCollection<Relationships_Item> items)
         {
             string ret = this.D;
-            Relationships_Item childNode = items.FirstOrDefault(x => x.idParent == this.xobj.id && x.Depth == this.Depth + 1);
+            Relationships_Item childNode = this.xobj == null ? null : items.FirstOrDefault(x => x.idParent == this.xobj.id && x.Depth == this.Depth + 1);
             if (childNode != null) { ret += " \\ " + childNode.GetHierarchyOfFirstChildNodes_v14(items); }
             return ret;
         }
