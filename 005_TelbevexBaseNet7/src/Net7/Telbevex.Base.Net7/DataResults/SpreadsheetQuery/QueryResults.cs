@@ -48,7 +48,7 @@ namespace Telbevex.Base.DataResults.SpreadsheetQuery
             {
                 try
                 {
-                    return UnorderedResultList.OrderBy(rowRec => rowRec.ai.D);
+                    return UnorderedResultList.OrderBy(rowRec => rowRec.ai?.D);
                 }
                 catch (Exception ex)
                 {
@@ -109,9 +109,9 @@ namespace Telbevex.Base.DataResults.SpreadsheetQuery
                 try
                 {
                     if (sortedCol.qab.Sort_dir == 1)
-                        return UnorderedResultList.OrderBy(rowRec => rowRec.sortValue).ThenBy(rowRec => rowRec. ai.D);
+                        return UnorderedResultList.OrderBy(rowRec => rowRec.sortValue).ThenBy(rowRec => rowRec.ai?.D);
                     else if (sortedCol.qab.Sort_dir == 2)
-                        return UnorderedResultList.OrderByDescending(rowRec => rowRec.sortValue).ThenBy(rowRec => rowRec.ai.D);
+                        return UnorderedResultList.OrderByDescending(rowRec => rowRec.sortValue).ThenBy(rowRec => rowRec.ai?.D);
                 }
                 catch (Exception ex)
                 {
