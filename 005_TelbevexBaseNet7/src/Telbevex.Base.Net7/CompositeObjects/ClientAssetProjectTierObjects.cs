@@ -314,14 +314,14 @@ o3.id [o3id], o3.a [o3a], o3.b [o3b], o3.c [o3c], o3.d [o3d], o3.e [o3e]
 from 
 tblRel r0 
 inner join tblObj o3 on o3.id = r0.idP 
-inner join tblRel r2 on o3.id = r2.idP 
-inner join tblObj o2 on o2.id = r2.idC
-inner join tblRel r1 on o2.id = r1.idP 
-inner join tblObj o1 on o1.id = r1.idC 
+inner join tblRel r2 on o3.id = r2.idC 
+inner join tblObj o2 on o2.id = r2.idP
+inner join tblRel r1 on o2.id = r1.idC 
+inner join tblObj o1 on o1.id = r1.idP 
 where
 r0.rtA = " + (int)Rel.RelTypes.Project_Team + @" and 
-r1.rtA = " + (int)Rel.RelTypes.Asset_Project + @" and 
-r2.rtA = " + (int)Rel.RelTypes.Client_Asset + @" and 
+r1.rtA = " + (int)Rel.RelTypes.Client_Asset + @" and 
+r2.rtA = " + (int)Rel.RelTypes.Asset_Project + @" and 
 r0.idC = " + team_id + @" 
 order by o1.d, o2.d, o3.d";
             return query;
@@ -407,7 +407,7 @@ inner join tblRel r1 on o1.id = r1.idP and r1.rtA = " + (int)Rel.RelTypes.Client
 inner join tblObj o2 on o2.id = r1.idC  
 inner join tblRel r2 on o2.id = r2.idP and r2.rtA = " + (int)Rel.RelTypes.Asset_Project + @"   
 inner join tblObj o3 on o3.id = r2.idC  
-inner join tblRel r3 on o1.id = r3.idP and r3.rtA = " + (int)Rel.RelTypes.Project_Team + @"   
+inner join tblRel r3 on o3.id = r3.idP and r3.rtA = " + (int)Rel.RelTypes.Project_Team + @"   
 inner join tblObj o4 on o4.id = r3.idC 
 inner join tblRel r4 on o4.id = r4.idP and r4.rtA = " + (int)Rel.RelTypes.Team_User + @"   
 inner join tblObj o5 on o5.id = r4.idC  
