@@ -137,7 +137,7 @@ namespace Telbevex.Base
                             if (state == ActivityInstance.State.TL_AssignedTo_TM || state == ActivityInstance.State.TM_DoneAndAwaitingCheckBy_TL
                                 || state == ActivityInstance.State.TM_FlaggedFor_TL || state == ActivityInstance.State.TL_EscalatedTo_PC
                                 || state == ActivityInstance.State.TL_FailedAndReturnedTo_TM || state == ActivityInstance.State.PC_AllocatedTo_TL)
-                                return (true);
+                                continue;
                             return (false);
                         }
                         return (true);    
