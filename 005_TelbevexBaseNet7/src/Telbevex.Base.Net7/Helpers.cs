@@ -92,7 +92,7 @@ namespace Telbevex.Base
                     return (DateTime.Parse("1/1/2001").AddDays(dbl));
                 }
                 else return (null);
-
+                return (DateTime.Parse("1/1/2001").AddDays(dbl));
             }
             catch (Exception e)
             {
