@@ -73,7 +73,7 @@ namespace Telbevex.Base.Objects.PivotTree
             pivotTreeFilter.limitToUser_id = this.limitToUser_id;
             pivotTreeFilter.group_results_on_attribute = this.group_results_on_attribute;
             pivotTreeFilter.parentWhere = this.parentWhere;
-            pivotTreeFilter.VisibleActivityStates = new List<int>(this.VisibleActivityStates); // Don't reset the pointer link. 
+            pivotTreeFilter.VisibleActivityStates = this.VisibleActivityStates == null ? null : new List<int>(this.VisibleActivityStates); // Don't reset the pointer link. 
             pivotTreeFilter.param1 = this.param1;
             pivotTreeFilter.param2 = this.param2;
             pivotTreeFilter.param3 = this.param3;
