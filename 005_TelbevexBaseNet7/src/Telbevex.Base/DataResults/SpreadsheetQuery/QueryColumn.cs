@@ -40,7 +40,7 @@ namespace Telbevex.Base.DataResults.SpreadsheetQuery
                     this.isEditable = true;
                     {
                         QueryAttributeDataAtt daqab = (QueryAttributeDataAtt)qab;
-                        if (daqab.da.SystemAtts != null && daqab.da.SystemAtts.Count > 0 && daqab.da.C == DataAtt.DataTypes.PickList)
+                        if (daqab.da.SystemAtts != null && daqab.da.SystemAtts.Count > 2 && daqab.da.C == DataAtt.DataTypes.PickList)
                         {
                             DataRec dr = daqab.da.SystemAtts[2].DataRec;
                             if (dr != null)
