@@ -292,7 +292,7 @@ namespace Telbevex.Base
             {
                 var ix_base0 = result.index - 1;
                 var ix = firstIndex + 2 * ix_base0;
-                if (ix > parentAE.SystemAtts.Count - 1)
+                if (ix + 1 > parentAE.SystemAtts.Count - 1)
                     return;
 
                 attShortName = parentAE.SystemAtts[ix];
