@@ -60,7 +60,7 @@ namespace Telbevex.Base.ViewModels.SimConnections {
                     if (tw.rightWires.Count > tw.leftWires.Count) {
                         tw.maxWireCount = tw.rightWires.Count;
                     } else {
-                        tw.maxWireCount = 1;
+                        tw.maxWireCount = Math.Max(tw.leftWires.Count, 1);
                     }
                 }
                 current_index += tw.maxWireCount;
