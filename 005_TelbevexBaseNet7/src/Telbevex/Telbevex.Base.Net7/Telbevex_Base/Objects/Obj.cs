@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 using Newtonsoft.Json;
 using Telbevex.Base.External;
@@ -9,6 +10,8 @@ namespace Telbevex.Base.Objects
 	public class Obj
 	{
 		protected List<DataAtt> _SystemAtts;
+
+		private List<DataAtt> _SystemAttsBeforeClean;
 
 		/// <summary>
 		/// maximum description (Obj.D) length is limited to 250 characters
@@ -224,9 +227,20 @@ namespace Telbevex.Base.Objects
 
 		public void CleanBeforeJson()
 		{
-			// we don't want to send empty attributes
+			// we don't want to send empty attributes; the full list is restored after serialization
+			_SystemAttsBeforeClean ??= new List<DataAtt>(SystemAtts);
 			SystemAtts.RemoveAll(da => da.DataRec == null);
 
+		}
+
+		[OnSerialized]
+		private void RestoreAfterJson(StreamingContext context)
+		{
+			if (_SystemAttsBeforeClean != null)
+			{
+				_SystemAtts = _SystemAttsBeforeClean;
+				_SystemAttsBeforeClean = null;
+			}
 		}
 
 	}
