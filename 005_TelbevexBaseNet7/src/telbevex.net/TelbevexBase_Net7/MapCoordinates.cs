@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Telbevex.Base
 {
@@ -121,11 +122,11 @@ namespace Telbevex.Base
             //Catch runtime errors
             try
             {
-                m_Lat = Convert.ToDouble(CheckText(lat));
+                m_Lat = Convert.ToDouble(CheckText(lat), CultureInfo.InvariantCulture);
 
-                m_Long = Convert.ToDouble(CheckText(@long));
+                m_Long = Convert.ToDouble(CheckText(@long), CultureInfo.InvariantCulture);
 
-                m_Alt = Convert.ToDouble(CheckText(alt));
+                m_Alt = Convert.ToDouble(CheckText(alt), CultureInfo.InvariantCulture);
 
                 //Convert the UTM coordinates
                 LatLonToUTMXY(m_Lat, m_Long);
@@ -154,9 +155,9 @@ namespace Telbevex.Base
 
             try
             {
-                m_Easting = Convert.ToDouble(CheckText(easting));
+                m_Easting = Convert.ToDouble(CheckText(easting), CultureInfo.InvariantCulture);
 
-                m_Northing = Convert.ToDouble(CheckText(northing));
+                m_Northing = Convert.ToDouble(CheckText(northing), CultureInfo.InvariantCulture);
 
                 m_Zone = Convert.ToInt32(CheckText(zone));
 
@@ -188,9 +189,9 @@ namespace Telbevex.Base
             if (s.Contains("°"))
             {
                 //try to convert if degree sign is here
-                s = ConvertLatLong(s).ToString();
+                s = ConvertLatLong(s).ToString(CultureInfo.InvariantCulture);
             }
-            else if (!double.TryParse(s, out test))
+            else if (!double.TryParse(s, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out test))
             {
                 return "0";
             }
@@ -209,13 +210,13 @@ namespace Telbevex.Base
             try
             {
                 string[] values = s.Split('°');
-                double deg = Convert.ToDouble(values[0]);
+                double deg = Convert.ToDouble(values[0], CultureInfo.InvariantCulture);
 
                 values = values[1].Split('\'');
-                double minute = Convert.ToDouble(values[0]);
+                double minute = Convert.ToDouble(values[0], CultureInfo.InvariantCulture);
 
                 values = values[1].Split('"');
-                double sec = Convert.ToDouble(values[0]);
+                double sec = Convert.ToDouble(values[0], CultureInfo.InvariantCulture);
                 string dir = values[1];
 
                 double result = deg + (minute / 60) + (sec / 3600);
