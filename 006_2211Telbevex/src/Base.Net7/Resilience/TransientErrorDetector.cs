@@ -34,6 +34,7 @@ namespace Telbevex.TrafficRouter.Base.Resilience
                     case -2:    // timeout
                     case 64:    // connection limit / net error
                     case 233:   // connection init error
+                    case 1222:  // lock request timeout: only the statement was rolled back
                     case 10053:
                     case 10054:
                     case 10060:
@@ -78,7 +79,6 @@ namespace Telbevex.TrafficRouter.Base.Resilience
                     case 17:    // not accepting connections / cannot connect
                     case 53:    // could not open a connection
                     case 1205:  // deadlock victim: statement was rolled back
-                    case 1222:  // lock request timeout: statement was rolled back
                     case 11001: // no such host
                     // Azure SQL
                     case 40197: // service error
@@ -107,10 +107,10 @@ namespace Telbevex.TrafficRouter.Base.Resilience
 
             // HttpClient raises HttpRequestException when it never obtained a response
             // (name resolution, TLS, connection refused). StatusCode is null in that
-            // case, which is what distinguishes it from an error the SERVER produced
-            // and returned.
+            // case, but also when the connection drops while the response is read,
+            // so only the inner cause can show the request never started.
             if (ex is HttpRequestException hre && hre.StatusCode == null)
-                return true;
+                return IsDefinitivelyPreExecution(hre.InnerException);
 
             // 503 specifically: the request was rejected by the endpoint BEFORE it was
             // processed. This does NOT extend to 408/502/504, which mean a gateway or
