@@ -83,7 +83,7 @@ namespace Telbevex.Tests
             Dictionary<int, string> changes = null;
             UiLoop.Invoke(() => changes = Data().GetDataChanges().ToDictionary(c => c.DataAtt_id, c => c.v));
             Assert.Equal(new[] { 2001, 2002, 2003, 2004, 2005, 2006, 2007 }, changes.Keys.Order());
-            Assert.Equal(("South Yard", "Mechanical", "80.5", new DateTime(2025, 7, 1).Ticks.ToString(), "0", "HSS-T1-0002"), (changes[2001], changes[2002], changes[2003], changes[2004], changes[2005], changes[2006]));
+            Assert.Equal(("South Yard", "Mechanical", "80.5", new DateTime(2025, 7, 1).ToUniversalTime().Ticks.ToString(), "0", "HSS-T1-0002"), (changes[2001], changes[2002], changes[2003], changes[2004], changes[2005], changes[2006]));
             Assert.StartsWith("Latitude: 51.6, Longitude: -0.2", changes[2007]);
             Assert.Empty(PhoneScreen.Errors);
         }
@@ -112,6 +112,7 @@ namespace Telbevex.Tests
                 var civil = new Team { id = 141, D = "Civil Crew" };
                 civil.SystemAtts[3].DataRec = new DataRec { v = "CIV" };
                 afl.Activity.Assignments.Add(new ActivityAssignmentAndPlan { Parent = civil });
+                afl.Activity.InstanceAtts.Single(a => a.id == 2001).DataRec = null; // no value yet
                 var data = new MobileData_VM(Page());
                 data.Init(afl, afl.Activity.InstanceAtts, true, null);
                 Assert.Equal(new[] { "ELC", "CIV" }, data.TeamAbbrevs);
@@ -122,7 +123,41 @@ namespace Telbevex.Tests
                 oil.signoffs[1].IsApproved = true;
                 var signoff = Assert.Single(data.GetSignoffs());
                 Assert.Equal((2003, false), (signoff.DataAtt_id, signoff.SignOffValue));
+                data.Sections.Single().Atts.Single(a => a.da.id == 2001).signoffs[0].IsApproved = true;
+                Assert.Equal(new[] { (2001, true), (2003, false) }, data.GetSignoffs().Select(x => (x.DataAtt_id, x.SignOffValue)).Order());
             });
+        }
+
+        [Fact]
+        public async Task ADateCellRecordsOnlyARealChange_AndAClearedDateIsBuiltAgainEmpty()
+        {
+            await using var app = await AppSession.StartOnActivityAsync(301);
+            UiLoop.Invoke(() =>
+            {
+                var date = Page().afl.Activity.InstanceAtts.Single(a => a.id == 2004);
+                var cell = new EditableDateCell_VM(Page(), date, null, null);
+                Assert.Null(cell.GetChange());
+                cell.BindableValue = null;
+                Assert.Null(new EditableDateCell_VM(Page(), date, cell.GetChange().v, null).BindableValue);
+            });
+        }
+
+        [Fact]
+        public async Task AFailedGpsLookupKeepsTheLocation()
+        {
+            await using var app = await AppSession.StartOnActivityAsync(301);
+            TapAndLoad("Next");
+            var here = DeviceStandIn.Location;
+            DeviceStandIn.Location = null;
+            try
+            {
+                PhoneScreen.Tap("Update");
+                Assert.True(PhoneScreen.WaitFor("Unable to determine location"), PhoneScreen.Text);
+            }
+            finally { DeviceStandIn.Location = here; }
+            PhoneScreen.Answer("OK");
+            Assert.Contains("* Location\n      51.5072,-0.1276,12\n", PhoneScreen.Text.Replace("\r", ""));
+            UiLoop.Invoke(() => Assert.DoesNotContain(Data().GetDataChanges(), c => c.DataAtt_id == 2007));
         }
     }
 }

@@ -42,6 +42,24 @@ namespace Telbevex.Tests
         }
 
         [Fact]
+        public async Task RefreshOfflineFromTheSearchTabShowsTheTabsWithoutSearch()
+        {
+            await using var app = await AppSession.StartAsync();
+            OpenDashboard();
+            PhoneScreen.Tap("Search");
+            Assert.True(PhoneScreen.WaitFor("Begin Search"), PhoneScreen.Text);
+            try
+            {
+                PhoneScreen.Do("offline on");
+                RunMenuItem("Refresh");
+                Assert.True(AppSession.Until(() => !PhoneScreen.Text.Contains("[ Search ]")), PhoneScreen.Text);
+                Assert.True(PhoneScreen.WaitFor("[ Browse ] *"), PhoneScreen.Text);
+                Assert.Empty(PhoneScreen.Errors);
+            }
+            finally { PhoneScreen.Do("offline off"); }
+        }
+
+        [Fact]
         public async Task ShowCompletedIsSavedAndReadAtTheNextStart()
         {
             string appData;
