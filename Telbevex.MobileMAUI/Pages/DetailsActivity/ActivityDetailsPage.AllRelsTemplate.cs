@@ -8,7 +8,7 @@ namespace Telbevex.MobileMAUI.Pages.DetailsActivity;
 
 public partial class ActivityDetailsPage : BaseContentPage
 {
-    private sealed partial class mp
+    private sealed partial class AllRelsTabTemplate
     {
         internal object LoadDataTemplate()
         {

@@ -1,7 +1,7 @@
 namespace Telbevex.MobileMAUI.Resources.Styles {
     [global::Microsoft.Maui.Controls.Xaml.XamlFilePathAttribute("Resources\\Styles\\CellStyles.xaml")]
     public partial class CellStyles : global::Microsoft.Maui.Controls.ResourceDictionary {
-        private sealed partial class hh {
+        private sealed partial class PicklistCellTemplate {
 
             internal object LoadDataTemplate() {
                 global::Microsoft.Maui.Controls.StackLayout stack = new global::Microsoft.Maui.Controls.StackLayout();

@@ -6,7 +6,7 @@ namespace Telbevex.MobileMAUI.Resources.Styles {
 
     public partial class CellStyles : ResourceDictionary {
 
-        private sealed partial class hk {
+        private sealed partial class PlaceholderFileCellTemplate {
 
             internal object LoadDataTemplate() {
                 var cellGrid = new Grid {

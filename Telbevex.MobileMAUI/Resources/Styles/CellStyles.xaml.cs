@@ -13,7 +13,7 @@ using Telbevex.MobileMAUI.Views.DataCarousel;
 using UraniumUI;
 
 public partial class CellStyles : ResourceDictionary {
-  private sealed partial class hj {
+  private sealed partial class FileCellTemplate {
     internal object LoadDataTemplate() {
       object FindResource(string key) =>
         root.TryGetValue(key, out var value) ? value : Application.Current.Resources[key];

@@ -16,9 +16,9 @@ public partial class CellStyles
         InitializeComponent();
     }
 
-    private sealed partial class hj { internal CellStyles root; internal object[] parentValues; }
+    private sealed partial class FileCellTemplate { internal CellStyles root; internal object[] parentValues; }
 
-    private sealed partial class hh { internal CellStyles root; internal object[] parentValues; }
+    private sealed partial class PicklistCellTemplate { internal CellStyles root; internal object[] parentValues; }
 
     /// <summary>A file cell was tapped: opens the file's popup.</summary>
     internal async void OnFileCellTapGestureRecognizerTapped(object sender, TappedEventArgs e)
@@ -77,18 +77,18 @@ public partial class CellStyles
         }
     }
 
-    /// <summary>The pick-list cell (hh), titled by its attribute.</summary>
+    /// <summary>The pick-list cell (PicklistCellTemplate), titled by its attribute.</summary>
     private sealed class EditablePicklistCellTemplateLoader : CellTemplateLoader
     {
         internal override object LoadDataTemplate()
         {
-            var cell = (StackLayout)new hh { root = root, parentValues = parentValues }.LoadDataTemplate();
+            var cell = (StackLayout)new PicklistCellTemplate { root = root, parentValues = parentValues }.LoadDataTemplate();
             cell.Children.OfType<DropdownField>().First().SetBinding(InputField.TitleProperty, "MobileHeader");
             return cell;
         }
     }
 
-    private sealed class FileCellTemplateLoader : CellTemplateLoader { protected override View Value() => (View)new hj { root = root, parentValues = parentValues }.LoadDataTemplate(); }
+    private sealed class FileCellTemplateLoader : CellTemplateLoader { protected override View Value() => (View)new FileCellTemplate { root = root, parentValues = parentValues }.LoadDataTemplate(); }
     private sealed class ImageCellTemplateLoader : CellTemplateLoader { protected override View Value() => Bound(new Image(), Image.SourceProperty); }
 
     private sealed class HyperlinkCellTemplateLoader : CellTemplateLoader
