@@ -3,7 +3,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
 
-namespace Telbevex.MobileMAUI. Views.DAD;
+namespace Telbevex.MobileMAUI.Views.DAD;
 
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class SimComponentBlockView: ContentView
