@@ -49,9 +49,9 @@ namespace Telbevex.MobileMAUI.Views.ActivityStatus
             // AAP 601: Project Control
             // AAP 607: Team
 
-            if ((int)aap.Parent.A == 601)
+            if (aap.Parent.A == ObjTypes.Project)
                 Init_PC(ai);
-            else if ((int)aap.Parent.A == 607)
+            else if (aap.Parent.A == ObjTypes.Team)
                 Init_Team((Team) aap.Parent, aap.Assignment, ai);
 
             Init_DueDate(aap, ai,ar);
@@ -172,7 +172,7 @@ namespace Telbevex.MobileMAUI.Views.ActivityStatus
                 dueDate = (DateTime) aap.Plan.DueDate;
                 daysAgo = (int) (DateTime.Today - dueDate).TotalDays;
             }
-            else if ((int)aap.Parent.A == 601 && ar.B == ActivityRuleset.Category.Approve)
+            else if (aap.Parent.A == ObjTypes.Project && ar.B == ActivityRuleset.Category.Approve)
             {
                 // Validation due date
                 dueDate = ai.SystemAtts[1].DataRec.vDate().Value;

@@ -41,7 +41,7 @@ namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary
 
             foreach (var sResult in resultsM)
             {
-                if (sResult.obj_id == 0 || sResult.a == 606)
+                if (sResult.obj_id == 0 || sResult.a == (int)ObjTypes.Folder)
                 {
                     //it's a virtual folder ... 
                     M vfNode = new M { Description = sResult.d };
@@ -85,7 +85,7 @@ namespace Telbevex.TrafficRouter.BaseSQLite.SQLiteFunctionLibrary
 
         private static async Task InitActivityNodeWithChangeset(SQLiteAsyncConnection db, M node)
         {
-            if (node == null || node.Obj == null || (int)node.Obj.A != 611) { return; }
+            if (node == null || node.Obj == null || node.Obj.A != ObjTypes.ActivityInstance) { return; }
 
             ActivityInstance ai = (ActivityInstance)node.Obj;
 

@@ -13,7 +13,7 @@ public partial class ActivityCellDataTemplate : DataTemplate
         VisualElement ve = (VisualElement)sender!;
         CollItem_VM? vm = (CollItem_VM?)ve.BindingContext;
 
-        await Telbevex.MobileMAUI.VisualElementHelpers.AnimateTap((VisualElement)sender!);
+        await Telbevex.MobileMAUI.VisualElementHelpers.AnimateTap(ve);
 
         if (vm?.searchPopup != null)
         {

@@ -22,9 +22,9 @@ namespace Telbevex.MobileMAUI.Views.CollectionList.CellDataTemplates
             vm.parentPage_vm.Update_Busy_Status(true, "Loading...");
             try
             {
-                await VisualElementHelpers.AnimateTap((VisualElement)sender);
+                await VisualElementHelpers.AnimateTap(iv);
 
-                if ((int?)vm.o1?.A == 610)
+                if (vm.o1?.A == ObjTypes.ActivityTemplate)
                 {
 
                     int xo_id = 0;

@@ -13,7 +13,7 @@ public partial class XObjCellDataTemplate : DataTemplate
     {
         var send = (VisualElement)sender;
         CollItem_VM vm = (CollItem_VM)send.BindingContext;
-        await VisualElementHelpers.AnimateTap((VisualElement)sender);
+        await VisualElementHelpers.AnimateTap(send);
         if (vm.searchPopup != null)
         {
             SearchResults_VM my_popup_vm = vm.searchPopup;
