@@ -145,13 +145,7 @@ public class GeoCell_VM : MobileDataAtt_VM
         finally
         {
             this.IsBusy = false;
-            if (gotLocation)
-            {
-                BindableValue = rtnStr;
-                HasValidValue = rtnStr != null && rtnStr.Length > 0;
-            }
-            else
-                Refresh(ActivityName, previousValue);
+            Refresh(ActivityName, gotLocation ? rtnStr : previousValue);
             await pn.PopAsync();
             if (!gotLocation)
                 await parentPage_vm.DisplayAlert("GPS", rtnStr, "OK");

@@ -28,7 +28,7 @@ namespace Telbevex.MobileMAUI.Views.DataCarousel
         {
             Sections = new ObservableCollection<MobileDataSection_VM>();
         }
-        public MobileData_VM() : base(null) { Sections = new ObservableCollection<MobileDataSection_VM>(); }
+        public MobileData_VM() : this(null) { }
         //each reuse of this ViewModel (say after Processed is called) should clear the Sections, removes all intializing data
         public override void ResetOnMainThread()
         {
